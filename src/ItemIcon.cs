@@ -1,0 +1,9 @@
+/// <summary>
+/// アイテムアイコン
+/// </summary>
+public class ItemIcon
+{
+	public enum Type
+	{
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Obtero.Models.Data
+{
+	/// <summary>
+	/// Master data shared by every kind of item.
+	/// </summary>
+	[Serializable]
+	public class ItemBase : AbstractEntity
+	{
+		public enum ItemType
+		{
+		}
+	}
+}

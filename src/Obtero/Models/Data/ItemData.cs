@@ -1,0 +1,12 @@
+using System;
+
+namespace Obtero.Models.Data
+{
+	[Serializable]
+	public class ItemData : ItemBase
+	{
+		public enum Category
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Obtero.Models.Data
+{
+	[Serializable]
+	public class PlayerSeasonScoreData : AbstractEntity
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Obtero.Models.Data.Response
+{
+	[Serializable]
+	public class PracticeRaidInfoResponse : AbstractEntity
+	{
+	}
+}

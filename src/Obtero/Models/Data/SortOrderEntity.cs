@@ -1,0 +1,7 @@
+namespace Obtero.Models.Data
+{
+	public interface SortOrderEntity
+	{
+		int? sortOrder { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Obtero.Models.Data
+{
+	public interface SortPriorityEntity
+	{
+		int? sortPriority { get; }
+	}
+}

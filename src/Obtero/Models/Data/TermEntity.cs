@@ -1,0 +1,14 @@
+using System;
+
+namespace Obtero.Models.Data
+{
+	/// <summary>
+	/// 期間. DateTime.MinValue at either end leaves that side open.
+	/// </summary>
+	public interface TermEntity
+	{
+		DateTime startAt { get; }
+
+		DateTime endAt { get; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Obtero.Models.Data
+{
+	public interface UserEquipmentSetEntity
+	{
+		int setNumber { get; }
+
+		bool isEquipped { get; set; }
+	}
+}

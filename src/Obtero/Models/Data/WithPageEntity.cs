@@ -1,0 +1,7 @@
+namespace Obtero.Models.Data
+{
+	public interface WithPageEntity
+	{
+		PagerData pager { get; set; }
+	}
+}
