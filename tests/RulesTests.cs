@@ -45,22 +45,22 @@ public class RulesTests
         var a = new Item { id = 2, price = 100, name = "b", date = new DateTime(2020, 1, 2) };
         var b = new Item { id = 1, price = 300, name = "a", date = new DateTime(2020, 1, 1) };
 
-        Assert.True(Const.SortType.Price.GetSortDelegate()(a, b, Const.SortOrder.Ascending) < 0);
-        Assert.True(Const.SortType.Price.GetSortDelegate()(a, b, Const.SortOrder.Descending) > 0);
-        Assert.True(Const.SortType.Name.GetSortDelegate()(a, b, Const.SortOrder.Ascending) > 0);
-        Assert.True(Const.SortType.GetDate.GetSortDelegate()(a, b, Const.SortOrder.Descending) < 0);
+        Assert.True(Obtero.Const.SortType.Price.GetSortDelegate()(a, b, Obtero.Const.SortOrder.Ascending) < 0);
+        Assert.True(Obtero.Const.SortType.Price.GetSortDelegate()(a, b, Obtero.Const.SortOrder.Descending) > 0);
+        Assert.True(Obtero.Const.SortType.Name.GetSortDelegate()(a, b, Obtero.Const.SortOrder.Ascending) > 0);
+        Assert.True(Obtero.Const.SortType.GetDate.GetSortDelegate()(a, b, Obtero.Const.SortOrder.Descending) < 0);
         // Kind has no item comparer: every pair is equal.
-        Assert.Equal(0, Const.SortType.Kind.GetSortDelegate()(a, b, Const.SortOrder.Ascending));
+        Assert.Equal(0, Obtero.Const.SortType.Kind.GetSortDelegate()(a, b, Obtero.Const.SortOrder.Ascending));
         // The tie-breaker is ascending by id whatever the order.
         Assert.True(SortExt.SortUniqueId(a, b) > 0);
 
-        Assert.Equal(Const.SortOrder.Ascending, Const.SortType.Name.GetDefault());
-        Assert.Equal(Const.SortOrder.Descending, Const.SortType.Price.GetDefault());
-        Assert.Equal(Const.SortOrder.Ascending, Const.SortOrder.Descending.GetReverseOrder());
-        Assert.Equal(Const.SortOrder.Descending, ((Const.SortOrder)7).GetReverseOrder());
-        Assert.Equal("up", Const.SortOrder.Ascending.GetSortOrderSpritePartName());
-        Assert.Equal("down", Const.SortOrder.Descending.GetSortOrderSpritePartName());
-        Assert.Null(((Const.SortOrder)7).GetSortOrderSpritePartName());
+        Assert.Equal(Obtero.Const.SortOrder.Ascending, Obtero.Const.SortType.Name.GetDefault());
+        Assert.Equal(Obtero.Const.SortOrder.Descending, Obtero.Const.SortType.Price.GetDefault());
+        Assert.Equal(Obtero.Const.SortOrder.Ascending, Obtero.Const.SortOrder.Descending.GetReverseOrder());
+        Assert.Equal(Obtero.Const.SortOrder.Descending, ((Obtero.Const.SortOrder)7).GetReverseOrder());
+        Assert.Equal("up", Obtero.Const.SortOrder.Ascending.GetSortOrderSpritePartName());
+        Assert.Equal("down", Obtero.Const.SortOrder.Descending.GetSortOrderSpritePartName());
+        Assert.Null(((Obtero.Const.SortOrder)7).GetSortOrderSpritePartName());
     }
 
     [Fact]
@@ -71,21 +71,21 @@ public class RulesTests
         var big = new UserCutieGrowthItemData { havingAmount = 3, master = new CutieGrowthItemData { name = "b", charm = 9, waitSeconds = 20 } };
         var list = new List<UserCutieGrowthItemData> { none, small, big };
 
-        var charm = Const.SortType.Charm.GetCutieGrowthSortDelegate();
-        list.Sort((x, y) => charm(x, y, Const.SortOrder.Ascending));
+        var charm = Obtero.Const.SortType.Charm.GetCutieGrowthSortDelegate();
+        list.Sort((x, y) => charm(x, y, Obtero.Const.SortOrder.Ascending));
         Assert.Equal(new[] { small, big, none }, list);
-        list.Sort((x, y) => charm(x, y, Const.SortOrder.Descending));
+        list.Sort((x, y) => charm(x, y, Obtero.Const.SortOrder.Descending));
         Assert.Equal(new[] { big, small, none }, list);
 
-        var wait = Const.SortType.WaitTime.GetCutieGrowthSortDelegate();
-        list.Sort((x, y) => wait(x, y, Const.SortOrder.Ascending));
+        var wait = Obtero.Const.SortType.WaitTime.GetCutieGrowthSortDelegate();
+        list.Sort((x, y) => wait(x, y, Obtero.Const.SortOrder.Ascending));
         Assert.Equal(new[] { none, big, small }, list);
 
         // An unknown type falls back to name; a missing master sorts as an empty name.
         var noMaster = new UserCutieGrowthItemData { havingAmount = 0 };
         list.Add(noMaster);
-        var fallback = Const.SortType.Price.GetCutieGrowthSortDelegate();
-        list.Sort((x, y) => fallback(x, y, Const.SortOrder.Ascending));
+        var fallback = Obtero.Const.SortType.Price.GetCutieGrowthSortDelegate();
+        list.Sort((x, y) => fallback(x, y, Obtero.Const.SortOrder.Ascending));
         Assert.Equal(new[] { noMaster, small, big, none }, list);
 
         var cures = new List<UserCutieCureItemData>
@@ -93,8 +93,8 @@ public class RulesTests
             new UserCutieCureItemData { havingAmount = 1, master = new CutieCureItemData { name = "x" } },
             new UserCutieCureItemData { havingAmount = 4, master = new CutieCureItemData { name = "y" } },
         };
-        var amount = Const.SortType.Amount.GetCutieCureSortDelegate();
-        cures.Sort((x, y) => amount(x, y, Const.SortOrder.Descending));
+        var amount = Obtero.Const.SortType.Amount.GetCutieCureSortDelegate();
+        cures.Sort((x, y) => amount(x, y, Obtero.Const.SortOrder.Descending));
         Assert.Equal(4, cures[0].havingAmount);
     }
 
@@ -115,7 +115,7 @@ public class RulesTests
         Assert.Equal(new[] { two, missing, minus }, byPriority);
 
         // The shop's kind order is the sort order value.
-        Assert.Equal(0, Const.SortType.Name.GetShopSortDelegate()(null, null, Const.SortOrder.Ascending));
+        Assert.Equal(0, Obtero.Const.SortType.Name.GetShopSortDelegate()(null, null, Obtero.Const.SortOrder.Ascending));
     }
 
     [Fact]

@@ -9,12 +9,22 @@ namespace Beltelio.Util
 		/// </summary>
 		public static readonly DateTime Null = DateTime.MinValue;
 
+		private static TimeSpan _serverOffset = TimeSpan.Zero;
+
 		/// <summary>
-		/// 現在日時
+		/// 現在日時 (the server's clock once synced)
 		/// </summary>
 		public static DateTime Now
 		{
-			get { return DateTime.Now; }
+			get { return DateTime.Now + _serverOffset; }
+		}
+
+		/// <summary>
+		/// サーバー時間に同期する
+		/// </summary>
+		public static void SetServerTime(DateTime serverNow)
+		{
+			_serverOffset = serverNow - DateTime.Now;
 		}
 	}
 }

@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using Obtero.Models.Data;
+using Obtero.Models.Data.Response;
 
 namespace Obtero.Common
 {
 	/// <summary>
-	/// マスタデータ: read from the master data JSON that the app ships.
+	/// マスタデータ: read from the master data JSON that the app ships, then from the server's
+	/// client data and start-up data, which use the same keys.
 	/// </summary>
 	public static class MasterDataManager
 	{
@@ -15,18 +17,71 @@ namespace Obtero.Common
 		public static List<CollectionData> collections = new List<CollectionData>();
 
 		/// <summary>
-		/// Reads every table the JSON holds; a table it lacks is left empty.
+		/// 読み込んでいるクライアントデータのバージョン
+		/// </summary>
+		public static int clientDataVersion;
+
+		/// <summary>
+		/// メンテナンス期間 (null when none is announced)
+		/// </summary>
+		public static MaintenanceData maintenanceData;
+
+		/// <summary>
+		/// 機能ごとの有効(1)・無効
+		/// </summary>
+		public static Dictionary<string, int> featureSwitches;
+
+		/// <summary>
+		/// 通信のタイムアウト秒 (0 keeps Config's)
+		/// </summary>
+		public static float httpTimeoutSecs;
+
+		/// <summary>
+		/// 起動できない時の移動先
+		/// </summary>
+		public static string redirectUrl;
+
+		/// <summary>
+		/// Starts afresh from the shipped master data.
 		/// </summary>
 		public static void LoadResources(string json)
 		{
-			JObject root = JObject.Parse(json);
-			collections = Read<List<CollectionData>>(root, "collections") ?? new List<CollectionData>();
+			collections = new List<CollectionData>();
+			clientDataVersion = 0;
+			maintenanceData = null;
+			featureSwitches = null;
+			httpTimeoutSecs = 0f;
+			redirectUrl = null;
+			LoadTables(JObject.Parse(json));
 		}
 
-		private static T Read<T>(JObject root, string key) where T : class
+		/// <summary>
+		/// Replaces the tables that the server's client data holds.
+		/// </summary>
+		public static void LoadClientData(ClientDataJsonResponse clientData)
+		{
+			LoadTables(JObject.FromObject(clientData.tables));
+			clientDataVersion = clientData.clientDataVersion;
+		}
+
+		/// <summary>
+		/// Replaces each table that the JSON holds; the others stay as they are.
+		/// </summary>
+		public static void LoadTables(JObject root)
+		{
+			Read(root, "collections", ref collections);
+			Read(root, "maintenance", ref maintenanceData);
+			Read(root, "feature_switches", ref featureSwitches);
+			Read(root, "http_timeout_secs", ref httpTimeoutSecs);
+		}
+
+		private static void Read<T>(JObject root, string key, ref T table)
 		{
 			JToken token = root[key];
-			return (token == null) ? null : token.ToObject<T>();
+			if (token != null)
+			{
+				table = token.ToObject<T>();
+			}
 		}
 
 		public static CollectionData GetCollection(int collectionId)

@@ -1,5 +1,5 @@
 // Stand-in for Unity's Application (engine not available here). persistentDataPath is the folder named by the
-// PROGRAM_DATA_DIR environment variable, else a "Program" folder in the user's local data folder.
+// PROGRAM_DATA_DIR environment variable, else a "Program" folder in the user's local data folder; made when first asked for.
 using System;
 using System.IO;
 
@@ -19,6 +19,7 @@ namespace UnityEngine
                     _persistentDataPath = string.IsNullOrEmpty(dir)
                         ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "Program")
                         : dir;
+                    Directory.CreateDirectory(_persistentDataPath);
                 }
                 return _persistentDataPath;
             }

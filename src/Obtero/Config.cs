@@ -1,0 +1,34 @@
+using System;
+
+namespace Obtero
+{
+	/// <summary>
+	/// 接続設定. The API's base URL comes from the PROGRAM_API_URL setting (environment), by
+	/// default the game server stand-in on this machine.
+	/// </summary>
+	public static class Config
+	{
+		public static readonly string API_URL = string.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROGRAM_API_URL"))
+			? "http://127.0.0.1:18080/api/"
+			: Environment.GetEnvironmentVariable("PROGRAM_API_URL");
+
+		/// <summary>
+		/// タイムアウト時に自動でリトライする回数
+		/// </summary>
+		public const int AUTO_RETRY_COUNT = 2;
+
+		/// <summary>
+		/// 秒
+		/// </summary>
+		public const float TIME_OUT_SECONDS = 30f;
+
+		public const string API_REQUEST_HEADER_KEY_VERSION = "X-App-Version";
+
+		public const string API_SIGNATURE_HEADER_KEY = "X-Signature";
+		public const string API_SIGNATURE_SECRET = "kwt-signature-secret";
+		public const string API_SIGNATURE_SALT = "kwt-salt";
+		public const string API_SIGNATURE_MASK = "mask";
+
+		public const string PUSH_NOTIFICATION_APIKEY = "kwt-push-api-key";
+	}
+}

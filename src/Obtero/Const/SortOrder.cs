@@ -1,0 +1,11 @@
+namespace Obtero.Const
+{
+	/// <summary>
+	/// ソート順
+	/// </summary>
+	public enum SortOrder
+	{
+		Ascending,
+		Descending,
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// 効果音
+/// </summary>
+public enum SeId
+{
+	Button,
+	Cancel,
+}
