@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using Beltelio;
 using Obtero.Common;
@@ -7,10 +8,51 @@ using Obtero.Service;
 using UnityEngine;
 
 /// <summary>
-/// アプリの起動: reads the master data, prepares and runs the bootstrap, then logs in.
+/// アプリの起動: reads the master data, prepares and runs the bootstrap, then logs in. Also tells
+/// of pauses, and runs the tasks queued for the resume.
 /// </summary>
 public class ApplicationManager : Singleton<ApplicationManager>
 {
+	/// <summary>
+	/// ポーズ(true)・復帰(false)
+	/// </summary>
+	public event Action<bool> onPause;
+
+	/// <summary>
+	/// 復帰時のタスクを実行中かどうか
+	/// </summary>
+	public bool isWorkingResumeTask { get; private set; }
+
+	private Task<int> _resumeTask;
+
+	/// <summary>
+	/// 次の復帰時に実行するタスクを追加する
+	/// </summary>
+	public void AddResumeTask(Task<int>.Step step)
+	{
+		if (_resumeTask == null)
+		{
+			_resumeTask = new Task<int>();
+		}
+		_resumeTask.Add(step);
+	}
+
+	private void OnApplicationPause(bool isPause)
+	{
+		if (onPause != null)
+		{
+			onPause(isPause);
+		}
+		if (!isPause && _resumeTask != null)
+		{
+			Task<int> task = _resumeTask;
+			_resumeTask = null;
+			isWorkingResumeTask = true;
+			task.OnFinish(() => isWorkingResumeTask = false);
+			task.Start();
+		}
+	}
+
 	private void Start()
 	{
 		StartCoroutine(CoBoot());

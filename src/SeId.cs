@@ -5,4 +5,6 @@ public enum SeId
 {
 	Button,
 	Cancel,
+	GlobalMenu,
+	GaugeUp,
 }

@@ -1,0 +1,7 @@
+/// <summary>
+/// BGM
+/// </summary>
+public enum BgmId
+{
+	Practice,
+}
