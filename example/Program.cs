@@ -1,6 +1,7 @@
 // The host's part: what Unity does when the app starts. It drives frames, builds the boot object as a
-// prefab would be loaded, and prints what the game reached. The game server stand-in must be running.
+// prefab would be loaded, and prints the screens the game reaches. The game server stand-in must be running.
 using System;
+using Beltelio;
 using Obtero.Models.Data;
 using UnityEngine;
 
@@ -11,13 +12,25 @@ public static class Program
         PrefabBuilder.Build<ApplicationManager>();
         bool reached = FrameDriver.RunUntil(() => MyUserData.Instance.id != 0 || SystemMessageManager.Instance.dialogs.Count > 0, 60f);
         ScreenDump.Print(ApplicationManager.Instance.gameObject);
+        Console.WriteLine(reached && MyUserData.Instance.id != 0
+            ? "Reached: logged in as user " + MyUserData.Instance.id + " (gold " + MyUserData.Instance.gold + ", coin " + MyUserData.Instance.coin + ")"
+            : "Did not log in");
+
+        if (MyUserData.Instance.id != 0)
+        {
+            reached = FrameDriver.RunUntil(() => SceneManager.Instance.GetCurrentMainScene() != null && !SceneManager.Instance.isLoading || SystemMessageManager.Instance.dialogs.Count > 0, 60f);
+            SceneRoot main = SceneManager.Instance.GetCurrentMainScene();
+            if (reached && main != null)
+            {
+                ScreenDump.Print(CommonScene.Instance.gameObject);
+                ScreenDump.Print(main.gameObject);
+                Console.WriteLine("Reached: the common screen with " + main.GetType().Name);
+            }
+        }
         foreach (SystemMessageManager.Dialog dialog in SystemMessageManager.Instance.dialogs)
         {
             Console.WriteLine("Open dialog: " + dialog.title + ": " + dialog.message);
         }
-        Console.WriteLine(reached && MyUserData.Instance.id != 0
-            ? "Reached: logged in as user " + MyUserData.Instance.id + " (gold " + MyUserData.Instance.gold + ", coin " + MyUserData.Instance.coin + ")"
-            : "Did not log in");
-        return MyUserData.Instance.id != 0 ? 0 : 1;
+        return SceneManager.Instance.GetCurrentMainScene() is MyPageScene ? 0 : 1;
     }
 }

@@ -8,8 +8,9 @@ using Obtero.Service;
 using UnityEngine;
 
 /// <summary>
-/// アプリの起動: reads the master data, prepares and runs the bootstrap, then logs in. Also tells
-/// of pauses, and runs the tasks queued for the resume.
+/// アプリの起動: reads the master data, prepares and runs the bootstrap, logs in, then opens the
+/// common screen with the first main scene (MyPageScene). Also tells of pauses, and runs the tasks
+/// queued for the resume.
 /// </summary>
 public class ApplicationManager : Singleton<ApplicationManager>
 {
@@ -87,6 +88,8 @@ public class ApplicationManager : Singleton<ApplicationManager>
 	private void OnLoggedIn(Metadata metadata)
 	{
 		Debug.Log("Logged in: user " + MyUserData.Instance.id + ", gold " + MyUserData.Instance.gold + ", coin " + MyUserData.Instance.coin);
+		// 共通画面を開き、最初のメインシーンへ
+		SceneManager.Instance.AddScene<CommonScene>(() => SceneManager.Instance.ChangeScene<MyPageScene>());
 	}
 
 	private void OnFailure(Metadata metadata)

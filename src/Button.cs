@@ -29,4 +29,29 @@ public class Button : MonoBehaviour
 		SoundManager.Instance.PlaySE(seId);
 		onClick();
 	}
+
+	/// <summary>
+	/// フッターなどに並べるボタンの指定: its label and background sprites, handler and sound.
+	/// </summary>
+	public class ButtonParams
+	{
+		public string labelSpriteName;
+		public OnClickDelegate onClick;
+		public SeId seId;
+		public bool isDisabled;
+		public UIAtlas labelAtlas;
+		public string backgroundSpriteName;
+		public UIAtlas backgroundAtlas;
+
+		public ButtonParams(string labelSpriteName, OnClickDelegate onClick, SeId seId, bool isDisabled, UIAtlas labelAtlas, string backgroundSpriteName, UIAtlas backgroundAtlas)
+		{
+			this.labelSpriteName = labelSpriteName;
+			this.onClick = onClick;
+			this.seId = seId;
+			this.isDisabled = isDisabled;
+			this.labelAtlas = labelAtlas;
+			this.backgroundSpriteName = backgroundSpriteName;
+			this.backgroundAtlas = backgroundAtlas;
+		}
+	}
 }

@@ -197,6 +197,10 @@ public class CommonScene : SceneRoot
 
         SceneManager.Instance.AddOnStartChangeScene(onStartChangeScene);
         SceneManager.Instance.AddOnFinishChangeScene(onFinishChangeScene);
+
+        // タブと戻るボタンの押下を受ける
+        menuTabController.onSelectTab = OnMenuItemClick;
+        _backButton.onClick = OnBackClick;
     }
 
     public override void OnDestroy()

@@ -37,6 +37,8 @@ namespace GameServer
         public int coin = 1000;
         public int gachaPoint;
         public int tutorialPhaseId;
+        public long teamId = 1;
+        public long leagueId = 1;
         /// <summary>Item id to the amount held.</summary>
         public readonly SortedDictionary<int, int> items = new SortedDictionary<int, int>();
         public readonly List<GameItem> gameItems = new List<GameItem>();
@@ -125,6 +127,8 @@ namespace GameServer
                 ["players"] = JArray.FromObject(user.players.Select(p => new JObject { ["id"] = p.id, ["user_id"] = p.userId, ["stamina"] = p.stamina })),
                 ["user_items"] = JArray.FromObject(user.items.Select(i => new JObject { ["item_id"] = i.Key, ["having_amount"] = i.Value })),
                 ["user_game_items"] = JArray.FromObject(user.gameItems.Select(GameItemJson)),
+                ["team"] = new JObject { ["id"] = user.teamId },
+                ["league"] = new JObject { ["id"] = user.leagueId },
             };
         }
 

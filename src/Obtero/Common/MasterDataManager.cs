@@ -42,6 +42,16 @@ namespace Obtero.Common
 		public static string redirectUrl;
 
 		/// <summary>
+		/// 今のシーズン
+		/// </summary>
+		public static SeasonLargeData currentSeason;
+
+		/// <summary>
+		/// チュートリアルフェーズ
+		/// </summary>
+		public static List<TutorialPhaseLargeData> tutorialPhases = new List<TutorialPhaseLargeData>();
+
+		/// <summary>
 		/// Starts afresh from the shipped master data.
 		/// </summary>
 		public static void LoadResources(string json)
@@ -52,6 +62,8 @@ namespace Obtero.Common
 			featureSwitches = null;
 			httpTimeoutSecs = 0f;
 			redirectUrl = null;
+			currentSeason = null;
+			tutorialPhases = new List<TutorialPhaseLargeData>();
 			LoadTables(JObject.Parse(json));
 		}
 
@@ -73,6 +85,8 @@ namespace Obtero.Common
 			Read(root, "maintenance", ref maintenanceData);
 			Read(root, "feature_switches", ref featureSwitches);
 			Read(root, "http_timeout_secs", ref httpTimeoutSecs);
+			Read(root, "current_season", ref currentSeason);
+			Read(root, "tutorial_phases", ref tutorialPhases);
 		}
 
 		private static void Read<T>(JObject root, string key, ref T table)

@@ -16,7 +16,7 @@ namespace Obtero.Service
 			return new ErrorServiceGenerated();
 		}
 
-		public virtual void Report(string url, int statusCode, string errorCode, string parameters, string errorMessage, long? userId, OnSuccessReport onSuccess, OnFailure onFailure)
+		public virtual void Report(string url, int? statusCode, string errorCode, string parameters, string errorMessage, long? userId, OnSuccessReport onSuccess, OnFailure onFailure)
 		{
 			ErrorReportRequest request = new ErrorReportRequest();
 			request.parameters.Add("url", url);

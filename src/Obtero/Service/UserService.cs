@@ -12,7 +12,7 @@ namespace Obtero.Service
 		}
 
 		/// <summary>
-		/// The user, players, items and game items replace what MyUserData held.
+		/// The user, players, items, game items, team and league replace what MyUserData held.
 		/// </summary>
 		protected override void OnUserinfo(UserUserinfoResponse response)
 		{
@@ -27,6 +27,8 @@ namespace Obtero.Service
 			}
 			data.userItems = response.userItems ?? new List<UserItemLargeData>();
 			data.userGameItems = response.userGameItems ?? new List<UserGameItemLargeData>();
+			data.team = response.team;
+			data.league = response.league;
 		}
 	}
 }

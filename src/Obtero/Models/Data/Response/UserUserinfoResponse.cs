@@ -21,5 +21,11 @@ namespace Obtero.Models.Data.Response
 
 		[JsonProperty("user_game_items")]
 		public List<UserGameItemLargeData> userGameItems;
+
+		[JsonProperty("team")]
+		public TeamLargeData team;
+
+		[JsonProperty("league")]
+		public LeagueLargeData league;
 	}
 }

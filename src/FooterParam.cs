@@ -1,0 +1,18 @@
+/// <summary>
+/// シーンのフッター指定: its type, scrolling, the line, and the buttons.
+/// </summary>
+public class FooterParam
+{
+	public CommonScene.FooterType footerType;
+	public bool useScroll;
+	public bool useLine;
+	public Button.ButtonParams[] buttons;
+
+	public FooterParam(CommonScene.FooterType footerType, bool useScroll, bool useLine, params Button.ButtonParams[] buttons)
+	{
+		this.footerType = footerType;
+		this.useScroll = useScroll;
+		this.useLine = useLine;
+		this.buttons = buttons;
+	}
+}

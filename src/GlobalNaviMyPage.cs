@@ -1,0 +1,20 @@
+using Obtero.Models.Data.Response;
+using Obtero.Service;
+using UnityEngine;
+
+/// <summary>
+/// グローバルナビ: マイページ. The badge shows the unread count of the footer info.
+/// </summary>
+public class GlobalNaviMyPage : MonoBehaviour
+{
+	[SerializeField]
+	private NumberImage _badge;
+
+	public void UpdateBadge()
+	{
+		FooterInfoResponse footerInfo = FooterServiceGenerated.New().GetState().footerInfo;
+		int count = footerInfo == null ? 0 : footerInfo.unreadCount;
+		_badge.gameObject.SetActive(count > 0);
+		_badge.SetNumber(count);
+	}
+}

@@ -1,0 +1,30 @@
+using Obtero.Models.Data.Response;
+using Obtero.Service;
+using UnityEngine;
+
+/// <summary>
+/// グローバルナビ: 練習. The physical strength and the notification mark of the footer info.
+/// </summary>
+public class GlobalNaviPractice : MonoBehaviour
+{
+	[SerializeField]
+	private NumberImage _physical;
+	[SerializeField]
+	private GameObject _notification;
+
+	public void UpdatePhysical()
+	{
+		FooterInfoResponse footerInfo = FooterServiceGenerated.New().GetState().footerInfo;
+		_physical.gameObject.SetActive(footerInfo != null);
+		if (footerInfo != null)
+		{
+			_physical.SetNumber(footerInfo.physical);
+		}
+	}
+
+	public void UpdateNotifications()
+	{
+		FooterInfoResponse footerInfo = FooterServiceGenerated.New().GetState().footerInfo;
+		_notification.SetActive(footerInfo != null && footerInfo.practiceNotificationCount > 0);
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Collections;
+using Beltelio;
+
+/// <summary>
+/// ローディングシーン: shown without navigation, it goes on to the scene of its LoadingSceneParam
+/// a frame after it has started.
+/// </summary>
+public class LoadingScene : SceneRoot
+{
+	public override void StartScene()
+	{
+		base.StartScene();
+		StartCoroutine(CoChangeScene());
+	}
+
+	private IEnumerator CoChangeScene()
+	{
+		yield return null;
+		LoadingSceneParam param = (LoadingSceneParam)sceneParam;
+		if (param.onChangeSceneFinished != null)
+		{
+			Action onFinished = null;
+			onFinished = () =>
+			{
+				SceneManager.Instance.RemoveOnFinishChangeScene(onFinished);
+				param.onChangeSceneFinished();
+			};
+			SceneManager.Instance.AddOnFinishChangeScene(onFinished);
+		}
+		SceneManager.Instance.ChangeScene(param.sceneType, param.sceneParam, param.isAddHistory);
+	}
+
+	protected override CommonScene.NaviType GetNaviType()
+	{
+		return CommonScene.NaviType.Empty;
+	}
+}

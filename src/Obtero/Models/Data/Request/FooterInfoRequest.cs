@@ -1,0 +1,11 @@
+using Beltelio.Logic.Backend;
+
+namespace Obtero.Models.Data.Request
+{
+	public class FooterInfoRequest : AbstractRequest
+	{
+		public FooterInfoRequest() : base("footer/info", BackendRequest.Method.Get)
+		{
+		}
+	}
+}

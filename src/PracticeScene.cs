@@ -1,0 +1,17 @@
+using Beltelio;
+
+/// <summary>
+/// 練習 (the board is played without the navigation)
+/// </summary>
+public class PracticeScene : SceneRoot
+{
+	protected override CommonScene.NaviType GetNaviType()
+	{
+		return CommonScene.NaviType.Empty;
+	}
+
+	public override CommonScene.NaviTab GetNaviTab()
+	{
+		return CommonScene.NaviTab.Practice;
+	}
+}

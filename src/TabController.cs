@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// タブ: shows which tab is selected, and tells a tap on a tab to its handler.
+/// </summary>
+public class TabController : MonoBehaviour
+{
+	public delegate void OnSelectTab(int index);
+
+	/// <summary>
+	/// タブが押された
+	/// </summary>
+	public OnSelectTab onSelectTab;
+
+	/// <summary>
+	/// 選択表示中のタブ (-1: none)
+	/// </summary>
+	public int currentIndex { get; private set; } = -1;
+
+	/// <summary>
+	/// index のタブを選択表示にする (isImmediate: without the cursor's slide, which is not drawn here)
+	/// </summary>
+	public void ChangeTabView(int index, bool isImmediate)
+	{
+		currentIndex = index;
+	}
+
+	/// <summary>
+	/// タブのタップ (NGUI's click on the tab)
+	/// </summary>
+	public void OnClickTab(int index)
+	{
+		if (onSelectTab != null)
+		{
+			onSelectTab(index);
+		}
+	}
+}
