@@ -331,6 +331,7 @@ public class MarketManager
             purchasedItemData.signature,
             (_, overflowMessage, marketItem) =>
             {
+                _overflowMessage = overflowMessage;
                 if (_googleInterface != null)
                 {
                     LoadingManager.Instance.DisplayLoading();

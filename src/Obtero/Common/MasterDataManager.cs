@@ -42,6 +42,11 @@ namespace Obtero.Common
 		public static string redirectUrl;
 
 		/// <summary>
+		/// ストアで売る商品
+		/// </summary>
+		public static List<MarketItemLargeData> marketItems = new List<MarketItemLargeData>();
+
+		/// <summary>
 		/// Starts afresh from the shipped master data.
 		/// </summary>
 		public static void LoadResources(string json)
@@ -52,6 +57,7 @@ namespace Obtero.Common
 			featureSwitches = null;
 			httpTimeoutSecs = 0f;
 			redirectUrl = null;
+			marketItems = new List<MarketItemLargeData>();
 			LoadTables(JObject.Parse(json));
 		}
 
@@ -73,6 +79,7 @@ namespace Obtero.Common
 			Read(root, "maintenance", ref maintenanceData);
 			Read(root, "feature_switches", ref featureSwitches);
 			Read(root, "http_timeout_secs", ref httpTimeoutSecs);
+			Read(root, "market_items", ref marketItems);
 		}
 
 		private static void Read<T>(JObject root, string key, ref T table)
@@ -100,6 +107,14 @@ namespace Obtero.Common
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The market item sold as that store product, or null.
+		/// </summary>
+		public static MarketItemLargeData GetMarketItemFromProduct(string productId)
+		{
+			return marketItems.Find(item => item.productIdentifier == productId);
 		}
 	}
 }
