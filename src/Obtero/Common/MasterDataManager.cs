@@ -52,6 +52,11 @@ namespace Obtero.Common
 		public static List<TutorialPhaseLargeData> tutorialPhases = new List<TutorialPhaseLargeData>();
 
 		/// <summary>
+		/// ストアで売る商品
+		/// </summary>
+		public static List<MarketItemLargeData> marketItems = new List<MarketItemLargeData>();
+
+		/// <summary>
 		/// Starts afresh from the shipped master data.
 		/// </summary>
 		public static void LoadResources(string json)
@@ -64,6 +69,7 @@ namespace Obtero.Common
 			redirectUrl = null;
 			currentSeason = null;
 			tutorialPhases = new List<TutorialPhaseLargeData>();
+			marketItems = new List<MarketItemLargeData>();
 			LoadTables(JObject.Parse(json));
 		}
 
@@ -87,6 +93,7 @@ namespace Obtero.Common
 			Read(root, "http_timeout_secs", ref httpTimeoutSecs);
 			Read(root, "current_season", ref currentSeason);
 			Read(root, "tutorial_phases", ref tutorialPhases);
+			Read(root, "market_items", ref marketItems);
 		}
 
 		private static void Read<T>(JObject root, string key, ref T table)
@@ -114,6 +121,14 @@ namespace Obtero.Common
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The market item sold as that store product, or null.
+		/// </summary>
+		public static MarketItemLargeData GetMarketItemFromProduct(string productId)
+		{
+			return marketItems.Find(item => item.productIdentifier == productId);
 		}
 	}
 }
