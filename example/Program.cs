@@ -25,6 +25,16 @@ public static class Program
                 ScreenDump.Print(CommonScene.Instance.gameObject);
                 ScreenDump.Print(main.gameObject);
                 Console.WriteLine("Reached: the common screen with " + main.GetType().Name);
+
+                // The common screen polls the footer info and updates its navigation once a second.
+                bool footerUpdated = false;
+                CommonScene.Instance.onFooterInfoUpdated += () => footerUpdated = true;
+                if (FrameDriver.RunUntil(() => footerUpdated, 60f))
+                {
+                    FrameDriver.AdvanceTime(1.1f);
+                    ScreenDump.Print(CommonScene.Instance.gameObject);
+                    Console.WriteLine("Reached: footer info received (physical, unread count), navigation updated");
+                }
             }
         }
         foreach (SystemMessageManager.Dialog dialog in SystemMessageManager.Instance.dialogs)
