@@ -29,6 +29,11 @@ namespace Obtero
 		public const string API_SIGNATURE_SALT = "kwt-salt";
 		public const string API_SIGNATURE_MASK = "mask";
 
+		/// <summary>
+		/// チャレンジのレスポンスの鍵 (the server has the same)
+		/// </summary>
+		public const string API_CHALLENGE_KEY = "kwt-challenge-key";
+
 		public const string PUSH_NOTIFICATION_APIKEY = "kwt-push-api-key";
 	}
 }

@@ -178,6 +178,7 @@ namespace GameServer
                 brokenReplies.Clear();
                 ResetRoot();
                 ResetUsers();
+                ResetTutorial();
             }
         }
 

@@ -42,6 +42,17 @@ namespace Obtero.Common
 		public static string redirectUrl;
 
 		/// <summary>
+		/// 最初に選べるアバターのID
+		/// </summary>
+		public static List<int> firstAvatarIds = new List<int>();
+
+		public static List<AvatarData> avatars = new List<AvatarData>();
+
+		public static List<GameItemData> gameItems = new List<GameItemData>();
+
+		public static List<SkillData> skills = new List<SkillData>();
+
+		/// <summary>
 		/// Starts afresh from the shipped master data.
 		/// </summary>
 		public static void LoadResources(string json)
@@ -52,6 +63,10 @@ namespace Obtero.Common
 			featureSwitches = null;
 			httpTimeoutSecs = 0f;
 			redirectUrl = null;
+			firstAvatarIds = new List<int>();
+			avatars = new List<AvatarData>();
+			gameItems = new List<GameItemData>();
+			skills = new List<SkillData>();
 			LoadTables(JObject.Parse(json));
 		}
 
@@ -73,6 +88,10 @@ namespace Obtero.Common
 			Read(root, "maintenance", ref maintenanceData);
 			Read(root, "feature_switches", ref featureSwitches);
 			Read(root, "http_timeout_secs", ref httpTimeoutSecs);
+			Read(root, "first_avatar_ids", ref firstAvatarIds);
+			Read(root, "avatars", ref avatars);
+			Read(root, "game_items", ref gameItems);
+			Read(root, "skills", ref skills);
 		}
 
 		private static void Read<T>(JObject root, string key, ref T table)
@@ -100,6 +119,24 @@ namespace Obtero.Common
 				}
 			}
 			return null;
+		}
+
+		public static AvatarData GetAvatar(int avatarId)
+		{
+			return avatars.Find(avatar => avatar.id == avatarId);
+		}
+
+		public static GameItemData GetGameItem(int gameItemId)
+		{
+			return gameItems.Find(gameItem => gameItem.id == gameItemId);
+		}
+
+		/// <summary>
+		/// Null when master data has no such skill.
+		/// </summary>
+		public static SkillData GetSkillData(int skillId)
+		{
+			return skills.Find(skill => skill.id == skillId);
 		}
 	}
 }

@@ -5,9 +5,9 @@ namespace Obtero.Service
 {
 	public class PracticeServiceGenerated
 	{
-		public static PracticeServiceGenerated New()
+		public static PracticeService New()
 		{
-			return new PracticeServiceGenerated();
+			return new PracticeService();
 		}
 
 		/// <summary>

@@ -25,12 +25,14 @@ namespace Obtero.Service
 
 		public delegate void OnSuccessStartupJson();
 
+		public delegate void OnSuccessRequestChallenge(Metadata metadata, string challenge);
+
 		private static readonly string CLIENT_DATA_VERSION_CACHE = "client_data_version.dat";
 		private static readonly string CLIENT_DATA_CACHE = "client_data.dat";
 
-		public static RootServiceGenerated New()
+		public static RootService New()
 		{
-			return new RootServiceGenerated();
+			return new RootService();
 		}
 
 		/// <summary>

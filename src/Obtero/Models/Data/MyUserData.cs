@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Obtero.Models.Data.Response;
 
 namespace Obtero.Models.Data
 {
@@ -51,6 +52,39 @@ namespace Obtero.Models.Data
 		/// 所持ゲームアイテム
 		/// </summary>
 		public List<UserGameItemLargeData> userGameItems = new List<UserGameItemLargeData>();
+
+		/// <summary>
+		/// 所属チーム (null until the user joins one)
+		/// </summary>
+		public TeamLargeData team;
+
+		public UserTutorialPhaseLargeData userTutorialPhase;
+
+		/// <summary>
+		/// ゲームアイテムの装備セット
+		/// </summary>
+		public List<UserGameItemEquipmentSetData> gameItemEquipmentSets = new List<UserGameItemEquipmentSetData>();
+
+		/// <summary>
+		/// フッターに出す情報
+		/// </summary>
+		public FooterInfoResponse footerInfo;
+
+		/// <summary>
+		/// The game items held become these.
+		/// </summary>
+		public void UpdateUserGameItemData(List<UserGameItemLargeData> items)
+		{
+			userGameItems = items;
+		}
+
+		/// <summary>
+		/// The equipment sets become these.
+		/// </summary>
+		public void UpdateGameItemEquipmentSetList(List<UserGameItemEquipmentSetData> sets)
+		{
+			gameItemEquipmentSets = sets;
+		}
 
 		/// <summary>
 		/// The player with playerId, or null.

@@ -14,5 +14,23 @@ namespace Obtero.Models.Data
 
 		[JsonProperty("stamina")]
 		public int stamina;
+
+		[JsonProperty("name")]
+		public string name;
+
+		[JsonProperty("avatar_id")]
+		public int avatarId;
+
+		/// <summary>
+		/// 守備位置 (FieldingPositionType)
+		/// </summary>
+		[JsonProperty("position_type")]
+		public int positionType;
+
+		[JsonProperty("rank")]
+		public int rank;
+
+		[JsonProperty("equipped_item")]
+		public EquippedUserGameItemData equippedItem = new EquippedUserGameItemData();
 	}
 }

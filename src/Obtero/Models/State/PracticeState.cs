@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Obtero.Models.Data;
 
 namespace Obtero.Models.State
 {
@@ -13,5 +14,30 @@ namespace Obtero.Models.State
 		/// 練習中に手に入れたコレクションアイテムのID (one entry a piece)
 		/// </summary>
 		public List<int> collectionItemIds = new List<int>();
+
+		public PlayerLargeData player;
+
+		public PracticeLargeData practice;
+
+		/// <summary>
+		/// 盤面のマス
+		/// </summary>
+		public List<SquareData> squareDataList;
+
+		/// <summary>
+		/// 次に出る目
+		/// </summary>
+		public List<int> nextDotsList;
+
+		public int remainDiceCount;
+
+		public int lastStoppedSquareIndex;
+
+		/// <summary>
+		/// 練習後の選手
+		/// </summary>
+		public PlayerLargeData afterPlayer;
+
+		public List<PairTrainingPlayerData> pairTrainingPlayers;
 	}
 }

@@ -1,0 +1,18 @@
+namespace Obtero.Const
+{
+	/// <summary>
+	/// 守備位置 (numbered as in scoring; the number is the id the server knows)
+	/// </summary>
+	public enum FieldingPositionType
+	{
+		Pitcher = 1,
+		Catcher = 2,
+		FirstBaseman = 3,
+		SecondBaseman = 4,
+		ThirdBaseman = 5,
+		Shortstop = 6,
+		LeftFielder = 7,
+		CenterFielder = 8,
+		RightFielder = 9,
+	}
+}

@@ -1,0 +1,21 @@
+using System;
+using Newtonsoft.Json;
+
+namespace Obtero.Models.Data.Response
+{
+	/// <summary>
+	/// スキル設定の結果, with the game's update
+	/// </summary>
+	[Serializable]
+	public class GameSetSkillResponse : GameDtUpdateResponse
+	{
+		[JsonProperty("skill_id")]
+		public int skillId;
+
+		/// <summary>
+		/// スキル使用後のスタミナ
+		/// </summary>
+		[JsonProperty("stamina")]
+		public int stamina;
+	}
+}
