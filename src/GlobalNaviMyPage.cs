@@ -1,5 +1,5 @@
+using Obtero.Models.Data;
 using Obtero.Models.Data.Response;
-using Obtero.Service;
 using UnityEngine;
 
 /// <summary>
@@ -12,7 +12,7 @@ public class GlobalNaviMyPage : MonoBehaviour
 
 	public void UpdateBadge()
 	{
-		FooterInfoResponse footerInfo = FooterServiceGenerated.New().GetState().footerInfo;
+		FooterInfoResponse footerInfo = MyUserData.Instance.footerInfo;
 		int count = footerInfo == null ? 0 : footerInfo.unreadCount;
 		_badge.gameObject.SetActive(count > 0);
 		_badge.SetNumber(count);

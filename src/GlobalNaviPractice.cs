@@ -1,5 +1,5 @@
+using Obtero.Models.Data;
 using Obtero.Models.Data.Response;
-using Obtero.Service;
 using UnityEngine;
 
 /// <summary>
@@ -14,7 +14,7 @@ public class GlobalNaviPractice : MonoBehaviour
 
 	public void UpdatePhysical()
 	{
-		FooterInfoResponse footerInfo = FooterServiceGenerated.New().GetState().footerInfo;
+		FooterInfoResponse footerInfo = MyUserData.Instance.footerInfo;
 		_physical.gameObject.SetActive(footerInfo != null);
 		if (footerInfo != null)
 		{
@@ -24,7 +24,7 @@ public class GlobalNaviPractice : MonoBehaviour
 
 	public void UpdateNotifications()
 	{
-		FooterInfoResponse footerInfo = FooterServiceGenerated.New().GetState().footerInfo;
+		FooterInfoResponse footerInfo = MyUserData.Instance.footerInfo;
 		_notification.SetActive(footerInfo != null && footerInfo.practiceNotificationCount > 0);
 	}
 }

@@ -208,6 +208,25 @@ public class ScreenTests
         FrameDriver.RunFrames(3);
         Assert.IsType<PracticeSelectScene>(Scenes.GetCurrentMainScene());
         Assert.Empty(SystemMessageManager.Instance.dialogs);
+
+        // In the first tutorial the practice tab prepares the tutorial's practice and opens PracticeScene,
+        // even from the practice tab, with the spotlight hidden and the layer put back.
+        TutorialService tutorial = TutorialServiceGenerated.New();
+        tutorial.SetPosition(Obtero.Const.FieldingPositionType.Catcher);
+        bool loaded = false;
+        tutorial.TutorialJson(3, () => loaded = true, meta => { });
+        TestHost.Until(() => loaded);
+        MyUserData.Instance.userTutorialPhase = new UserTutorialPhaseLargeData { tutorialPhaseId = 0 };
+        TutorialManager.Instance.spotlight.Show(Vector3.one);
+        TutorialManager.Instance.ChangeLayer(tabs.gameObject);
+        tabs.OnClickTab(1);
+        WaitFor<PracticeScene>();
+        Assert.Equal(BgmId.Practice, SoundManager.Instance.currentBgm);
+        Assert.False(TutorialManager.Instance.spotlight.gameObject.activeSelf);
+        Assert.False(TutorialManager.Instance.isLayerChanged);
+        Assert.Equal(0, tabs.gameObject.layer);
+        Assert.Equal(3, PracticeServiceGenerated.New().GetState().remainDiceCount);
+        Assert.Equal("_globalNaviObj [inactive]", Line("_globalNaviObj"));
     }
 
     [Fact]
@@ -260,6 +279,11 @@ public class ScreenTests
         CommonScene.Instance.Init();
         FrameDriver.AdvanceTime(61f);
         TestHost.Until(() => updates == 4);
+
+        // The first time game of the tutorial asks for nothing.
+        MyUserData.Instance.userTutorialPhase = new UserTutorialPhaseLargeData { tutorialPhaseId = 1 };
+        FrameDriver.AdvanceTime(121f);
+        Assert.Equal(6, Calls("footer/info"));
     }
 
     [Fact]
@@ -283,8 +307,8 @@ public class ScreenTests
         WaitFor<GameMainScene>();
         GameState state = GameServiceGenerated.New().GetState();
         Assert.Equal(GameMainScene.SceneView.Summary, state.mainSceneView);
-        Assert.Equal(typeof(GameTopScene), state.SelectGame(state.games[0]).playStartScene);
-        Assert.Equal(3, state.SelectGame(state.games[0]).playEndInning);
+        Assert.Equal(typeof(GameTopScene), state.selectedGameDetail.playStartScene);
+        Assert.Equal(3, state.selectedGameDetail.playEndInning);
         Assert.Contains("game/detail?client_data_version=2&game_id=501&inning=0&session=" + MyUserData.Instance.session, TestHost.server.calls);
         Scenes.BackScene();
         WaitFor<GameTopScene>();

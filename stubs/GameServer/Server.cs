@@ -180,6 +180,7 @@ namespace GameServer
                 ResetUsers();
                 ResetScreens();
                 ResetMarket();
+                ResetTutorial();
             }
         }
 

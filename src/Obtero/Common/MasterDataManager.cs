@@ -57,6 +57,17 @@ namespace Obtero.Common
 		public static List<MarketItemLargeData> marketItems = new List<MarketItemLargeData>();
 
 		/// <summary>
+		/// 最初に選べるアバターのID
+		/// </summary>
+		public static List<int> firstAvatarIds = new List<int>();
+
+		public static List<AvatarData> avatars = new List<AvatarData>();
+
+		public static List<GameItemData> gameItems = new List<GameItemData>();
+
+		public static List<SkillData> skills = new List<SkillData>();
+
+		/// <summary>
 		/// Starts afresh from the shipped master data.
 		/// </summary>
 		public static void LoadResources(string json)
@@ -70,6 +81,10 @@ namespace Obtero.Common
 			currentSeason = null;
 			tutorialPhases = new List<TutorialPhaseLargeData>();
 			marketItems = new List<MarketItemLargeData>();
+			firstAvatarIds = new List<int>();
+			avatars = new List<AvatarData>();
+			gameItems = new List<GameItemData>();
+			skills = new List<SkillData>();
 			LoadTables(JObject.Parse(json));
 		}
 
@@ -94,6 +109,10 @@ namespace Obtero.Common
 			Read(root, "current_season", ref currentSeason);
 			Read(root, "tutorial_phases", ref tutorialPhases);
 			Read(root, "market_items", ref marketItems);
+			Read(root, "first_avatar_ids", ref firstAvatarIds);
+			Read(root, "avatars", ref avatars);
+			Read(root, "game_items", ref gameItems);
+			Read(root, "skills", ref skills);
 		}
 
 		private static void Read<T>(JObject root, string key, ref T table)
@@ -129,6 +148,24 @@ namespace Obtero.Common
 		public static MarketItemLargeData GetMarketItemFromProduct(string productId)
 		{
 			return marketItems.Find(item => item.productIdentifier == productId);
+		}
+
+		public static AvatarData GetAvatar(int avatarId)
+		{
+			return avatars.Find(avatar => avatar.id == avatarId);
+		}
+
+		public static GameItemData GetGameItem(int gameItemId)
+		{
+			return gameItems.Find(gameItem => gameItem.id == gameItemId);
+		}
+
+		/// <summary>
+		/// Null when master data has no such skill.
+		/// </summary>
+		public static SkillData GetSkillData(int skillId)
+		{
+			return skills.Find(skill => skill.id == skillId);
 		}
 	}
 }

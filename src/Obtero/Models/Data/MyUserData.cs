@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Obtero.Models.Data.Response;
 
 namespace Obtero.Models.Data
 {
@@ -51,6 +52,86 @@ namespace Obtero.Models.Data
 		/// 所持ゲームアイテム
 		/// </summary>
 		public List<UserGameItemLargeData> userGameItems = new List<UserGameItemLargeData>();
+
+		/// <summary>
+		/// 所属チーム (null until the user joins one)
+		/// </summary>
+		public TeamLargeData team;
+
+		public UserTutorialPhaseLargeData userTutorialPhase;
+
+		/// <summary>
+		/// ゲームアイテムの装備セット
+		/// </summary>
+		public List<UserGameItemEquipmentSetData> gameItemEquipmentSets = new List<UserGameItemEquipmentSetData>();
+
+		/// <summary>
+		/// フッターに出す情報
+		/// </summary>
+		public FooterInfoResponse footerInfo;
+
+		/// <summary>
+		/// チームのリーグ
+		/// </summary>
+		public LeagueLargeData league;
+
+		/// <summary>
+		/// 端末に保存した、見た試合
+		/// </summary>
+		public GameReadData gameReadData = new GameReadData();
+
+		/// <summary>
+		/// フッター情報を問い合わせる間隔 (秒; 0 before any footer info)
+		/// </summary>
+		public float pollingTimeInterval
+		{
+			get { return footerInfo == null ? 0f : footerInfo.pollingTimeInterval; }
+		}
+
+		/// <summary>
+		/// 所属チームのID (0: none)
+		/// </summary>
+		public int teamId
+		{
+			get { return team == null ? 0 : (int)team.id; }
+		}
+
+		/// <summary>
+		/// 今のチュートリアルフェーズがその区分か (no phase: none)
+		/// </summary>
+		public bool IsInTutorialPhase(TutorialPhaseLargeData.PhaseClass phaseClass)
+		{
+			if (userTutorialPhase == null)
+			{
+				return false;
+			}
+			TutorialPhaseLargeData phase = Obtero.Common.MasterDataManager.tutorialPhases.Find(p => p.id == userTutorialPhase.tutorialPhaseId);
+			return phase != null && phase.phaseClass == phaseClass;
+		}
+
+		/// <summary>
+		/// 最初のチュートリアル中
+		/// </summary>
+		public bool IsInFirstTutorial()
+		{
+			return IsInTutorialPhase(TutorialPhaseLargeData.PhaseClass.FirstTutorial);
+		}
+
+		/// <summary>
+		/// The game items held become these.
+		/// </summary>
+		public void UpdateUserGameItemData(List<UserGameItemLargeData> items)
+		{
+			userGameItems = items;
+		}
+
+		/// <summary>
+		/// The equipment sets become these.
+		/// </summary>
+		public void UpdateGameItemEquipmentSetList(List<UserGameItemEquipmentSetData> sets)
+		{
+			gameItemEquipmentSets = sets;
+		}
 
 		/// <summary>
 		/// The player with playerId, or null.
