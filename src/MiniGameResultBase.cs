@@ -29,7 +29,9 @@ public class MiniGameResultBase : BaseScript {
 	}
 	
 	public virtual void Skip()
-	{}
+	{
+		ShowComplete();
+	}
 	
 	public virtual void ShowComplete()
 	{}

@@ -42,6 +42,17 @@ namespace Obtero.Common
 		public static string redirectUrl;
 
 		/// <summary>
+		/// イベントミニゲーム: raid bosses, team multi-raid bosses, rival levels, rival level rewards,
+		/// event point rewards and event terms
+		/// </summary>
+		public static List<RaidData> raids = new List<RaidData>();
+		public static List<RaidData> multiRaids = new List<RaidData>();
+		public static List<RivalLevelData> rivalLevels = new List<RivalLevelData>();
+		public static List<RivalLevelIncentiveData> rivalLevelIncentives = new List<RivalLevelIncentiveData>();
+		public static List<EventPointIncentiveSectionData> eventPointIncentiveSections = new List<EventPointIncentiveSectionData>();
+		public static List<EventTermLargeData> eventTerms = new List<EventTermLargeData>();
+
+		/// <summary>
 		/// Starts afresh from the shipped master data.
 		/// </summary>
 		public static void LoadResources(string json)
@@ -52,6 +63,12 @@ namespace Obtero.Common
 			featureSwitches = null;
 			httpTimeoutSecs = 0f;
 			redirectUrl = null;
+			raids = new List<RaidData>();
+			multiRaids = new List<RaidData>();
+			rivalLevels = new List<RivalLevelData>();
+			rivalLevelIncentives = new List<RivalLevelIncentiveData>();
+			eventPointIncentiveSections = new List<EventPointIncentiveSectionData>();
+			eventTerms = new List<EventTermLargeData>();
 			LoadTables(JObject.Parse(json));
 		}
 
@@ -73,6 +90,12 @@ namespace Obtero.Common
 			Read(root, "maintenance", ref maintenanceData);
 			Read(root, "feature_switches", ref featureSwitches);
 			Read(root, "http_timeout_secs", ref httpTimeoutSecs);
+			Read(root, "raids", ref raids);
+			Read(root, "multi_raids", ref multiRaids);
+			Read(root, "rival_levels", ref rivalLevels);
+			Read(root, "rival_level_incentives", ref rivalLevelIncentives);
+			Read(root, "event_point_incentive_sections", ref eventPointIncentiveSections);
+			Read(root, "event_terms", ref eventTerms);
 		}
 
 		private static void Read<T>(JObject root, string key, ref T table)
@@ -100,6 +123,79 @@ namespace Obtero.Common
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The event's raid boss with the most life (null when it has none); the same for team
+		/// multi-raid bosses and rival levels.
+		/// </summary>
+		public static RaidData GetStrongestRaid(int eventId)
+		{
+			return Strongest(raids.FindAll(raid => raid.eventId == eventId), raid => raid.life);
+		}
+
+		public static RaidData GetStrongestMultiRaid(int eventId)
+		{
+			return Strongest(multiRaids.FindAll(raid => raid.eventId == eventId), raid => raid.life);
+		}
+
+		public static RivalLevelData GetStrongestRival(int eventId)
+		{
+			return Strongest(rivalLevels.FindAll(rival => rival.eventId == eventId), rival => rival.life);
+		}
+
+		private static T Strongest<T>(List<T> list, System.Func<T, int> life) where T : class
+		{
+			T strongest = null;
+			foreach (T item in list)
+			{
+				if (strongest == null || life(item) > life(strongest))
+				{
+					strongest = item;
+				}
+			}
+			return strongest;
+		}
+
+		/// <summary>
+		/// The rival's reward for the lowest level above level, and for the highest level up to
+		/// level (null when none).
+		/// </summary>
+		public static RivalLevelIncentiveData GetNextRivalLevelIncentiveProducts(int eventId, int rivalId, int level)
+		{
+			return GetRivalLevelIncentives(eventId, rivalId).Find(incentive => incentive.level > level);
+		}
+
+		public static RivalLevelIncentiveData GetBeforeRivalLevelIncentiveProducts(int eventId, int rivalId, int level)
+		{
+			return GetRivalLevelIncentives(eventId, rivalId).FindLast(incentive => incentive.level <= level);
+		}
+
+		private static List<RivalLevelIncentiveData> GetRivalLevelIncentives(int eventId, int rivalId)
+		{
+			List<RivalLevelIncentiveData> incentives = rivalLevelIncentives.FindAll(incentive => incentive.eventId == eventId && incentive.rivalId == rivalId);
+			incentives.Sort((a, b) => a.level.CompareTo(b.level));
+			return incentives;
+		}
+
+		/// <summary>
+		/// The event's rewards for points of that type, by point.
+		/// </summary>
+		public static List<EventPointIncentiveSectionData> GetEventPointIncentiveSections(int eventId, Obtero.Const.EventPointType pointType)
+		{
+			List<EventPointIncentiveSectionData> sections = eventPointIncentiveSections.FindAll(section => section.eventId == eventId && section.eventPointType == pointType);
+			sections.Sort((a, b) => a.point.CompareTo(b.point));
+			return sections;
+		}
+
+		/// <summary>
+		/// The event's term that started last by now (null when none has started).
+		/// </summary>
+		public static EventTermLargeData GetLastOpenEventTerm(int eventId)
+		{
+			List<EventTermLargeData> terms = eventTerms.FindAll(term => term.eventId == eventId && term.startedAt <= Beltelio.Util.DateTimeUtil.Now);
+			terms.Sort((a, b) => a.startedAt.CompareTo(b.startedAt));
+			return terms.Count > 0 ? terms[terms.Count - 1] : null;
 		}
 	}
 }

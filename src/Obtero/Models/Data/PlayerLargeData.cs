@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using Newtonsoft.Json;
+using Obtero.Const;
 
 namespace Obtero.Models.Data
 {
@@ -14,5 +16,41 @@ namespace Obtero.Models.Data
 
 		[JsonProperty("stamina")]
 		public int stamina;
+
+		/// <summary>
+		/// 選手ランク
+		/// </summary>
+		[JsonProperty("rank")]
+		public int rank;
+
+		/// <summary>
+		/// 能力ごとの値, 次の値までの進み (0 to 1) と上限
+		/// </summary>
+		[JsonProperty("abilities")]
+		public Dictionary<AbilityType, int> abilities = new Dictionary<AbilityType, int>();
+
+		[JsonProperty("ability_gauge_percents")]
+		public Dictionary<AbilityType, float> abilityGaugePercents = new Dictionary<AbilityType, float>();
+
+		[JsonProperty("upper_abilities")]
+		public Dictionary<AbilityType, int> upperAbilities = new Dictionary<AbilityType, int>();
+
+		public int GetAbilityValue(AbilityType abilityType)
+		{
+			int value;
+			return abilities.TryGetValue(abilityType, out value) ? value : 0;
+		}
+
+		public float GetAbilityGaugePercent(AbilityType abilityType)
+		{
+			float percent;
+			return abilityGaugePercents.TryGetValue(abilityType, out percent) ? percent : 0f;
+		}
+
+		public int GetUpperAbility(AbilityType abilityType)
+		{
+			int upper;
+			return upperAbilities.TryGetValue(abilityType, out upper) ? upper : 0;
+		}
 	}
 }

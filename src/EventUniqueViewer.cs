@@ -1,0 +1,12 @@
+using System;
+
+/// <summary>
+/// イベント固有の追加ボーナス: named by the event's own string ("event_unique_bonus_" + event id).
+/// </summary>
+public class EventUniqueViewer : EventBonusViewer
+{
+	public void Setup(int eventId, DateTime expiredAt, int value)
+	{
+		Show(string.Format(Localization.instance.Get("event_unique_bonus_" + eventId), value), expiredAt);
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 合計ポイント: counts from the total before the play to the total after it.
+/// </summary>
+public class MiniGameResultTotalBattlePoint : MiniGameResultPoint
+{
+}

@@ -1,0 +1,6 @@
+namespace Obtero.Service
+{
+	public class PracticeService : PracticeServiceGenerated
+	{
+	}
+}
