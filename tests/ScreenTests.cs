@@ -338,7 +338,7 @@ public class ScreenTests
         GlobalNaviClock clock = PrefabBuilder.Build<GlobalNaviClock>();
         SetPrivate(clock, "_enableColonBlink", true);
         Func<string> shown = () => string.Join(" ", ScreenDump.Dump(clock.gameObject).Split('\n')
-            .Where(l => l.Contains("digit") && !l.Contains("[inactive]")).Select(l => l.Trim().Substring("digit sprite num_".Length)));
+            .Where(l => l.Contains("digit") && !l.Contains("[inactive]")).Select(l => l.Substring(l.IndexOf("num_") + 4)));
 
         clock.SetAt(new DateTime(2024, 5, 1, 21, 7, 0));
         Assert.Equal("2 1 7", shown());

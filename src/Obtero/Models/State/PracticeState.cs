@@ -8,7 +8,7 @@ namespace Obtero.Models.State
 	/// 練習中の状態
 	/// </summary>
 	[Serializable]
-	public class PracticeState
+	public class PracticeState : MiniGameState
 	{
 		/// <summary>
 		/// 練習中に手に入れたコレクションアイテムのID (one entry a piece)
@@ -39,5 +39,11 @@ namespace Obtero.Models.State
 		public PlayerLargeData afterPlayer;
 
 		public List<PairTrainingPlayerData> pairTrainingPlayers;
+
+		/// <summary>
+		/// 練習レイド情報, 練習ダービー情報 (null outside those events)
+		/// </summary>
+		public Obtero.Models.Data.Response.PracticeRaidInfoResponse raidInfo;
+		public Obtero.Models.Data.Response.PracticeDerbyInfoResponse derbyInfo;
 	}
 }
