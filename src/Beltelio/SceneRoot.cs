@@ -104,7 +104,7 @@ namespace Beltelio
 		/// <summary>
 		/// Hands the scene's header, navigation, footer and background to the common screen.
 		/// </summary>
-		public void SetupCommonScene(CommonScene common)
+		internal void SetupCommonScene(CommonScene common)
 		{
 			string header = GetHeader();
 			if (header != null)
