@@ -40,6 +40,11 @@ public class NumberImage : MonoBehaviour
 		}
 	}
 
+	public void SetNumber(int number)
+	{
+		this.number = number;
+	}
+
 	public Color color
 	{
 		get { return _color; }

@@ -42,6 +42,16 @@ namespace Obtero.Common
 		public static string redirectUrl;
 
 		/// <summary>
+		/// 今のシーズン
+		/// </summary>
+		public static SeasonLargeData currentSeason;
+
+		/// <summary>
+		/// チュートリアルフェーズ
+		/// </summary>
+		public static List<TutorialPhaseLargeData> tutorialPhases = new List<TutorialPhaseLargeData>();
+
+		/// <summary>
 		/// ストアで売る商品
 		/// </summary>
 		public static List<MarketItemLargeData> marketItems = new List<MarketItemLargeData>();
@@ -79,6 +89,8 @@ namespace Obtero.Common
 			featureSwitches = null;
 			httpTimeoutSecs = 0f;
 			redirectUrl = null;
+			currentSeason = null;
+			tutorialPhases = new List<TutorialPhaseLargeData>();
 			marketItems = new List<MarketItemLargeData>();
 			firstAvatarIds = new List<int>();
 			avatars = new List<AvatarData>();
@@ -111,6 +123,8 @@ namespace Obtero.Common
 			Read(root, "maintenance", ref maintenanceData);
 			Read(root, "feature_switches", ref featureSwitches);
 			Read(root, "http_timeout_secs", ref httpTimeoutSecs);
+			Read(root, "current_season", ref currentSeason);
+			Read(root, "tutorial_phases", ref tutorialPhases);
 			Read(root, "market_items", ref marketItems);
 			Read(root, "first_avatar_ids", ref firstAvatarIds);
 			Read(root, "avatars", ref avatars);

@@ -1,3 +1,8 @@
+using Obtero.Logic;
+using Obtero.Models.Data;
+using Obtero.Models.Data.Request;
+using Obtero.Models.Data.Response;
+
 namespace Obtero.Service
 {
 	/// <summary>
@@ -11,5 +16,21 @@ namespace Obtero.Service
 		{
 			return new FooterService();
 		}
-	}
+	
+		/// <summary>
+		/// フッター情報: kept by FooterService, then onSuccess.
+		/// </summary>
+		public virtual void FooterInfo(OnSuccessFooterInfo onSuccess, OnFailure onFailure)
+		{
+			ApplicationLogic.Instance.Execute(new FooterInfoRequest(), (Metadata metadata) =>
+			{
+				if (!metadata.isSuccess)
+				{
+					onFailure(metadata);
+					return;
+				}
+				New().SetFooterInfo(metadata.backendResult.responseObject.GetContent<FooterInfoResponse>(), onSuccess);
+			});
+		}
+}
 }

@@ -20,6 +20,7 @@ namespace Obtero.Service
 		public void SetList(GameListResponse response)
 		{
 			GetState().games = response.games;
+			GetState().scheduleStatus = response.scheduleStatus;
 		}
 
 		public void SetTeams(GameTeamsResponse response)

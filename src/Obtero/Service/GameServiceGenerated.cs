@@ -1,4 +1,7 @@
+using Obtero.Logic;
 using Obtero.Models.Data;
+using Obtero.Models.Data.Request;
+using Obtero.Models.Data.Response;
 using Obtero.Models.State;
 
 namespace Obtero.Service
@@ -9,6 +12,10 @@ namespace Obtero.Service
 	public class GameServiceGenerated : AbstractService
 	{
 		public delegate void OnSuccessDTUpdateData();
+
+		public delegate void OnSuccessList();
+
+		public delegate void OnSuccessDetail();
 
 		public static GameService New()
 		{
@@ -28,5 +35,46 @@ namespace Obtero.Service
 			}
 			return state;
 		}
-	}
+	
+		/// <summary>
+		/// 本日の試合: the games and whether they are matched replace those held.
+		/// </summary>
+		public virtual void List(OnSuccessList onSuccess, OnFailure onFailure)
+		{
+			ApplicationLogic.Instance.Execute(new GameListRequest(), (Metadata metadata) =>
+			{
+				if (!metadata.isSuccess)
+				{
+					onFailure(metadata);
+					return;
+				}
+				New().SetList(metadata.backendResult.responseObject.GetContent<GameListResponse>());
+				onSuccess();
+			});
+		}
+
+		/// <summary>
+		/// 試合の詳細 from that inning (0: the first): the game is selected with its detail.
+		/// </summary>
+		public virtual void Detail(long gameId, int inning, OnSuccessDetail onSuccess, OnFailure onFailure)
+		{
+			GameDetailRequest request = new GameDetailRequest();
+			request.parameters.Add("game_id", gameId);
+			request.parameters.Add("inning", inning);
+			ApplicationLogic.Instance.Execute(request, (Metadata metadata) =>
+			{
+				if (!metadata.isSuccess)
+				{
+					onFailure(metadata);
+					return;
+				}
+				GameDetailResponse response = metadata.backendResult.responseObject.GetContent<GameDetailResponse>();
+				GameState state = GetState();
+				GameState.GameDetailData detail = state.GetShownGame(response.game) ?? state.SelectGame(response.game);
+				detail.data = response.game;
+				detail.identityGameInningType = response.identityGameInningType;
+				onSuccess();
+			});
+		}
+}
 }

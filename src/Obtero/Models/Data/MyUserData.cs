@@ -71,6 +71,53 @@ namespace Obtero.Models.Data
 		public FooterInfoResponse footerInfo;
 
 		/// <summary>
+		/// チームのリーグ
+		/// </summary>
+		public LeagueLargeData league;
+
+		/// <summary>
+		/// 端末に保存した、見た試合
+		/// </summary>
+		public GameReadData gameReadData = new GameReadData();
+
+		/// <summary>
+		/// フッター情報を問い合わせる間隔 (秒; 0 before any footer info)
+		/// </summary>
+		public float pollingTimeInterval
+		{
+			get { return footerInfo == null ? 0f : footerInfo.pollingTimeInterval; }
+		}
+
+		/// <summary>
+		/// 所属チームのID (0: none)
+		/// </summary>
+		public int teamId
+		{
+			get { return team == null ? 0 : (int)team.id; }
+		}
+
+		/// <summary>
+		/// 今のチュートリアルフェーズがその区分か (no phase: none)
+		/// </summary>
+		public bool IsInTutorialPhase(TutorialPhaseLargeData.PhaseClass phaseClass)
+		{
+			if (userTutorialPhase == null)
+			{
+				return false;
+			}
+			TutorialPhaseLargeData phase = Obtero.Common.MasterDataManager.tutorialPhases.Find(p => p.id == userTutorialPhase.tutorialPhaseId);
+			return phase != null && phase.phaseClass == phaseClass;
+		}
+
+		/// <summary>
+		/// 最初のチュートリアル中
+		/// </summary>
+		public bool IsInFirstTutorial()
+		{
+			return IsInTutorialPhase(TutorialPhaseLargeData.PhaseClass.FirstTutorial);
+		}
+
+		/// <summary>
 		/// The game items held become these.
 		/// </summary>
 		public void UpdateUserGameItemData(List<UserGameItemLargeData> items)

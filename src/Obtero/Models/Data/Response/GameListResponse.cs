@@ -9,5 +9,11 @@ namespace Obtero.Models.Data.Response
 	{
 		[JsonProperty("games")]
 		public List<GameData> games;
+
+		/// <summary>
+		/// 本日の対戦カードが決まる前・後
+		/// </summary>
+		[JsonProperty("schedule_status")]
+		public GameData.ScheduleStatus scheduleStatus;
 	}
 }
