@@ -10,6 +10,10 @@ namespace Obtero.Models.Data
 	{
 		public enum ItemType
 		{
+			Cap,
+			Face,
+			Belt,
+			Emblem,
 		}
 	}
 }

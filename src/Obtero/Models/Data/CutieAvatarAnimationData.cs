@@ -1,0 +1,10 @@
+namespace Obtero.Models.Data
+{
+	/// <summary>
+	/// キューティーアバターの見た目
+	/// </summary>
+	public class CutieAvatarAnimationData
+	{
+		public int cutieId;
+	}
+}
