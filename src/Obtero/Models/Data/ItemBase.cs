@@ -14,6 +14,10 @@ namespace Obtero.Models.Data
 			Glove,
 			Spike,
 			Uniform,
+			Cap,
+			Face,
+			Belt,
+			Emblem,
 		}
 	}
 }
