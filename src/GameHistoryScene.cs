@@ -44,6 +44,7 @@ public class GameHistoryScene : SceneRoot
 	public override void Init()
 	{
 		base.Init();
+		_calenderTabController.onSelectTab = OnSelectDay;
 	}
 
 	public override void Format()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -17,12 +18,36 @@ public class TabController : MonoBehaviour
 	/// </summary>
 	public int currentIndex { get; private set; } = -1;
 
+	private readonly List<Button> _tabs = new List<Button>();
+
 	/// <summary>
 	/// index のタブを選択表示にする (isImmediate: without the cursor's slide, which is not drawn here)
 	/// </summary>
 	public void ChangeTabView(int index, bool isImmediate)
 	{
 		currentIndex = index;
+	}
+
+	/// <summary>
+	/// 足したタブ (by the order added)
+	/// </summary>
+	public Button GetTab(int index)
+	{
+		return _tabs[index];
+	}
+
+	/// <summary>
+	/// タブを足す: a tap selects it and tells its index.
+	/// </summary>
+	public void Add(Button tab)
+	{
+		int index = _tabs.Count;
+		_tabs.Add(tab);
+		tab.onClick = () =>
+		{
+			ChangeTabView(index, false);
+			OnClickTab(index);
+		};
 	}
 
 	/// <summary>

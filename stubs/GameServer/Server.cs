@@ -179,6 +179,7 @@ namespace GameServer
                 ResetRoot();
                 ResetUsers();
                 ResetScreens();
+                ResetGames();
                 ResetMarket();
                 ResetTutorial();
             }

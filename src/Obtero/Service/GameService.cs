@@ -21,6 +21,13 @@ namespace Obtero.Service
 		{
 			GetState().games = response.games;
 			GetState().scheduleStatus = response.scheduleStatus;
+			GetState().seasonTeamRanking = response.seasonTeamRanking;
+		}
+
+		public void SetHistory(GameHistoryResponse response)
+		{
+			GetState().historys = response.games;
+			GetState().historyStartDate = response.historyStartDate;
 		}
 
 		public void SetTeams(GameTeamsResponse response)

@@ -17,6 +17,8 @@ namespace Obtero.Service
 
 		public delegate void OnSuccessDetail();
 
+		public delegate void OnSuccessHistory();
+
 		public static GameService New()
 		{
 			return new GameService();
@@ -49,6 +51,25 @@ namespace Obtero.Service
 					return;
 				}
 				New().SetList(metadata.backendResult.responseObject.GetContent<GameListResponse>());
+				onSuccess();
+			});
+		}
+
+		/// <summary>
+		/// その日 (yyyy-MM-dd) の試合の履歴: they replace the history held, with its start.
+		/// </summary>
+		public virtual void History(string date, OnSuccessHistory onSuccess, OnFailure onFailure)
+		{
+			GameHistoryRequest request = new GameHistoryRequest();
+			request.parameters.Add("date", date);
+			ApplicationLogic.Instance.Execute(request, (Metadata metadata) =>
+			{
+				if (!metadata.isSuccess)
+				{
+					onFailure(metadata);
+					return;
+				}
+				New().SetHistory(metadata.backendResult.responseObject.GetContent<GameHistoryResponse>());
 				onSuccess();
 			});
 		}

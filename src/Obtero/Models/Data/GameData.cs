@@ -26,5 +26,11 @@ namespace Obtero.Models.Data
 		/// </summary>
 		[JsonProperty("koshien_game")]
 		public KoshienGameDetailData koshienGame;
+
+		/// <summary>
+		/// 対戦相手のチーム
+		/// </summary>
+		[JsonProperty("other_team")]
+		public TeamLargeData otherTeam;
 	}
 }

@@ -7,7 +7,8 @@ namespace Obtero.Models.Data
 	public class GameMinimumData : AbstractEntity
 	{
 		/// <summary>
-		/// 試合の進み具合, in the order a game goes through (compared by order).
+		/// 試合の進み具合, in the order a game goes through (compared by order): the awards are
+		/// given once the last inning is played, and then the game ends.
 		/// </summary>
 		public enum GameStatus
 		{
@@ -16,8 +17,8 @@ namespace Obtero.Models.Data
 			WaitingInning,
 			PlayInning,
 			WaitingDeploy,
-			EndGame,
 			AfterAwardGained,
+			EndGame,
 		}
 
 		[JsonProperty("id")]

@@ -6,6 +6,12 @@ namespace Obtero.Models.Data
 	[Serializable]
 	public class SeasonLargeData : AbstractEntity
 	{
+		public enum SeasonType
+		{
+			League,
+			Interleague,
+		}
+
 		[JsonProperty("id")]
 		public long id;
 
@@ -15,5 +21,16 @@ namespace Obtero.Models.Data
 		[JsonProperty("is_koshien_open")]
 		[JsonConverter(typeof(BoolConverter))]
 		public bool isKoshienOpen;
+
+		[JsonProperty("season_type")]
+		public SeasonType seasonType;
+
+		/// <summary>
+		/// 交流戦のシーズン
+		/// </summary>
+		public bool IsInterleague()
+		{
+			return seasonType == SeasonType.Interleague;
+		}
 	}
 }

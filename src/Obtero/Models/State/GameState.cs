@@ -55,11 +55,11 @@ namespace Obtero.Models.State
 			public IdentityGameInningType identityGameInningType;
 
 			/// <summary>
-			/// 試合結果のシーン: Koshien's for a Koshien game, else the game's own.
+			/// 試合結果のシーン: Koshien's for a Koshien game, else the game result.
 			/// </summary>
 			public Type GetResultScene()
 			{
-				return data.koshienGame != null ? typeof(KoshienResultScene) : typeof(GameMainScene);
+				return data.koshienGame != null ? typeof(KoshienResultScene) : typeof(GameResultScene);
 			}
 
 			/// <summary>
@@ -82,6 +82,18 @@ namespace Obtero.Models.State
 		public GamePlayingInfoResponse playingInfo;
 
 		public List<GameData> games = new List<GameData>();
+
+		/// <summary>
+		/// 自チームの今シーズンの成績 (null until the list is read)
+		/// </summary>
+		public TeamRankingNormalData seasonTeamRanking;
+
+		/// <summary>
+		/// 履歴に見ている日の試合と、履歴の始まり
+		/// </summary>
+		public List<GameData> historys;
+
+		public DateTime historyStartDate;
 
 		public GameDetailData selectedGameDetail;
 

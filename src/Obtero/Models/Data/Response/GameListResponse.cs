@@ -15,5 +15,11 @@ namespace Obtero.Models.Data.Response
 		/// </summary>
 		[JsonProperty("schedule_status")]
 		public GameData.ScheduleStatus scheduleStatus;
+
+		/// <summary>
+		/// 自チームの今シーズンの成績
+		/// </summary>
+		[JsonProperty("season_team_ranking")]
+		public TeamRankingNormalData seasonTeamRanking;
 	}
 }

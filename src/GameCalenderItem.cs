@@ -1,0 +1,22 @@
+using System;
+
+/// <summary>
+/// 試合履歴のカレンダーの一日: its date, and the tab it is.
+/// </summary>
+public class GameCalenderItem : ListItem
+{
+	[UnityEngine.SerializeField]
+	private UILabel _day;
+
+	public DateTime date { get; private set; }
+
+	public Button tabItem { get; private set; }
+
+	public override void SetParam(ListItemParam param)
+	{
+		date = (DateTime)param.data;
+		_day.text = date.ToString("M/d");
+		_day.height = 80;
+		tabItem = gameObject.AddComponent<Button>();
+	}
+}
