@@ -1,11 +1,14 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// 試合履歴のカレンダーの一日: its date, and the tab it is.
 /// </summary>
 public class GameCalenderItem : ListItem
 {
-	[UnityEngine.SerializeField]
+	private const int HEIGHT = 80;
+
+	[SerializeField]
 	private UILabel _day;
 
 	public DateTime date { get; private set; }
@@ -16,7 +19,7 @@ public class GameCalenderItem : ListItem
 	{
 		date = (DateTime)param.data;
 		_day.text = date.ToString("M/d");
-		_day.height = 80;
+		_day.height = HEIGHT;
 		tabItem = gameObject.AddComponent<Button>();
 	}
 }
