@@ -46,6 +46,10 @@ public class MiniGameResultController : BaseScript {
 		base.Awake();
 		// Starts slid out so that Show can slide it in.
 		_slide.SlideOut(true);
+
+		// ボタンの押下を受ける
+		_playAgainButton.onClick = OnTapPlayAgain;
+		_quitButton.onClick = OnTapQuit;
 	}
 	
 	public override void Format()

@@ -52,10 +52,6 @@ public class MiniGameResultTests
         GameObject assets = new GameObject("PrefabAssets");
         assets.SetActive(false);
         ToAssets(popup, assets.transform);
-        foreach (string button in new[] { "PlayAgain", "Quit" })
-        {
-            Get<Button>(popup, "_" + char.ToLower(button[0]) + button.Substring(1) + "Button").onClick = (Button.OnClickDelegate)Delegate.CreateDelegate(typeof(Button.OnClickDelegate), popup, "OnTap" + button);
-        }
         return popup;
     }
 
