@@ -52,12 +52,9 @@ namespace GameServer
             try
             {
                 string receipt = Encoding.UTF8.GetString(Convert.FromBase64String(call.Text("receipt")));
-                using (HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(RECEIPT_KEY)))
+                if (Convert.ToBase64String(Hmac(Encoding.UTF8.GetBytes(RECEIPT_KEY), receipt)) != call.Text("signature"))
                 {
-                    if (Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(receipt))) != call.Text("signature"))
-                    {
-                        throw new ApiError(ERROR_RECEIPT, 0, "the receipt's signature does not match");
-                    }
+                    throw new ApiError(ERROR_RECEIPT, 0, "the receipt's signature does not match");
                 }
                 purchase = JObject.Parse(receipt);
             }

@@ -67,11 +67,7 @@ namespace GameServer
         private object PassCheckPoint(Call call)
         {
             string challenge = call.Text("challenge");
-            string expected;
-            using (HMACSHA256 hmac = new HMACSHA256(Encoding.UTF8.GetBytes(CHALLENGE_KEY)))
-            {
-                expected = Convert.ToHexString(hmac.ComputeHash(Encoding.UTF8.GetBytes(challenge))).ToLowerInvariant();
-            }
+            string expected = Convert.ToHexString(Hmac(Encoding.UTF8.GetBytes(CHALLENGE_KEY), challenge)).ToLowerInvariant();
             if (!_challenges.Contains(challenge) || call.Text("response") != expected)
             {
                 throw new ApiError(ERROR_CHALLENGE, 0, "challenge failed");

@@ -300,9 +300,15 @@ namespace GameServer
                 key[i] ^= mask[i % mask.Length];
             }
             string text = method + "\n" + path + "\n" + string.Join("&", parameters.OrderBy(p => p.Key, StringComparer.Ordinal).Select(p => p.Key + "=" + p.Value)) + "\n" + SIGNATURE_SALT;
+            return Convert.ToHexString(Hmac(key, text)).ToLowerInvariant();
+        }
+
+        /// <summary>HMAC-SHA256 of the text (UTF-8) under the key.</summary>
+        private static byte[] Hmac(byte[] key, string text)
+        {
             using (HMACSHA256 hmac = new HMACSHA256(key))
             {
-                return Convert.ToHexString(hmac.ComputeHash(Encoding.UTF8.GetBytes(text))).ToLowerInvariant();
+                return hmac.ComputeHash(Encoding.UTF8.GetBytes(text));
             }
         }
 
