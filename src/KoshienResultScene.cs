@@ -1,23 +1,6 @@
-using Beltelio;
-using Localize;
-
 /// <summary>
 /// 甲子園の試合結果
 /// </summary>
-public class KoshienResultScene : SceneRoot
+public class KoshienResultScene : TownSubScene
 {
-	public override string GetHeader()
-	{
-		return HeaderText.Get(GetType());
-	}
-
-	protected override CommonScene.NaviType GetNaviType()
-	{
-		return CommonScene.NaviType.NaviWithBack;
-	}
-
-	public override CommonScene.NaviTab GetNaviTab()
-	{
-		return CommonScene.NaviTab.Town;
-	}
 }

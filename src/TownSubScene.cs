@@ -1,0 +1,23 @@
+using Beltelio;
+using Localize;
+
+/// <summary>
+/// 街から開く画面の共通部分: its header from the strings file, the navigation with back, the town tab.
+/// </summary>
+public class TownSubScene : SceneRoot
+{
+	public override string GetHeader()
+	{
+		return HeaderText.Get(GetType());
+	}
+
+	protected override CommonScene.NaviType GetNaviType()
+	{
+		return CommonScene.NaviType.NaviWithBack;
+	}
+
+	public override CommonScene.NaviTab GetNaviTab()
+	{
+		return CommonScene.NaviTab.Town;
+	}
+}
