@@ -24,11 +24,21 @@ public class ScreenTests
 
     private static SceneManager Scenes { get { return SceneManager.Instance; } }
 
-    /// <summary>The game's start, up to the common screen with MyPageScene.</summary>
-    private static void Start()
+    /// <summary>The game's start, up to the common screen with MyPageScene. A new user is in the first
+    /// tutorial; unless kept there, the server moves the user past it and the game starts again.</summary>
+    private static void Start(bool inFirstTutorial = false)
     {
         PrefabBuilder.Build<ApplicationManager>();
         WaitFor<MyPageScene>();
+        if (!inFirstTutorial)
+        {
+            lock (TestHost.server.sync)
+            {
+                TestHost.server.users.Single().tutorialPhaseId = 2;
+            }
+            TestHost.NewRun();
+            Start(true);
+        }
     }
 
     private static void WaitFor<T>() where T : SceneRoot
@@ -209,14 +219,16 @@ public class ScreenTests
         Assert.IsType<PracticeSelectScene>(Scenes.GetCurrentMainScene());
         Assert.Empty(SystemMessageManager.Instance.dialogs);
 
-        // In the first tutorial the practice tab prepares the tutorial's practice and opens PracticeScene,
-        // even from the practice tab, with the spotlight hidden and the layer put back.
+        // In the first tutorial, as a new user logs in, the practice tab prepares the tutorial's practice
+        // and opens PracticeScene, with the spotlight hidden, the layer put back and the tutorial state kept.
+        TestHost.Fresh();
+        Start(true);
+        tabs = Part<TabController>("menuTabController");
         TutorialService tutorial = TutorialServiceGenerated.New();
         tutorial.SetPosition(Obtero.Const.FieldingPositionType.Catcher);
         bool loaded = false;
         tutorial.TutorialJson(3, () => loaded = true, meta => { });
         TestHost.Until(() => loaded);
-        MyUserData.Instance.userTutorialPhase = new UserTutorialPhaseLargeData { tutorialPhaseId = 0 };
         TutorialManager.Instance.spotlight.Show(Vector3.one);
         TutorialManager.Instance.ChangeLayer(tabs.gameObject);
         tabs.OnClickTab(1);
@@ -226,6 +238,7 @@ public class ScreenTests
         Assert.False(TutorialManager.Instance.isLayerChanged);
         Assert.Equal(0, tabs.gameObject.layer);
         Assert.Equal(3, PracticeServiceGenerated.New().GetState().remainDiceCount);
+        Assert.NotNull(StateManager.Instance.GetState<FirstTutorialState>());
         Assert.Equal("_globalNaviObj [inactive]", Line("_globalNaviObj"));
     }
 
@@ -280,8 +293,14 @@ public class ScreenTests
         FrameDriver.AdvanceTime(61f);
         TestHost.Until(() => updates == 4);
 
-        // The first time game of the tutorial asks for nothing.
-        MyUserData.Instance.userTutorialPhase = new UserTutorialPhaseLargeData { tutorialPhaseId = 1 };
+        // The first time game of the tutorial, as the user info gives it, asks for nothing.
+        lock (TestHost.server.sync)
+        {
+            TestHost.server.users.Single().tutorialPhaseId = 1;
+        }
+        bool read = false;
+        UserServiceGenerated.New().Userinfo(meta => read = true, meta => { });
+        TestHost.Until(() => read);
         FrameDriver.AdvanceTime(121f);
         Assert.Equal(6, Calls("footer/info"));
     }

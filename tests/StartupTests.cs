@@ -44,6 +44,17 @@ public class StartupTests
         Assert.Equal(10f, MasterDataManager.httpTimeoutSecs);
         Assert.Equal(1, PushNotification.registerCount);
         Assert.Empty(SystemMessageManager.Instance.dialogs);
+        Assert.True(MyUserData.Instance.IsInFirstTutorial());
+
+        // Once the server has moved the user on, the next start on this device is past the first tutorial.
+        lock (TestHost.server.sync)
+        {
+            TestHost.server.users.Single().tutorialPhaseId = 1;
+        }
+        TestHost.NewRun();
+        PrefabBuilder.Build<ApplicationManager>();
+        TestHost.Until(() => MyUserData.Instance.id != 0);
+        Assert.False(MyUserData.Instance.IsInFirstTutorial());
     }
 
     [Fact]

@@ -123,7 +123,12 @@ namespace GameServer
         private object CompleteFirstTimeGame(Call call)
         {
             call.user.tutorialPhaseId++;
-            return new JObject { ["user_tutorial_phase"] = new JObject { ["tutorial_phase_id"] = call.user.tutorialPhaseId } };
+            return new JObject { ["user_tutorial_phase"] = TutorialPhaseJson(call.user) };
+        }
+
+        private static JObject TutorialPhaseJson(User user)
+        {
+            return new JObject { ["tutorial_phase_id"] = user.tutorialPhaseId };
         }
 
         [Endpoint("tutorial/extension_json", Needs.Session)]

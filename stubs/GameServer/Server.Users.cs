@@ -123,7 +123,8 @@ namespace GameServer
         {
             return new JObject
             {
-                ["user"] = new JObject { ["id"] = user.id, ["gold"] = user.gold, ["coin"] = user.coin, ["gacha_point"] = user.gachaPoint, ["tutorial_phase_id"] = user.tutorialPhaseId },
+                ["user"] = new JObject { ["id"] = user.id, ["gold"] = user.gold, ["coin"] = user.coin, ["gacha_point"] = user.gachaPoint },
+                ["user_tutorial_phase"] = TutorialPhaseJson(user),
                 ["players"] = JArray.FromObject(user.players.Select(p => new JObject { ["id"] = p.id, ["user_id"] = p.userId, ["stamina"] = p.stamina })),
                 ["user_items"] = JArray.FromObject(user.items.Select(i => new JObject { ["item_id"] = i.Key, ["having_amount"] = i.Value })),
                 ["user_game_items"] = JArray.FromObject(user.gameItems.Select(GameItemJson)),

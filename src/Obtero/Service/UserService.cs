@@ -29,6 +29,7 @@ namespace Obtero.Service
 			data.userGameItems = response.userGameItems ?? new List<UserGameItemLargeData>();
 			data.team = response.team;
 			data.league = response.league;
+			data.userTutorialPhase = response.userTutorialPhase;
 		}
 	}
 }

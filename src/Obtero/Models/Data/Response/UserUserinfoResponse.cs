@@ -27,5 +27,8 @@ namespace Obtero.Models.Data.Response
 
 		[JsonProperty("league")]
 		public LeagueLargeData league;
+
+		[JsonProperty("user_tutorial_phase")]
+		public UserTutorialPhaseLargeData userTutorialPhase;
 	}
 }
