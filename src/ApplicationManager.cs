@@ -8,9 +8,8 @@ using Obtero.Service;
 using UnityEngine;
 
 /// <summary>
-/// アプリの起動: reads the master data, prepares and runs the bootstrap, logs in, then opens the
-/// common screen with the first main scene (MyPageScene). Also tells of pauses, and runs the tasks
-/// queued for the resume.
+/// Starts the app: reads the master data, runs the bootstrap, logs in and opens the common screen
+/// with MyPageScene. Also tells of pauses, and runs the tasks queued for the resume.
 /// </summary>
 public class ApplicationManager : Singleton<ApplicationManager>
 {

@@ -1,7 +1,7 @@
 using Obtero.Models.Data;
 
 /// <summary>
-/// アバターの顔アイコン: which faces the face atlas holds, and the names of its head, face and cap sprites.
+/// Which faces the face atlas holds, and the names of its head, face and cap sprites.
 /// </summary>
 public static class AvatarFaceIcon
 {
@@ -17,7 +17,7 @@ public static class AvatarFaceIcon
 	};
 
 	/// <summary>
-	/// 頭部: one sprite an avatar with a cap and one without, as heads are drawn
+	/// The head sprite, one with a cap and one without
 	/// </summary>
 	public static string GetHeadSpriteName(int avatarId, int capId)
 	{

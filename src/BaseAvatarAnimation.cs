@@ -7,13 +7,13 @@ using SmoothMoves;
 using UnityEngine;
 
 /// <summary>
-/// アバターアニメーションの基底: plays the clips of its BoneAnimation turned to a direction, shows a face and blinks,
-/// and replaces the texture of its atlas with the avatar's own (rendered from parts, or loaded).
+/// Plays its BoneAnimation's clips turned to a direction, shows a face and blinks, and replaces
+/// its atlas's texture with the avatar's own (rendered from parts, or loaded).
 /// </summary>
 public class BaseAvatarAnimation : BaseScript
 {
 	/// <summary>
-	/// 表情. The number is that of the face texture ("front_face_01" for Normal, "front_face_02" the closed eyes of a blink).
+	/// Faces, numbered as their textures ("front_face_01" Normal, "front_face_02" the closed eyes of a blink).
 	/// </summary>
 	public enum Face
 	{
@@ -25,7 +25,7 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// 体型. The number is that of the body textures ("front_body_{uniform}_01" for Normal).
+	/// Figures, numbered as their body textures ("front_body_{uniform}_01" for Normal).
 	/// </summary>
 	public enum Figure
 	{
@@ -64,7 +64,7 @@ public class BaseAvatarAnimation : BaseScript
 	private BoneAnimation _boneAnimation = null;
 
 	/// <summary>
-	/// BoneAnimationの位置補正 (clips in ignoringBoneOffsetAnimations are played without it)
+	/// Offset of the BoneAnimation (not applied to clips in ignoringBoneOffsetAnimations)
 	/// </summary>
 	[SerializeField]
 	private Vector3 _boneOffset = Vector3.zero;
@@ -76,7 +76,7 @@ public class BaseAvatarAnimation : BaseScript
 	protected float winkDuration = 0.15f;
 
 	/// <summary>
-	/// 自動まばたきをするか. Init starts it while this is set; the blinking ends at a wait's end once it is cleared.
+	/// Blinks automatically: Init starts it while set; it ends at a wait's end once cleared.
 	/// </summary>
 	protected bool _isAutoWink = true;
 
@@ -94,7 +94,7 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// アバター自身のアトラス (the BoneAnimation's first)
+	/// The avatar's own atlas (the BoneAnimation's first)
 	/// </summary>
 	public TextureAtlas textureAtlas
 	{
@@ -104,7 +104,7 @@ public class BaseAvatarAnimation : BaseScript
 	public Figure figure { get; set; } = Figure.Normal;
 
 	/// <summary>
-	/// 表情: shown by swapping the face texture on the Face bone.
+	/// Shown by swapping the face texture on the Face bone.
 	/// </summary>
 	public virtual Face face
 	{
@@ -136,7 +136,7 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// 差し替えテクスチャが可能なボーン名リスト (a new list each time). Their textures are restored on release.
+	/// Bones whose textures can be swapped (a new list each time); restored on release.
 	/// </summary>
 	public virtual List<string> textureSwappableBoneNames
 	{
@@ -160,7 +160,7 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// 部品からアトラステクスチャを描くか (else LoadAtlasTexture gives it)
+	/// Whether the atlas texture is drawn from the parts (else LoadAtlasTexture gives it)
 	/// </summary>
 	protected virtual bool useRenderTexture
 	{
@@ -197,7 +197,7 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// 向きを変えて再生する: the figure is mirrored for Left, the nonreversible bones are mirrored back.
+	/// Plays turned to a direction: mirrored for Left, the nonreversible bones mirrored back.
 	/// </summary>
 	public void Play(string animationClipName, Direction direction)
 	{
@@ -233,7 +233,7 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// BoneAnimationを変更し、成功したかを返す: starts the clip unless it is the one playing.
+	/// Starts the clip unless it is playing; returns whether it did.
 	/// </summary>
 	protected virtual bool ChangeBoneAnimation(string animationClipName)
 	{
@@ -252,7 +252,7 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// 自動まばたき: every 3 to 7 seconds the Normal face closes its eyes for winkDuration.
+	/// Every 3 to 7 seconds the Normal face closes its eyes for winkDuration.
 	/// </summary>
 	protected virtual IEnumerator AutoWink()
 	{
@@ -278,8 +278,8 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// アトラステクスチャを更新する: the texture rendered from the parts, or the loaded one, replaces the atlas's texture
-	/// (none keeps it); then the callback runs.
+	/// Replaces the atlas's texture with the one rendered from the parts or loaded (none keeps it),
+	/// then runs the callback.
 	/// </summary>
 	public virtual void UpdateAtlas(OnUpdateAtlasDelegate callback = null)
 	{
@@ -297,7 +297,7 @@ public class BaseAvatarAnimation : BaseScript
 	{
 		if (this == null)
 		{
-			// 破棄済み: the rendered texture has no user
+			// Destroyed: the rendered texture has no user
 			ReleaseRenderTexture(texture);
 		}
 		else if (texture != null && boneAnimation != null)
@@ -315,7 +315,7 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// 部品ごとのテクスチャ (atlas texture name to its loading item) for the render texture
+	/// The parts' textures (atlas texture name to its loading item) for the render texture
 	/// </summary>
 	protected virtual Dictionary<string, CommonLoadingItem<Texture2D>> GetAssetsLoadingItems()
 	{
@@ -323,7 +323,7 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// アトラステクスチャを取得する. None here: the atlas keeps its own texture.
+	/// Loads the atlas texture; none here, so the atlas keeps its own.
 	/// </summary>
 	protected virtual void LoadAtlasTexture(OnCompleteLoadAtlasTexture callback)
 	{
@@ -331,7 +331,7 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// 作ったマテリアル (and the texture rendered for it) を破棄する
+	/// Destroys the created materials and the texture rendered for them
 	/// </summary>
 	protected virtual void DestroyCreatedMaterial()
 	{
@@ -353,7 +353,7 @@ public class BaseAvatarAnimation : BaseScript
 	}
 
 	/// <summary>
-	/// フィールドを初期化する: the face, the swapped textures and the materials go back to the originals.
+	/// Resets the face, the swapped textures and the materials to the originals.
 	/// </summary>
 	public virtual void Release()
 	{

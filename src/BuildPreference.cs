@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>
-/// ビルドごとの設定: read from the build settings file shipped in Resources (build_preference.json).
+/// Build settings, read from build_preference.json in Resources.
 /// </summary>
 public class BuildPreference
 {

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// ボタン. A tap (NGUI's OnClick message) plays the button's sound and runs its handler, unless
-/// the button is disabled.
+/// A tap (NGUI's OnClick message) plays the button's sound and runs its handler, unless disabled.
 /// </summary>
 public class Button : MonoBehaviour
 {
@@ -31,7 +30,7 @@ public class Button : MonoBehaviour
 	}
 
 	/// <summary>
-	/// フッターなどに並べるボタンの指定: its label and background sprites, handler and sound.
+	/// A button to lay out: its label and background sprites, handler and sound.
 	/// </summary>
 	public class ButtonParams
 	{

@@ -3,7 +3,7 @@ using Holoville.HOTween;
 using UnityEngine;
 
 /// <summary>
-/// 色を変えるオブジェクト: its sprite's alpha, set at once or changed over time.
+/// Its sprite's alpha, set at once or changed over time.
 /// </summary>
 public class ColorObject : MonoBehaviour
 {

@@ -3,8 +3,8 @@ using Beltelio.Util;
 using UnityEngine;
 
 /// <summary>
-/// 共通フッター: a background of the type's height (none for the types without one), the line, and
-/// one button a Button.ButtonParams, centred, or in a row from the left edge when it scrolls.
+/// A background of the type's height (if the type has one), the line, and one button a
+/// Button.ButtonParams, centred, or in a row from the left edge when it scrolls.
 /// </summary>
 public class CommonFooter : MonoBehaviour
 {
@@ -78,7 +78,7 @@ public class CommonFooter : MonoBehaviour
 	}
 
 	/// <summary>
-	/// ボタンを押せる・押せないにする (a button that can't be pressed is grey)
+	/// Enables or disables a button (a disabled one is grey)
 	/// </summary>
 	public void UpdateButtonEnabled(int index, bool enabled)
 	{

@@ -3,8 +3,8 @@ using Beltelio.Util;
 using UnityEngine;
 
 /// <summary>
-/// イベントのボーナス表示 (the base of the cheer and unique bonus viewers): the bonus and the time
-/// it has left; onExpire is raised once that time is up.
+/// Base of the cheer and unique bonus viewers: the bonus and the time it has left; onExpire is
+/// raised once that time is up.
 /// </summary>
 public class EventBonusViewer : MonoBehaviour
 {

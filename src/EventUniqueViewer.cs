@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// イベント固有の追加ボーナス: named by the event's own string ("event_unique_bonus_" + event id).
+/// The event's own bonus, named by the event's string ("event_unique_bonus_" + event id).
 /// </summary>
 public class EventUniqueViewer : EventBonusViewer
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// シーンのフッター指定: its type, scrolling, the line, and the buttons.
+/// A scene's footer: its type, scrolling, the line, and the buttons.
 /// </summary>
 public class FooterParam
 {

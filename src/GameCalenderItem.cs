@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// 試合履歴のカレンダーの一日: its date, and the tab it is.
+/// A day of the game history's calendar: its date, and the tab it is.
 /// </summary>
 public class GameCalenderItem : ListItem
 {

@@ -3,9 +3,9 @@ using Obtero.Models.Data;
 using UnityEngine;
 
 /// <summary>
-/// 試合一覧の一行: the play time, the opponent, how far the game is, and a button for what can be
+/// A game list row: the play time, the opponent, how far the game is, and a button for what can be
 /// seen of it now (the starting members before the play time, the game while it goes on, the
-/// replay once it is over), with the result as well once the awards are given.
+/// replay once over), with the result once the awards are given.
 /// </summary>
 public class GameListItem : ListItem
 {

@@ -1,7 +1,7 @@
 using Beltelio;
 
 /// <summary>
-/// 試合 (shown without the navigation)
+/// The game, shown without the navigation
 /// </summary>
 public class GameMainScene : SceneRoot
 {

@@ -3,7 +3,7 @@ using Obtero.Models.Data.Response;
 using UnityEngine;
 
 /// <summary>
-/// グローバルナビ: マイページ. The badge shows the unread count of the footer info.
+/// My page tab of the navigation: the badge shows the unread count of the footer info.
 /// </summary>
 public class GlobalNaviMyPage : MonoBehaviour
 {

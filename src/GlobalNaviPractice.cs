@@ -3,7 +3,7 @@ using Obtero.Models.Data.Response;
 using UnityEngine;
 
 /// <summary>
-/// グローバルナビ: 練習. The physical strength and the notification mark of the footer info.
+/// Practice tab of the navigation: the physical strength and the notification mark of the footer info.
 /// </summary>
 public class GlobalNaviPractice : MonoBehaviour
 {

@@ -4,8 +4,8 @@ using Obtero.Service;
 using UnityEngine;
 
 /// <summary>
-/// グローバルナビ: 街. The main player's stamina, and a balloon with the clock of today's game:
-/// the time left until it starts, then its start time.
+/// Town tab of the navigation: the main player's stamina, and a balloon with the time left until
+/// today's game starts, then its start time.
 /// </summary>
 public class GlobalNaviTown : MonoBehaviour
 {

@@ -4,7 +4,7 @@ using Holoville.HOTween;
 using UnityEngine;
 
 /// <summary>
-/// リスト: one item a ListItemParam, laid out by its table, and slid in on request.
+/// One item a ListItemParam, laid out by its table, and slid in on request.
 /// </summary>
 public class ListContainer : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// ListContainer の一行: it shows its ListItemParam.
+/// A ListContainer row: it shows its ListItemParam.
 /// </summary>
 public abstract class ListItem : MonoBehaviour
 {

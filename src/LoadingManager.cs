@@ -1,7 +1,7 @@
 using Beltelio;
 
 /// <summary>
-/// ローディング表示の管理. Each Display is paired with a Hide; the loading shows while any is open.
+/// Each Display is paired with a Hide; the loading shows while any is open.
 /// </summary>
 public class LoadingManager : Singleton<LoadingManager>
 {

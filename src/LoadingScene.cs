@@ -3,8 +3,7 @@ using System.Collections;
 using Beltelio;
 
 /// <summary>
-/// ローディングシーン: shown without navigation, it goes on to the scene of its LoadingSceneParam
-/// a frame after it has started.
+/// Shown without navigation; goes on to its LoadingSceneParam's scene a frame after it started.
 /// </summary>
 public class LoadingScene : SceneRoot
 {

@@ -3,7 +3,7 @@ using Beltelio.Util;
 using UnityEngine;
 
 /// <summary>
-/// ボス討伐の残り時間: counts down to the boss's expiry and calls onExpire once when it is reached.
+/// Counts down to the boss's expiry and calls onExpire once when it is reached.
 /// Hidden when there is no boss time.
 /// </summary>
 public class MiniGameBossRemainTime : MonoBehaviour

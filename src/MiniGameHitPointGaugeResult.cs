@@ -4,9 +4,9 @@ using Holoville.HOTween;
 using UnityEngine;
 
 /// <summary>
-/// ボス・ライバルの体力ゲージ. Every bar is drawn against largestHitPoint (the strongest's life), so
-/// the frame shows the level's whole life and the bar what is left. The slow bar stays where the
-/// bar was when it was turned on, showing the damage while the bar drops (To).
+/// Life gauge of a boss or rival, drawn against largestHitPoint (the strongest's life): the frame
+/// is the level's whole life, the bar what is left. The slow bar stays where the bar was when it
+/// was turned on, showing the damage while the bar drops (To).
 /// </summary>
 public class MiniGameHitPointGaugeResult : MonoBehaviour
 {

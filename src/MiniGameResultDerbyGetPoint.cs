@@ -1,5 +1,5 @@
 /// <summary>
-/// ダービーの獲得数: a gained count with its own title and unit.
+/// The derby's gained count, with its own title and unit.
 /// </summary>
 public class MiniGameResultDerbyGetPoint : MiniGameResultGetBattlePoint
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Obtero.Models.Data;
 
 /// <summary>
-/// ダービーの次の報酬 (by derby points)
+/// The derby's next reward (by derby points)
 /// </summary>
 public class MiniGameResultDerbyItem : MiniGameResultItem
 {

@@ -4,7 +4,7 @@ using Obtero.Const;
 using UnityEngine;
 
 /// <summary>
-/// 獲得した能力ポイント: "Power +12", faded in by CoPlay.
+/// Ability points gained: "Power +12", faded in by CoPlay.
 /// </summary>
 public class MiniGameResultGetAbilityAnimation : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 /// <summary>
-/// 獲得ポイント: counts up from 0 to the points gained. A bonus added afterwards (AddPoint) is on top
-/// of the count; PlayComplete still ends from the points Setup was given.
+/// Counts up from 0 to the points gained. A bonus added afterwards (AddPoint) is on top of the
+/// count; PlayComplete still ends from the points Setup was given.
 /// </summary>
 public class MiniGameResultGetBattlePoint : MiniGameResultPoint
 {

@@ -5,8 +5,8 @@ using Obtero.Models.Data;
 using UnityEngine;
 
 /// <summary>
-/// 次の報酬: the points the next reward needs, the reward, and how far along the reward list it is;
-/// a note once every reward is reached. Play brings the reward in from the screen's centre.
+/// The next reward: the points it needs, the reward, and how far along the reward list it is; a
+/// note once every reward is reached. Play brings the reward in from the screen's centre.
 /// </summary>
 public class MiniGameResultItem : MonoBehaviour
 {

@@ -3,8 +3,8 @@ using Holoville.HOTween;
 using UnityEngine;
 
 /// <summary>
-/// 結果のポイント: Setup sets where the count starts and ends, Play counts up on the label over the
-/// given time, PlayComplete shows the end (plus an addition) at once.
+/// Setup sets where the count starts and ends, Play counts up on the label over the given time,
+/// PlayComplete shows the end (plus an addition) at once.
 /// </summary>
 public class MiniGameResultPoint : MonoBehaviour
 {

@@ -2,7 +2,7 @@ using Holoville.HOTween;
 using UnityEngine;
 
 /// <summary>
-/// 順位: the rank before the play, then (on Play) the rank after it; or a no-rank note.
+/// The rank before the play, then (on Play) the rank after it; or a no-rank note.
 /// </summary>
 public class MiniGameResultRank : MonoBehaviour
 {

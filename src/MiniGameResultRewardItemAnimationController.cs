@@ -4,8 +4,8 @@ using Obtero.Models.Data;
 using UnityEngine;
 
 /// <summary>
-/// ライバルレベル報酬: the reward for the level with its condition (got, on Play, when cleared) and
-/// the next level's reward to come.
+/// Rival level reward: the level's reward with its condition (got, on Play, when cleared) and the
+/// next level's reward to come.
 /// </summary>
 public class MiniGameResultRewardItemAnimationController : MonoBehaviour
 {

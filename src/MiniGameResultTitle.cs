@@ -2,7 +2,7 @@ using Holoville.HOTween;
 using UnityEngine;
 
 /// <summary>
-/// 結果のタイトル: hidden whenever the result is shown anew; Play fades it in.
+/// Hidden whenever the result is shown anew; Play fades it in.
 /// </summary>
 public class MiniGameResultTitle : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// 合計ポイント: counts from the total before the play to the total after it.
+/// Counts from the total before the play to the total after it.
 /// </summary>
 public class MiniGameResultTotalBattlePoint : MiniGameResultPoint
 {

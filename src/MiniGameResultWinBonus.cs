@@ -4,8 +4,8 @@ using Holoville.HOTween;
 using UnityEngine;
 
 /// <summary>
-/// 撃破ボーナス: the win text (or the teammate's), then the bonus points, which are shot at the
-/// gained points. Hidden whenever the result is shown anew.
+/// Win bonus: the win text (or the teammate's), then the bonus points, shot at the gained points.
+/// Hidden whenever the result is shown anew.
 /// </summary>
 public class MiniGameResultWinBonus : MonoBehaviour
 {

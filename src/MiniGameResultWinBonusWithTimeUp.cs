@@ -1,5 +1,5 @@
 /// <summary>
-/// 撃破ボーナス (the duel's, on its own prefab)
+/// The duel's win bonus, on its own prefab
 /// </summary>
 public class MiniGameResultWinBonusWithTimeUp : MiniGameResultWinBonus
 {

@@ -3,7 +3,7 @@ using System.Globalization;
 using UnityEngine;
 
 /// <summary>
-/// 数字画像: a number drawn as one sprite a character ("num_1", "num_minus"), left to right.
+/// A number drawn as one sprite a character ("num_1", "num_minus"), left to right.
 /// </summary>
 public class NumberImage : MonoBehaviour
 {

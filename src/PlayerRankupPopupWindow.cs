@@ -3,7 +3,7 @@ using Obtero.Models.Data;
 using UnityEngine;
 
 /// <summary>
-/// 選手ランクアップのポップアップ: the rank before and after; its OK button closes it.
+/// Player rank-up popup: the rank before and after; its OK button closes it.
 /// </summary>
 public class PlayerRankupPopupWindow : MonoBehaviour
 {

@@ -4,8 +4,8 @@ using Obtero.Const;
 using UnityEngine;
 
 /// <summary>
-/// 能力の伸び: the ability's value and its gauge to the next value. PlayAbilityUp runs from the value
-/// before to the value after, calling onLevelUp at each value gained; the value stops at the upper
+/// An ability's value and its gauge to the next value. PlayAbilityUp runs from the value before
+/// to the value after, calling onLevelUp at each value gained; the value stops at the upper
 /// limit, where the gauge is full.
 /// </summary>
 public class PracticeAbilityViewer : MonoBehaviour

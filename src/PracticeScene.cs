@@ -1,7 +1,7 @@
 using Beltelio;
 
 /// <summary>
-/// 練習 (the board is played without the navigation)
+/// Practice (the board is played without the navigation)
 /// </summary>
 public class PracticeScene : SceneRoot
 {

@@ -1,6 +1,6 @@
 /// <summary>
-/// 効果音の音程: a repeated sound (the gauge) starts at its min pitch and rises by its up pitch to its
-/// max; other sounds stay at 1.
+/// Sound pitches: a repeated sound (the gauge) starts at its min pitch and rises by its up pitch
+/// to its max; other sounds stay at 1.
 /// </summary>
 public static class SeIdExt
 {

@@ -1,7 +1,7 @@
 using Beltelio;
 
 /// <summary>
-/// 画面の操作を遮るシールドの管理. Each Display is paired with a Hide; the shield is up while any is open.
+/// Shield blocking the screen. Each Display is paired with a Hide; the shield is up while any is open.
 /// </summary>
 public class ShieldManager : Singleton<ShieldManager>
 {

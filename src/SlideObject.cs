@@ -2,12 +2,12 @@ using Holoville.HOTween;
 using UnityEngine;
 
 /// <summary>
-/// 横から滑り込むオブジェクト: from one screen width to the side into its place.
+/// Slides in from one screen width to the side into its place.
 /// </summary>
 public class SlideObject : MonoBehaviour
 {
 	/// <summary>
-	/// 動く向き (Left: it comes in from the right)
+	/// Direction of the move (Left: it comes in from the right)
 	/// </summary>
 	public enum SlideDirection
 	{

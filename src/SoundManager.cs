@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Beltelio;
 
 /// <summary>
-/// 効果音・BGM の再生. Each sound played is kept, as "se Id", "se Id pitch P" or "bgm Id".
+/// Plays SE and BGM. Each sound played is kept, as "se Id", "se Id pitch P" or "bgm Id".
 /// </summary>
 public class SoundManager : Singleton<SoundManager>
 {
@@ -16,7 +16,7 @@ public class SoundManager : Singleton<SoundManager>
 	}
 
 	/// <summary>
-	/// 効果付きで鳴らす (on one of the effect sources, at a pitch)
+	/// Plays with an effect (on one of the effect sources, at a pitch)
 	/// </summary>
 	public void PlaySEByEffect(SeId seId, int loopCount, EffectSESourceIndex sourceIndex, float pitch)
 	{

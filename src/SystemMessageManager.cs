@@ -5,7 +5,7 @@ using Obtero.Models.Data;
 using UnityEngine;
 
 /// <summary>
-/// システムメッセージ(ダイアログ)の管理. Each open dialog waits for one of its buttons.
+/// System messages (dialogs). Each open dialog waits for one of its buttons.
 /// </summary>
 public class SystemMessageManager : Singleton<SystemMessageManager>
 {

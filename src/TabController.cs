@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// タブ: shows which tab is selected, and tells a tap on a tab to its handler.
+/// Shows which tab is selected, and tells a tap on a tab to its handler.
 /// </summary>
 public class TabController : MonoBehaviour
 {
@@ -14,14 +14,14 @@ public class TabController : MonoBehaviour
 	public OnSelectTab onSelectTab;
 
 	/// <summary>
-	/// 選択表示中のタブ (-1: none)
+	/// The selected tab (-1: none)
 	/// </summary>
 	public int currentIndex { get; private set; } = -1;
 
 	private readonly List<Button> _tabs = new List<Button>();
 
 	/// <summary>
-	/// index のタブを選択表示にする (isImmediate: without the cursor's slide, which is not drawn here)
+	/// Shows the tab at index as selected (isImmediate: without the cursor's slide, not drawn here)
 	/// </summary>
 	public void ChangeTabView(int index, bool isImmediate)
 	{
@@ -29,7 +29,7 @@ public class TabController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 足したタブ (by the order added)
+	/// An added tab (by the order added)
 	/// </summary>
 	public Button GetTab(int index)
 	{
@@ -37,7 +37,7 @@ public class TabController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// タブを足す: a tap selects it and tells its index.
+	/// Adds a tab: a tap selects it and tells its index.
 	/// </summary>
 	public void Add(Button tab)
 	{
@@ -51,7 +51,7 @@ public class TabController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// タブのタップ (NGUI's click on the tab)
+	/// A tap on a tab (NGUI's click on the tab)
 	/// </summary>
 	public void OnClickTab(int index)
 	{

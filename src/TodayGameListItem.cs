@@ -3,7 +3,7 @@ using Obtero.Models.Data;
 using UnityEngine;
 
 /// <summary>
-/// 本日の試合の一行: a game list item whose opponent opens that team's page.
+/// A row of today's games: a game list item whose opponent opens that team's page.
 /// </summary>
 public class TodayGameListItem : GameListItem
 {
@@ -11,7 +11,7 @@ public class TodayGameListItem : GameListItem
 	private Button _teamButton;
 
 	/// <summary>
-	/// 試合中 (its play time has come and it has not ended): the list must be read again.
+	/// Playing (its play time has come and it has not ended): the list must be read again.
 	/// </summary>
 	public bool isRequireUpdate
 	{

@@ -2,7 +2,7 @@ using Beltelio;
 using Localize;
 
 /// <summary>
-/// 街から開く画面の共通部分: its header from the strings file, the navigation with back, the town tab.
+/// Screens opened from the town: their header from the strings file, the navigation with back, the town tab.
 /// </summary>
 public class TownSubScene : SceneRoot
 {

@@ -2,8 +2,8 @@ using Beltelio;
 using UnityEngine;
 
 /// <summary>
-/// チュートリアルの演出: the spotlight on the object to tap, and that object moved to the
-/// tutorial's front layer until RevertLayer.
+/// Tutorial staging: the spotlight on the object to tap, and that object moved to the tutorial's
+/// front layer until RevertLayer.
 /// </summary>
 public class TutorialManager : Singleton<TutorialManager>
 {

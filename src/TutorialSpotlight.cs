@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// チュートリアルのスポットライト (shown while its object is active)
+/// Tutorial spotlight (shown while its object is active)
 /// </summary>
 public class TutorialSpotlight : MonoBehaviour
 {

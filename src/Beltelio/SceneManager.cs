@@ -6,10 +6,9 @@ using UnityEngine;
 namespace Beltelio
 {
 	/// <summary>
-	/// シーン管理. One main scene at a time, and the scenes added beside it (the common screen). A
-	/// change loads the new scene a frame later, as a level load does, runs its Format, Init,
-	/// InitAsync and StartScene, and tells the start and the finish of the change. A change asked
-	/// for while another loads cancels that one.
+	/// One main scene at a time, and the scenes added beside it (the common screen). A change loads
+	/// the new scene a frame later, runs its Format, Init, InitAsync and StartScene, and tells the
+	/// start and the finish of the change. A change asked for while another loads cancels that one.
 	/// </summary>
 	public class SceneManager : Singleton<SceneManager>
 	{
@@ -22,7 +21,7 @@ namespace Beltelio
 		private event Action _onFinishChangeScene;
 
 		/// <summary>
-		/// 現在のメインシーン (set when its load begins)
+		/// The main scene (set when its load begins)
 		/// </summary>
 		public Type currentMainScene { get; private set; }
 
@@ -32,7 +31,7 @@ namespace Beltelio
 		public bool isLoading { get; private set; }
 
 		/// <summary>
-		/// 読み込みがキャンセルされた (true while the finish of a cancelled change is told)
+		/// True while the finish of a cancelled change is told
 		/// </summary>
 		public bool isCanceledLoading { get; private set; }
 
@@ -79,7 +78,7 @@ namespace Beltelio
 		}
 
 		/// <summary>
-		/// メインシーンと並べてシーンを追加する (the common screen); onComplete once it has started.
+		/// Adds a scene beside the main scene (the common screen); onComplete once it has started.
 		/// </summary>
 		public void AddScene<T>(Action onComplete) where T : SceneRoot
 		{
@@ -103,8 +102,8 @@ namespace Beltelio
 		}
 
 		/// <summary>
-		/// メインシーンを切り替える. With isAddHistory the scene left goes on the history (never the
-		/// loading scene, which only passes on).
+		/// Changes the main scene. With isAddHistory the scene left goes on the history (never the
+		/// loading scene).
 		/// </summary>
 		public void ChangeScene(Type sceneType, object sceneParam = null, bool isAddHistory = true)
 		{
@@ -182,7 +181,7 @@ namespace Beltelio
 		}
 
 		/// <summary>
-		/// 履歴の最後のシーンへ戻る (nothing when the history is empty)
+		/// Goes back to the last scene of the history (nothing when it is empty)
 		/// </summary>
 		public void BackScene()
 		{

@@ -4,8 +4,8 @@ using Beltelio.Scene;
 namespace Beltelio
 {
 	/// <summary>
-	/// シーンの基底. SceneManager builds the scene, runs Format, Init, InitAsync and StartScene, and
-	/// hands what the scene chooses for the header, navigation, footer and background to CommonScene.
+	/// SceneManager builds the scene, runs Format, Init, InitAsync and StartScene, and hands its
+	/// header, navigation, footer and background to CommonScene.
 	/// </summary>
 	public class SceneRoot : BaseScript
 	{
@@ -15,7 +15,7 @@ namespace Beltelio
 		public object sceneParam { get; set; }
 
 		/// <summary>
-		/// 非同期の初期化. The change finishes once onComplete is called.
+		/// The change finishes once onComplete is called.
 		/// </summary>
 		public virtual void InitAsync(Action onComplete)
 		{
@@ -30,9 +30,9 @@ namespace Beltelio
 		}
 
 		/// <summary>
-		/// シーンから離れるときに呼ばれる
+		/// Called when leaving the scene
 		/// </summary>
-		/// <param name="isChangeScene">シーン遷移なら true (the scene is destroyed),データのみのクリアなら false.</param>
+		/// <param name="isChangeScene">True on a scene change (the scene is destroyed), false when only the data is cleared.</param>
 		public virtual void Remove(bool isChangeScene)
 		{
 			if (isChangeScene)
@@ -42,7 +42,7 @@ namespace Beltelio
 		}
 
 		/// <summary>
-		/// ヘッダーの文字列 (null: no header)
+		/// Header text (null: no header)
 		/// </summary>
 		public virtual string GetHeader()
 		{
@@ -65,7 +65,7 @@ namespace Beltelio
 		}
 
 		/// <summary>
-		/// フッター (null: CommonScene's default)
+		/// Footer (null: CommonScene's default)
 		/// </summary>
 		protected virtual FooterParam GetFooterParam()
 		{
@@ -78,7 +78,7 @@ namespace Beltelio
 		}
 
 		/// <summary>
-		/// ナビの戻る・ハードウェア戻るボタン: the previous scene of the history.
+		/// Navigation's and hardware back button: the previous scene of the history.
 		/// </summary>
 		public virtual void OnGlobalNaviBack()
 		{
@@ -94,7 +94,7 @@ namespace Beltelio
 		}
 
 		/// <summary>
-		/// ローディングシーンを挟んで遷移する (the scene left is not added to the history)
+		/// Changes scene through the loading scene (the scene left is not added to the history)
 		/// </summary>
 		public void ChangeWithLoadingScene(Type sceneType)
 		{

@@ -4,8 +4,8 @@ using UnityEngine;
 namespace Beltelio
 {
 	/// <summary>
-	/// 一つだけ存在するビヘイビア: found in the scene, or made on a new object on first use. The
-	/// first instance to wake is the one, and it is initialised then.
+	/// Found in the scene, or made on a new object on first use. The first instance to wake is the
+	/// one, and it is initialised then.
 	/// </summary>
 	public class Singleton<T> : BaseScript where T : Singleton<T>
 	{

@@ -4,7 +4,7 @@ using Beltelio.Util;
 namespace Localize
 {
 	/// <summary>
-	/// 画面ヘッダーの文言: the strings file's "header_" key of a scene, e.g. "header_game_top" for
+	/// Screen headers: the strings file's "header_" key of a scene, e.g. "header_game_top" for
 	/// GameTopScene.
 	/// </summary>
 	public static class HeaderText

@@ -3,8 +3,8 @@ using System;
 namespace Obtero
 {
 	/// <summary>
-	/// 接続設定. The API's base URL comes from the PROGRAM_API_URL setting (environment), by
-	/// default the game server stand-in on this machine.
+	/// The API's base URL comes from PROGRAM_API_URL (environment), by default the game server
+	/// stand-in on this machine.
 	/// </summary>
 	public static class Config
 	{
@@ -30,7 +30,7 @@ namespace Obtero
 		public const string API_SIGNATURE_MASK = "mask";
 
 		/// <summary>
-		/// チャレンジのレスポンスの鍵 (the server has the same)
+		/// Key of the challenge's response (the server has the same)
 		/// </summary>
 		public const string API_CHALLENGE_KEY = "kwt-challenge-key";
 

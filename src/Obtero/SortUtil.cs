@@ -3,7 +3,7 @@ using System;
 namespace Obtero
 {
 	/// <summary>
-	/// 比較の共通処理. Ascending gives a before b when a is smaller; Descending the reverse.
+	/// Ascending puts a before b when a is smaller; Descending the reverse.
 	/// </summary>
 	public static class SortUtil
 	{

@@ -5,8 +5,8 @@ using UnityEngine;
 namespace Beltelio.Game
 {
 	/// <summary>
-	/// 出入りするオブジェクト: slides between its place (set by Setup; zero until then) and that place
-	/// moved by the out offset, then calls back.
+	/// Slides between its place (set by Setup; zero until then) and that place moved by the out
+	/// offset, then calls back.
 	/// </summary>
 	public class SlideInOutObject : MonoBehaviour
 	{

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Beltelio.Scene
 {
 	/// <summary>
-	/// スクリプトの基底: Format clears what Init set up; both are called by whoever owns the object.
+	/// Format clears what Init set up; both are called by whoever owns the object.
 	/// </summary>
 	public class BaseScript : MonoBehaviour
 	{

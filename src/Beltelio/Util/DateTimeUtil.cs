@@ -5,14 +5,14 @@ namespace Beltelio.Util
 	public static class DateTimeUtil
 	{
 		/// <summary>
-		/// 日時なし (an unset date; also the unbounded end of a term)
+		/// An unset date; also the open end of a term
 		/// </summary>
 		public static readonly DateTime Null = DateTime.MinValue;
 
 		private static TimeSpan _serverOffset = TimeSpan.Zero;
 
 		/// <summary>
-		/// 現在日時 (the server's clock once synced)
+		/// Now, by the server's clock once synced
 		/// </summary>
 		public static DateTime Now
 		{

@@ -5,7 +5,7 @@ namespace Beltelio.Util
 	public static class ObjectUtil
 	{
 		/// <summary>
-		/// プレハブを複製して親の下に置く (local position, rotation and scale kept)
+		/// Clones the prefab under the parent (local position, rotation and scale kept)
 		/// </summary>
 		public static GameObject CloneGameObject(GameObject prefab, Transform parent)
 		{

@@ -22,7 +22,7 @@ namespace Beltelio.Util
 		}
 
 		/// <summary>
-		/// 数字を全角にする: 12 to "１２"
+		/// Makes digits full-width: 12 to "１２"
 		/// </summary>
 		public static string StrConvNumToWide(int number)
 		{

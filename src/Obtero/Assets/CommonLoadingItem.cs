@@ -5,7 +5,7 @@ using UnityEngine;
 namespace Obtero.Assets
 {
 	/// <summary>
-	/// 読み込むアセット一つ: its path, and the asset once Load has run (null when there is none).
+	/// One asset to load: its path, and the asset once Load has run (null when there is none).
 	/// </summary>
 	public class CommonLoadingItem<T> where T : Object
 	{
@@ -27,7 +27,7 @@ namespace Obtero.Assets
 		}
 
 		/// <summary>
-		/// 読み込む (コルーチン). Asynchronously, over a frame with the loading tray up, while AssetBundleManager.UseAsync.
+		/// Loads the asset; over a frame with the loading tray up while AssetBundleManager.UseAsync.
 		/// </summary>
 		public IEnumerator Load()
 		{

@@ -6,8 +6,8 @@ using Obtero.Models.Data.Response;
 namespace Obtero.Common
 {
 	/// <summary>
-	/// マスタデータ: read from the master data JSON that the app ships, then from the server's
-	/// client data and start-up data, which use the same keys.
+	/// Read from the master data JSON the app ships, then from the server's client data and
+	/// start-up data, which use the same keys.
 	/// </summary>
 	public static class MasterDataManager
 	{
@@ -22,7 +22,7 @@ namespace Obtero.Common
 		public static int clientDataVersion;
 
 		/// <summary>
-		/// メンテナンス期間 (null when none is announced)
+		/// Maintenance term (null when none is announced)
 		/// </summary>
 		public static MaintenanceData maintenanceData;
 
@@ -32,7 +32,7 @@ namespace Obtero.Common
 		public static Dictionary<string, int> featureSwitches;
 
 		/// <summary>
-		/// 通信のタイムアウト秒 (0 keeps Config's)
+		/// Request timeout in seconds (0 keeps Config's)
 		/// </summary>
 		public static float httpTimeoutSecs;
 
@@ -68,7 +68,7 @@ namespace Obtero.Common
 		public static List<SkillData> skills = new List<SkillData>();
 
 		/// <summary>
-		/// イベントミニゲーム: raid bosses, team multi-raid bosses, rival levels, rival level rewards,
+		/// Event mini-games: raid bosses, team multi-raid bosses, rival levels, rival level rewards,
 		/// event point rewards and event terms
 		/// </summary>
 		public static List<RaidData> raids = new List<RaidData>();

@@ -1,7 +1,7 @@
 namespace Obtero.Const
 {
 	/// <summary>
-	/// 守備位置 (numbered as in scoring; the number is the id the server knows)
+	/// Fielding positions, numbered as in scoring (the id the server knows)
 	/// </summary>
 	public enum FieldingPositionType
 	{

@@ -1,7 +1,7 @@
 namespace Obtero.Service
 {
 	/// <summary>
-	/// デバッグ用 API (written by hand in DebugService)
+	/// Debug API (written by hand in DebugService)
 	/// </summary>
 	public abstract class DebugServiceGenerated : AbstractService
 	{

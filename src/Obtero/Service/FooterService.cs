@@ -6,7 +6,7 @@ namespace Obtero.Service
 	public class FooterService : FooterServiceGenerated
 	{
 		/// <summary>
-		/// フッター情報を保持する; then onSuccess, when given.
+		/// Keeps the footer info, then onSuccess, when given.
 		/// </summary>
 		public void SetFooterInfo(FooterInfoResponse footerInfo, OnSuccessFooterInfo onSuccess)
 		{

@@ -6,7 +6,7 @@ using Obtero.Models.Data.Response;
 namespace Obtero.Service
 {
 	/// <summary>
-	/// フッター API. FooterService keeps what the replies say.
+	/// Footer API. FooterService keeps what the replies say.
 	/// </summary>
 	public class FooterServiceGenerated : AbstractService
 	{
@@ -18,7 +18,7 @@ namespace Obtero.Service
 		}
 	
 		/// <summary>
-		/// フッター情報: kept by FooterService, then onSuccess.
+		/// Footer info: kept by FooterService, then onSuccess.
 		/// </summary>
 		public virtual void FooterInfo(OnSuccessFooterInfo onSuccess, OnFailure onFailure)
 		{

@@ -8,7 +8,7 @@ namespace Obtero.Service
 	public class GameService : GameServiceGenerated
 	{
 		/// <summary>
-		/// プレイ中の試合: it becomes the selected game.
+		/// The game being played becomes the selected game.
 		/// </summary>
 		public void SetPlayingInfo(GamePlayingInfoResponse response)
 		{

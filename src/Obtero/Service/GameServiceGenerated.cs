@@ -7,7 +7,7 @@ using Obtero.Models.State;
 namespace Obtero.Service
 {
 	/// <summary>
-	/// 試合 API. GameService keeps what the replies say.
+	/// Game API. GameService keeps what the replies say.
 	/// </summary>
 	public class GameServiceGenerated : AbstractService
 	{
@@ -39,7 +39,7 @@ namespace Obtero.Service
 		}
 	
 		/// <summary>
-		/// 本日の試合: the games and whether they are matched replace those held.
+		/// Today's games: they and whether they are matched replace those held.
 		/// </summary>
 		public virtual void List(OnSuccessList onSuccess, OnFailure onFailure)
 		{
@@ -56,7 +56,7 @@ namespace Obtero.Service
 		}
 
 		/// <summary>
-		/// その日 (yyyy-MM-dd) の試合の履歴: they replace the history held, with its start.
+		/// Game history of a day (yyyy-MM-dd): replaces the history held, with its start.
 		/// </summary>
 		public virtual void History(string date, OnSuccessHistory onSuccess, OnFailure onFailure)
 		{
@@ -75,7 +75,7 @@ namespace Obtero.Service
 		}
 
 		/// <summary>
-		/// 試合の詳細 from that inning (0: the first): the game is selected with its detail.
+		/// Game detail from that inning (0: the first): the game is selected with its detail.
 		/// </summary>
 		public virtual void Detail(long gameId, int inning, OnSuccessDetail onSuccess, OnFailure onFailure)
 		{

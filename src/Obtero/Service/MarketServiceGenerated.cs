@@ -6,7 +6,7 @@ using Obtero.Models.Data.Response;
 namespace Obtero.Service
 {
 	/// <summary>
-	/// 課金 API. MarketService keeps what the replies say.
+	/// Purchase API. MarketService keeps what the replies say.
 	/// </summary>
 	public class MarketServiceGenerated : AbstractService
 	{
@@ -20,7 +20,7 @@ namespace Obtero.Service
 		}
 
 		/// <summary>
-		/// 決済への同意. isAdult is sent as 1 or 0.
+		/// Consent to payment. isAdult is sent as 1 or 0.
 		/// </summary>
 		public virtual void Agreement(bool isAdult, OnSuccessAgreement onSuccess, OnFailure onFailure)
 		{
@@ -38,8 +38,8 @@ namespace Obtero.Service
 		}
 
 		/// <summary>
-		/// Google Play の購入をサーバで検証して付与する. receipt is the store's purchase data as
-		/// Base64.
+		/// The server checks a Google Play purchase and grants it. receipt is the store's purchase data
+		/// as Base64.
 		/// </summary>
 		public virtual void PurchaseGoogleplay(string receipt, string signature, OnSuccessPurchaseGoogleplay onSuccess, OnFailure onFailure)
 		{

@@ -1,7 +1,7 @@
 namespace Obtero.Service
 {
 	/// <summary>
-	/// 選手 API: nothing is added to the generated calls yet.
+	/// Player API: nothing is added to the generated calls yet.
 	/// </summary>
 	public class PlayerService : PlayerServiceGenerated
 	{

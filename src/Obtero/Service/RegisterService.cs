@@ -5,7 +5,7 @@ namespace Obtero.Service
 	public class RegisterService : RegisterServiceGenerated
 	{
 		/// <summary>
-		/// この端末の UUID: made on first use and kept in PlayerPrefs.
+		/// This device's UUID: made on first use and kept in PlayerPrefs.
 		/// </summary>
 		public string GetUuid()
 		{

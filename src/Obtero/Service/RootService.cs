@@ -27,8 +27,8 @@ namespace Obtero.Service
 		}
 
 		/// <summary>
-		/// チャレンジへのレスポンス: HMAC-SHA256 of the challenge, keyed by the key the server shares,
-		/// as lower-case hex.
+		/// Response to the challenge: HMAC-SHA256 of it keyed by the key the server shares, as lower-case
+		/// hex.
 		/// </summary>
 		public string GenerateResponse(string challenge)
 		{

@@ -1,7 +1,7 @@
 namespace Obtero.Service
 {
 	/// <summary>
-	/// チュートリアル API (written by hand in TutorialService)
+	/// Tutorial API (written by hand in TutorialService)
 	/// </summary>
 	public abstract class TutorialServiceGenerated : AbstractService
 	{

@@ -6,7 +6,7 @@ using Obtero.Models.Data.Response;
 namespace Obtero.Service
 {
 	/// <summary>
-	/// ユーザー API. UserService keeps what the replies say.
+	/// User API. UserService keeps what the replies say.
 	/// </summary>
 	public class UserServiceGenerated : AbstractService
 	{

@@ -8,7 +8,7 @@ using System.Text;
 namespace Beltelio.Logic.Backend
 {
 	/// <summary>
-	/// バックエンドへのリクエスト. GET sends the parameters in the query, POST as a form.
+	/// GET sends the parameters in the query, POST as a form.
 	/// </summary>
 	public class BackendRequest
 	{

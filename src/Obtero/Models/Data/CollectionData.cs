@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// コレクションのマスタ: the items that make one set, and the tasks counted in sets.
+	/// Collection master: the items that make one set, and the tasks counted in sets.
 	/// </summary>
 	[Serializable]
 	public class CollectionData : AbstractEntity

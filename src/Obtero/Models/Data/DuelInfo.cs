@@ -5,7 +5,7 @@ using Obtero.Const;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// 決闘一回分の結果: the mini-game played, the rival before and after it, the team's duel points
+	/// Result of one duel: the mini-game played, the rival before and after it, the team's duel points
 	/// (null when the team has none) with this play's additions, and the match-day ranking.
 	/// </summary>
 	[Serializable]

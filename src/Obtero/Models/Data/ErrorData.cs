@@ -3,8 +3,8 @@ using Beltelio.Logic.Backend;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// エラー情報. id is the server's error code (0 for errors found by the client); errorId is
-	/// that code as an ErrorId, or the client's own error.
+	/// id is the server's error code (0 for errors found by the client); errorId is that code as an
+	/// ErrorId, or the client's own error.
 	/// </summary>
 	public class ErrorData
 	{

@@ -5,7 +5,7 @@ using Obtero.Const;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// イベントポイント報酬: the product given when the event's points of one type reach point.
+	/// Event point reward: the product given when the event's points of one type reach point.
 	/// </summary>
 	[Serializable]
 	public class EventPointIncentiveSectionData : AbstractEntity, ProductEntity

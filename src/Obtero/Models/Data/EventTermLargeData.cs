@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// イベントの期 (a match day): open from startedAt.
+	/// An event term (a match day), open from startedAt.
 	/// </summary>
 	[Serializable]
 	public class EventTermLargeData : AbstractEntity

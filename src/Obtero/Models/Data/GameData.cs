@@ -22,7 +22,7 @@ namespace Obtero.Models.Data
 		public long leagueId;
 
 		/// <summary>
-		/// 甲子園の試合なら、その情報 (null otherwise)
+		/// For a Koshien game, its info (null otherwise)
 		/// </summary>
 		[JsonProperty("koshien_game")]
 		public KoshienGameDetailData koshienGame;

@@ -7,8 +7,8 @@ namespace Obtero.Models.Data
 	public class GameMinimumData : AbstractEntity
 	{
 		/// <summary>
-		/// 試合の進み具合, in the order a game goes through (compared by order): the awards are
-		/// given once the last inning is played, and then the game ends.
+		/// How far a game is, in order (compared by order): the awards are given once the last inning is
+		/// played, then the game ends.
 		/// </summary>
 		public enum GameStatus
 		{
@@ -31,7 +31,7 @@ namespace Obtero.Models.Data
 		public DateTime playAt;
 
 		/// <summary>
-		/// 終わったイニング (0: none yet)
+		/// Innings ended (0: none yet)
 		/// </summary>
 		[JsonProperty("current_inning")]
 		public int currentInning;

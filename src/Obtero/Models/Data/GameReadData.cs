@@ -4,8 +4,8 @@ using UnityEngine;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// 端末に保存した、見た試合: for each game, how far it was watched. -2 (NOT_SHOWN): nothing
-	/// seen; -1: the starting members seen; 0 or more: the innings seen up to that one.
+	/// Saved on the device: how far each game was watched. -2 (NOT_SHOWN): nothing seen; -1: the
+	/// starting members; 0 or more: the innings up to that one.
 	/// </summary>
 	public class GameReadData
 	{

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// 試合のタイムラインの一件 (createdAt is DateTimeUtil.Null until it is given a time)
+	/// A game timeline entry (createdAt is DateTimeUtil.Null until it is given a time)
 	/// </summary>
 	[Serializable]
 	public class GameTimelineData : AbstractEntity

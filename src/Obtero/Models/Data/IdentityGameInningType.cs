@@ -1,7 +1,7 @@
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// 試合での自チームの攻守: 先攻 (表), 後攻 (裏), or not in the game.
+	/// The own team's half in a game: Top (batting first), Bottom, or not in the game.
 	/// </summary>
 	public enum IdentityGameInningType
 	{

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// ストアで売る商品 (master data)
+	/// A store product (master data)
 	/// </summary>
 	[Serializable]
 	public class MarketItemLargeData : AbstractEntity

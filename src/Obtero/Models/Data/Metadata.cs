@@ -3,7 +3,7 @@ using Beltelio.Logic.Backend;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// リクエストの結果: success, or the error with what to do about it.
+	/// A request's result: success, or the error with what to do about it.
 	/// </summary>
 	public class Metadata
 	{

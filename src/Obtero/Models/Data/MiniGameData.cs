@@ -6,8 +6,8 @@ using Obtero.Const;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// イベントのミニゲーム一回分の結果: the user's event points before and after the play and gained
-	/// in it, the ranking before and after, the term the play began in and the points by term.
+	/// Result of one event mini-game play: the user's event points before, after and gained, the
+	/// ranking before and after, the term the play began in and the points by term.
 	/// </summary>
 	[Serializable]
 	public class MiniGameData

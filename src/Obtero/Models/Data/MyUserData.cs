@@ -54,7 +54,7 @@ namespace Obtero.Models.Data
 		public List<UserGameItemLargeData> userGameItems = new List<UserGameItemLargeData>();
 
 		/// <summary>
-		/// 所属チーム (null until the user joins one)
+		/// The user's team (null until the user joins one)
 		/// </summary>
 		public TeamLargeData team;
 
@@ -81,7 +81,7 @@ namespace Obtero.Models.Data
 		public GameReadData gameReadData = new GameReadData();
 
 		/// <summary>
-		/// フッター情報を問い合わせる間隔 (秒; 0 before any footer info)
+		/// Seconds between footer info polls (0 before any footer info)
 		/// </summary>
 		public float pollingTimeInterval
 		{
@@ -89,7 +89,7 @@ namespace Obtero.Models.Data
 		}
 
 		/// <summary>
-		/// 所属チームのID (0: none)
+		/// The team's id (0: none)
 		/// </summary>
 		public int teamId
 		{
@@ -97,7 +97,7 @@ namespace Obtero.Models.Data
 		}
 
 		/// <summary>
-		/// 今のチュートリアルフェーズがその区分か (no phase: none)
+		/// Whether the current tutorial phase is of that class (false with no phase)
 		/// </summary>
 		public bool IsInTutorialPhase(TutorialPhaseLargeData.PhaseClass phaseClass)
 		{

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// 選手アバターの見た目: the ids of its parts and equipment, its figure, gender and costume.
+	/// A player avatar's look: the ids of its parts and equipment, its figure, gender and costume.
 	/// </summary>
 	public class PlayerAvatarAnimationData
 	{

@@ -36,7 +36,7 @@ namespace Obtero.Models.Data
 		public EquippedUserGameItemData equippedItem = new EquippedUserGameItemData();
 
 		/// <summary>
-		/// 能力ごとの値, 次の値までの進み (0 to 1) と上限
+		/// 能力ごとの値, 次の値までの進み (0〜1) と上限
 		/// </summary>
 		[JsonProperty("abilities")]
 		public Dictionary<AbilityType, int> abilities = new Dictionary<AbilityType, int>();

@@ -1,7 +1,7 @@
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// 報酬として手に入るもの (an item, gold, ...): its icon and how many.
+	/// What a reward gives (an item, gold, ...): its icon and how many.
 	/// </summary>
 	public interface ProductEntity
 	{

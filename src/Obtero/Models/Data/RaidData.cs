@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// レイドボス (single or team multi-raid): its life, and the bonus points for felling it.
+	/// A raid boss (single or team multi-raid): its life, and the bonus points for felling it.
 	/// </summary>
 	[Serializable]
 	public class RaidData : AbstractEntity

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// 決闘のライバル: a normal rival gives level rewards; a bonus rival does not.
+	/// A duel rival: a normal rival gives level rewards; a bonus rival does not.
 	/// </summary>
 	[Serializable]
 	public class RivalData : AbstractEntity

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// ライバルレベル報酬: the product given for beating a rival at level.
+	/// Rival level reward: the product given for beating a rival at level.
 	/// </summary>
 	[Serializable]
 	public class RivalLevelIncentiveData : AbstractEntity, ProductEntity

@@ -14,7 +14,7 @@ namespace Obtero.Models.Data
 		public int id;
 
 		/// <summary>
-		/// 使用に必要なスタミナ, by level from level 1
+		/// Stamina needed to use it, by level from level 1
 		/// </summary>
 		[JsonProperty("required_staminas")]
 		public List<int> requiredStaminas = new List<int>();

@@ -7,7 +7,7 @@ namespace Obtero.Models.Data
 	public class TeamEventCheerDetailData : AbstractEntity
 	{
 		/// <summary>
-		/// チームの応援: raises the team's points by bonusRate percent until expiredAt.
+		/// Team cheer: raises the team's points by bonusRate percent until expiredAt.
 		/// </summary>
 		[JsonProperty("bonus_rate")]
 		public int bonusRate;

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// チームの決闘ポイント: the team's batting and pitching totals for game gameNumber of the match day.
+	/// Team duel points: the team's batting and pitching totals for game gameNumber of the match day.
 	/// </summary>
 	[Serializable]
 	public class TeamEventDuelPointData : AbstractEntity

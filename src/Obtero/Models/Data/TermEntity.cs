@@ -3,7 +3,7 @@ using System;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// 期間. DateTime.MinValue at either end leaves that side open.
+	/// A term. DateTime.MinValue at either end leaves that side open.
 	/// </summary>
 	public interface TermEntity
 	{

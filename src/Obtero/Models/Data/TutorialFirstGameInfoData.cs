@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// 最初の試合の決まった値: the skill used and the opponent (each may be absent).
+	/// Fixed values of the first game: the skill used and the opponent (each may be absent).
 	/// </summary>
 	[Serializable]
 	public class TutorialFirstGameInfoData : AbstractEntity

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// チュートリアルフェーズのマスタ: each phase id and the part of the tutorial it belongs to.
+	/// Tutorial phase master: each phase id and the part of the tutorial it belongs to.
 	/// </summary>
 	[Serializable]
 	public class TutorialPhaseLargeData : AbstractEntity

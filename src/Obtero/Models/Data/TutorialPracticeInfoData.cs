@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// 最初のチュートリアルの練習: the practice, its squares and the dice in the order they come up.
+	/// For the first tutorial: the practice, its squares and the dice in the order they come up.
 	/// </summary>
 	[Serializable]
 	public class TutorialPracticeInfoData : AbstractEntity

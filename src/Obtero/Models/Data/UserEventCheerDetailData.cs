@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// ユーザの応援: raises the user's points by bonusRate percent until expiredAt.
+	/// User cheer: raises the user's points by bonusRate percent until expiredAt.
 	/// </summary>
 	[Serializable]
 	public class UserEventCheerDetailData : AbstractEntity

@@ -47,7 +47,7 @@ namespace Obtero.Models.Data
 		public Dictionary<string, int> abilities = new Dictionary<string, int>();
 
 		/// <summary>
-		/// マスタ (null when master data lacks it)
+		/// Its master (null when master data lacks it)
 		/// </summary>
 		[JsonIgnore]
 		public GameItemData gameItem

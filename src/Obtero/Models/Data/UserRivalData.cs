@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data
 {
 	/// <summary>
-	/// ユーザが対戦しているライバル: the rival, its level and the life it has left (0 or less when beaten).
+	/// The rival the user faces, its level and the life it has left (0 or less when beaten).
 	/// </summary>
 	[Serializable]
 	public class UserRivalData : AbstractEntity

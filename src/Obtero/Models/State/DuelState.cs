@@ -5,7 +5,7 @@ using Obtero.Models.Data;
 namespace Obtero.Models.State
 {
 	/// <summary>
-	/// 決闘の状態: the duel's result, the player before and after it, the ability trained and the
+	/// Duel state: the duel's result, the player before and after it, the ability trained and the
 	/// points it gained, and whether the player's rank went up.
 	/// </summary>
 	[Serializable]

@@ -6,8 +6,8 @@ using Obtero.Models.Data;
 namespace Obtero.Models.State
 {
 	/// <summary>
-	/// 最初のチュートリアルの状態: what the user chose, what the tutorial data gave for later steps,
-	/// and the check points passed.
+	/// First tutorial state: what the user chose, what the tutorial data gave for later steps, and
+	/// the check points passed.
 	/// </summary>
 	[Serializable]
 	public class FirstTutorialState

@@ -7,7 +7,7 @@ using Obtero.Models.Data.Response;
 namespace Obtero.Models.State
 {
 	/// <summary>
-	/// 試合の状態: the games listed, the game selected with what has been read of it, and the first
+	/// Game state: the games listed, the game selected with what has been read of it, and the first
 	/// game's fixed values.
 	/// </summary>
 	[Serializable]
@@ -37,7 +37,7 @@ namespace Obtero.Models.State
 			public GameSetSkillResponse setSkill;
 
 			/// <summary>
-			/// 再生を始めたシーン (where it goes back to), and the innings to play
+			/// Scene the play started from (where it goes back to), and the innings to play
 			/// </summary>
 			public Type playStartScene;
 
@@ -50,12 +50,12 @@ namespace Obtero.Models.State
 			public bool isPlayBattingOrder;
 
 			/// <summary>
-			/// 自チームの攻守 (from the detail)
+			/// Own team's half of the inning (from the detail)
 			/// </summary>
 			public IdentityGameInningType identityGameInningType;
 
 			/// <summary>
-			/// 試合結果のシーン: Koshien's for a Koshien game, else the game result.
+			/// Result scene: Koshien's for a Koshien game, else the game result.
 			/// </summary>
 			public Type GetResultScene()
 			{
@@ -84,7 +84,7 @@ namespace Obtero.Models.State
 		public List<GameData> games = new List<GameData>();
 
 		/// <summary>
-		/// 自チームの今シーズンの成績 (null until the list is read)
+		/// Own team's record this season (null until the list is read)
 		/// </summary>
 		public TeamRankingNormalData seasonTeamRanking;
 
@@ -113,7 +113,7 @@ namespace Obtero.Models.State
 		public GameMainScene.SceneView mainSceneView;
 
 		/// <summary>
-		/// 本日の、まだ終わっていない試合 (null: none)
+		/// Today's game not yet over (null: none)
 		/// </summary>
 		public GameData GetInSessionGameCheckTime()
 		{
@@ -122,7 +122,7 @@ namespace Obtero.Models.State
 		}
 
 		/// <summary>
-		/// その試合が選ばれていれば、その詳細 (null otherwise)
+		/// That game's detail if it is the one selected (null otherwise)
 		/// </summary>
 		public GameDetailData GetShownGame(GameData data)
 		{

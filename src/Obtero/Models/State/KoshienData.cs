@@ -5,7 +5,7 @@ using Obtero.Models.Data.Response;
 namespace Obtero.Models.State
 {
 	/// <summary>
-	/// 表示する甲子園: its season and league, and the tournament once read.
+	/// The Koshien shown: its season and league, and the tournament once read.
 	/// </summary>
 	public class KoshienData
 	{

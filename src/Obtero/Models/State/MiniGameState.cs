@@ -5,8 +5,8 @@ using Obtero.Models.Data;
 namespace Obtero.Models.State
 {
 	/// <summary>
-	/// イベントのミニゲームの状態: the play's mini-game data and the boosts in force. The duel, team
-	/// raid and practice states build on it; the corps mini-game uses it as it is.
+	/// Event mini-game state: the play's mini-game data and the boosts in force. The duel, team raid
+	/// and practice states build on it; the corps mini-game uses it as it is.
 	/// </summary>
 	[Serializable]
 	public class MiniGameState
@@ -14,13 +14,13 @@ namespace Obtero.Models.State
 		public MiniGameData miniGame;
 
 		/// <summary>
-		/// チームの応援, ユーザの応援 (null when none)
+		/// Team cheer and user cheer (null when none)
 		/// </summary>
 		public TeamEventCheerDetailData teamEventCheer;
 		public UserEventCheerDetailData userEventCheer;
 
 		/// <summary>
-		/// イベント固有の追加ボーナス: uniqueBonusValue percent until uniqueBonusExpiredAt (null when none)
+		/// The event's own bonus: uniqueBonusValue percent until uniqueBonusExpiredAt (null when none)
 		/// </summary>
 		public DateTime? uniqueBonusExpiredAt;
 		public int uniqueBonusValue;

@@ -11,7 +11,7 @@ namespace Obtero.Models.State
 	public class PracticeState : MiniGameState
 	{
 		/// <summary>
-		/// 練習中に手に入れたコレクションアイテムのID (one entry a piece)
+		/// Ids of the collection items got in the practice (one entry a piece)
 		/// </summary>
 		public List<int> collectionItemIds = new List<int>();
 
@@ -41,7 +41,7 @@ namespace Obtero.Models.State
 		public List<PairTrainingPlayerData> pairTrainingPlayers;
 
 		/// <summary>
-		/// 練習レイド情報, 練習ダービー情報 (null outside those events)
+		/// Practice raid and derby info (null outside those events)
 		/// </summary>
 		public Obtero.Models.Data.Response.PracticeRaidInfoResponse raidInfo;
 		public Obtero.Models.Data.Response.PracticeDerbyInfoResponse derbyInfo;

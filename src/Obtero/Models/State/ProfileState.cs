@@ -4,7 +4,7 @@ using Beltelio;
 namespace Obtero.Models.State
 {
 	/// <summary>
-	/// プロフィールの状態: the team whose page is shown.
+	/// Profile state: the team whose page is shown.
 	/// </summary>
 	[Serializable]
 	public class ProfileState
@@ -12,7 +12,7 @@ namespace Obtero.Models.State
 		public long teamId;
 
 		/// <summary>
-		/// そのチームのトップへ (sceneParam goes to the scene)
+		/// Opens the team's top (sceneParam goes to the scene)
 		/// </summary>
 		public void ChangeSceneToTeamTop(long teamId, object sceneParam)
 		{

@@ -4,8 +4,8 @@ using Obtero.Models.Data;
 namespace Obtero.Models.State
 {
 	/// <summary>
-	/// チームマルチレイドの状態: the team's raid before and after the user's attack, and whether
-	/// the user's attack felled the boss.
+	/// Team multi-raid state: the team's raid before and after the user's attack, and whether the
+	/// attack felled the boss.
 	/// </summary>
 	[Serializable]
 	public class RaidTeamState : MiniGameState

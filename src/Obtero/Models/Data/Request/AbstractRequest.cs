@@ -6,7 +6,7 @@ using Beltelio.Logic.Backend;
 namespace Obtero.Models.Data.Request
 {
 	/// <summary>
-	/// APIリクエストの基底: the endpoint, its method, its parameters and what it needs sent with it.
+	/// Base of API requests: the endpoint, its method, its parameters and what it needs sent with it.
 	/// </summary>
 	public abstract class AbstractRequest
 	{

@@ -6,7 +6,7 @@ using Newtonsoft.Json.Linq;
 namespace Obtero.Models.Data.Response
 {
 	/// <summary>
-	/// クライアントデータ: its version and the master tables it replaces, by the master data's keys.
+	/// Client data: its version and the master tables it replaces, by the master data's keys.
 	/// </summary>
 	[Serializable]
 	public class ClientDataJsonResponse : AbstractEntity

@@ -10,7 +10,7 @@ namespace Obtero.Models.Data.Response
 		public GameData game;
 
 		/// <summary>
-		/// 自チームの攻守 (Nope: the user's team is not in the game)
+		/// Own team's half (Nope: the user's team is not in the game)
 		/// </summary>
 		[JsonProperty("identity_game_inning_type")]
 		public IdentityGameInningType identityGameInningType;

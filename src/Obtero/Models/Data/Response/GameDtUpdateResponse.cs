@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data.Response
 {
 	/// <summary>
-	/// 試合の更新: the timeline entries added since the last update.
+	/// Game update: the timeline entries added since the last update.
 	/// </summary>
 	[Serializable]
 	public class GameDtUpdateResponse : AbstractEntity

@@ -14,7 +14,7 @@ namespace Obtero.Models.Data.Response
 		public List<GameData> games;
 
 		/// <summary>
-		/// 履歴の始まり (the days after it can be asked for)
+		/// Start of the history (the days after it can be asked for)
 		/// </summary>
 		[JsonProperty("history_start_date"), JsonConverter(typeof(DateTimeConverter))]
 		public DateTime historyStartDate;

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data.Response
 {
 	/// <summary>
-	/// スキル設定の結果, with the game's update
+	/// Result of setting a skill, with the game's update
 	/// </summary>
 	[Serializable]
 	public class GameSetSkillResponse : GameDtUpdateResponse

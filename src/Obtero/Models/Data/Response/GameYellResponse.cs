@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data.Response
 {
 	/// <summary>
-	/// 応援の結果, with the game's update
+	/// Result of a cheer, with the game's update
 	/// </summary>
 	[Serializable]
 	public class GameYellResponse : GameDtUpdateResponse

@@ -10,8 +10,8 @@ namespace Obtero.Models.Data.Response
 	public class PracticeDerbyInfoResponse : AbstractEntity
 	{
 		/// <summary>
-		/// ダービー: this play's home runs, the best before and after it, the derby points so far
-		/// and the home-run ranking before and after.
+		/// Derby: this play's home runs, the best before and after it, the derby points so far and the
+		/// home-run ranking before and after.
 		/// </summary>
 		[JsonProperty("event_id")]
 		public int eventId;

@@ -4,7 +4,7 @@ using Newtonsoft.Json;
 namespace Obtero.Models.Data.Response
 {
 	/// <summary>
-	/// 最初の試合: the replies of each game API for that game, in one.
+	/// The first game: the replies of each game API for it, in one.
 	/// </summary>
 	[Serializable]
 	public class TutorialGameJsonResponse : AbstractEntity
