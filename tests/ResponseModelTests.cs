@@ -78,9 +78,10 @@ public class ResponseModelTests
     [Fact]
     public void DatesAndFlagsReadTheServerFormsAndMissingKeysKeepDefaults()
     {
-        var page = JsonConvert.DeserializeObject<MyPageResponse>("{\"is_unread_team_timeline\": 0, \"refresh_time\": 30}");
+        var page = JsonConvert.DeserializeObject<MyPageResponse>("{\"is_unread_team_timeline\": 0, \"refresh_time\": 30, \"user_meteor_boss\": {\"remain_life\": 850}}");
         Assert.False(page.isUnreadTeamTimeline);
         Assert.Equal(30, page.refreshTime);
+        Assert.Equal(850, page.userMeteorBoss.remainLife);
         Assert.Null(page.teamRank);
         Assert.True(JsonConvert.DeserializeObject<MyPageResponse>("{\"is_unread_team_timeline\": true}").isUnreadTeamTimeline);
         Assert.True(JsonConvert.DeserializeObject<PreSignupResponse>("{\"is_registered\": \"1\"}").isRegistered);

@@ -2,57 +2,56 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Obtero;
+using Obtero.Const;
 using Obtero.Models.Data;
+using Obtero.Service;
 using UnityEngine;
 using Xunit;
 
 public class RulesTests
 {
-    private class Item : SortItemDataEntity, SortOrderEntity, SortPriorityEntity, TermEntity, UserEquipmentSetEntity
+    private class Item : SortOrderEntity, SortPriorityEntity, TermEntity
     {
-        public long id;
-        public int price;
-        public string name = "";
-        public DateTime date;
         public int? sortOrder { get; set; }
         public int? sortPriority { get; set; }
         public DateTime startAt { get; set; }
         public DateTime endAt { get; set; }
-        public int setNumber { get; set; }
-        public bool isEquipped { get; set; }
+    }
 
-        public long GetSortUniqueId() { return id; }
-        public int GetSortPrice() { return price; }
-        public string GetSortName() { return name; }
-        public int GetSortPower() { return 0; }
-        public int GetSortMeet() { return 0; }
-        public int GetSortRun() { return 0; }
-        public int GetSortFielding() { return 0; }
-        public int GetSortVelocity() { return 0; }
-        public int GetSortControl() { return 0; }
-        public int GetSortBreakingBall() { return 0; }
-        public int GetSortAmount() { return 0; }
-        public int GetSortGrade() { return 0; }
-        public DateTime GetSortDate() { return date; }
-        public int GetSortExperiencePoint() { return 0; }
-        public int GetSortSkillNormal() { return 0; }
-        public int GetSortSkillActive() { return 0; }
+    private static void Grant(Action<Action<Metadata, Beltelio.Logic.Backend.JsonNetBackendResponse>> call)
+    {
+        Metadata done = null;
+        call((meta, json) => done = meta);
+        TestHost.Until(() => done != null);
+        Assert.True(done.isSuccess);
+    }
+
+    /// <summary>The held game items' ids once sorted as a list screen does, ties by unique id.</summary>
+    private static long[] Sorted(SortType type, SortOrder order)
+    {
+        SortExt.SortDelegate sort = type.GetSortDelegate();
+        MyUserData.Instance.userGameItems.Sort((x, y) => sort(x, y, order) != 0 ? sort(x, y, order) : SortExt.SortUniqueId(x, y));
+        return MyUserData.Instance.userGameItems.Select(i => i.id).ToArray();
     }
 
     [Fact]
-    public void SortTypesPickTheirKeyAndOrder()
+    public void HeldGameItemsSortByTheirValuesWithTiesByUniqueId()
     {
-        var a = new Item { id = 2, price = 100, name = "b", date = new DateTime(2020, 1, 2) };
-        var b = new Item { id = 1, price = 300, name = "a", date = new DateTime(2020, 1, 1) };
+        TestHost.Fresh();
+        TestHost.Login();
+        // Ids 1 and 2: power 3. Id 3: power 5. Id 4: a glove, no power.
+        Grant(done => DebugService.New().DebugReceiverGameItem(10001, 2, done));
+        Grant(done => DebugService.New().DebugReceiverGameItem(10002, 1, done));
+        Grant(done => DebugService.New().DebugReceiverGameItem(20001, 1, done));
+        Grant(done => DebugService.New().EquipItemSkill(MyUserData.Instance.id, 501, 8, 10002, done));
+        Grant(done => DebugService.New().ReceiveGameItemExperiencePoint(2, 40, done));
 
-        Assert.True(Obtero.Const.SortType.Price.GetSortDelegate()(a, b, Obtero.Const.SortOrder.Ascending) < 0);
-        Assert.True(Obtero.Const.SortType.Price.GetSortDelegate()(a, b, Obtero.Const.SortOrder.Descending) > 0);
-        Assert.True(Obtero.Const.SortType.Name.GetSortDelegate()(a, b, Obtero.Const.SortOrder.Ascending) > 0);
-        Assert.True(Obtero.Const.SortType.GetDate.GetSortDelegate()(a, b, Obtero.Const.SortOrder.Descending) < 0);
-        // Kind has no item comparer: every pair is equal.
-        Assert.Equal(0, Obtero.Const.SortType.Kind.GetSortDelegate()(a, b, Obtero.Const.SortOrder.Ascending));
-        // The tie-breaker is ascending by id whatever the order.
-        Assert.True(SortExt.SortUniqueId(a, b) > 0);
+        Assert.Equal(new long[] { 3, 1, 2, 4 }, Sorted(SortType.Power, SortOrder.Descending));
+        Assert.Equal(new long[] { 4, 1, 2, 3 }, Sorted(SortType.Power, SortOrder.Ascending));
+        Assert.Equal(new long[] { 2, 1, 3, 4 }, Sorted(SortType.ExperiencePoint, SortOrder.Descending));
+        Assert.Equal(new long[] { 3, 1, 2, 4 }, Sorted(SortType.SkillNormal, SortOrder.Descending));
+        // Kind has no item comparer: only the unique id orders.
+        Assert.Equal(new long[] { 1, 2, 3, 4 }, Sorted(SortType.Kind, SortOrder.Descending));
 
         Assert.Equal(Obtero.Const.SortOrder.Ascending, Obtero.Const.SortType.Name.GetDefault());
         Assert.Equal(Obtero.Const.SortOrder.Descending, Obtero.Const.SortType.Price.GetDefault());
@@ -119,16 +118,34 @@ public class RulesTests
     }
 
     [Fact]
-    public void EquipmentSetsAreSortedAndOneIsEquipped()
+    public void TheTutorialsItemsAndEquipmentSetFollowThePriorityAndSetRules()
     {
-        var sets = new List<Item> { new Item { setNumber = 3 }, new Item { setNumber = 1, isEquipped = true }, new Item { setNumber = 2 } };
-        sets.SortEquipmentSetList();
-        Assert.Equal(new[] { 1, 2, 3 }, sets.Select(s => s.setNumber));
+        TestHost.Fresh();
+        TestHost.Login();
+        TutorialService tutorial = TutorialServiceGenerated.New();
+        tutorial.SetPosition(FieldingPositionType.Catcher);
+        bool done = false;
+        tutorial.TutorialJson(1, () => done = true, meta => { });
+        TestHost.Until(() => done);
 
-        sets.UpdateEquippedSet(3);
+        // The gacha item (priority 0) goes after the three equipped at the main priority.
+        List<UserGameItemLargeData> items = MyUserData.Instance.userGameItems;
+        items.Reverse();
+        items.ExecuteSortByPriority();
+        Assert.Equal(new[] { 1, 1, 1, 0 }, items.Select(i => i.priority));
+
+        // The tutorial's set has no number (0) and is equipped.
+        List<UserGameItemEquipmentSetData> sets = MyUserData.Instance.gameItemEquipmentSets;
+        sets.Add(new UserGameItemEquipmentSetData { setNumber = 2 });
+        sets.Add(new UserGameItemEquipmentSetData { setNumber = 1 });
+        sets.SortEquipmentSetList();
+        Assert.Equal(new[] { 0, 1, 2 }, sets.Select(s => s.setNumber));
+        Assert.Same(sets[0], sets.GetEquippedSet());
+
+        sets.UpdateEquippedSet(2);
         Assert.Equal(new[] { false, false, true }, sets.Select(s => s.isEquipped));
         Assert.Same(sets[2], sets.GetEquippedSet());
-        Assert.Same(sets[1], sets.GetEquipmentSet(2));
+        Assert.Same(sets[1], sets.GetEquipmentSet(1));
         Assert.Null(sets.GetEquipmentSet(9));
 
         sets.UpdateEquippedSet(9);

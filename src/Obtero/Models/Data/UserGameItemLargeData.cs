@@ -6,7 +6,7 @@ using Obtero.Common;
 namespace Obtero.Models.Data
 {
 	[Serializable]
-	public class UserGameItemLargeData : AbstractEntity
+	public class UserGameItemLargeData : AbstractEntity, SortItemDataEntity, SortPriorityEntity
 	{
 		[JsonProperty("id")]
 		public long id;
@@ -31,6 +31,9 @@ namespace Obtero.Models.Data
 		[JsonProperty("active_skill_id")]
 		public int activeSkillId;
 
+		[JsonProperty("normal_skill_id")]
+		public int normalSkillId;
+
 		[JsonProperty("is_equipped")]
 		public bool isEquipped;
 
@@ -39,6 +42,12 @@ namespace Obtero.Models.Data
 		/// </summary>
 		[JsonProperty("priority")]
 		public int priority;
+
+		[JsonIgnore]
+		public int? sortPriority
+		{
+			get { return priority; }
+		}
 
 		/// <summary>
 		/// 能力名ごとの値
@@ -71,5 +80,37 @@ namespace Obtero.Models.Data
 				abilities[ability.Key] = ability.Value;
 			}
 		}
+
+		/// <summary>
+		/// The ability of that name: this item's own, else its master's, else 0.
+		/// </summary>
+		private int GetAbility(string name)
+		{
+			int value;
+			if (!abilities.TryGetValue(name, out value) && gameItem != null)
+			{
+				gameItem.abilities.TryGetValue(name, out value);
+			}
+			return value;
+		}
+
+		public long GetSortUniqueId() { return id; }
+		public int GetSortPower() { return GetAbility("power"); }
+		public int GetSortMeet() { return GetAbility("meet"); }
+		public int GetSortRun() { return GetAbility("speed"); }
+		public int GetSortFielding() { return GetAbility("defense"); }
+		public int GetSortExperiencePoint() { return experiencePoint; }
+		public int GetSortSkillNormal() { return normalSkillId; }
+		public int GetSortSkillActive() { return activeSkillId; }
+
+		// Neither the reply nor the master data holds these for a game item, so every item ties on them.
+		public int GetSortPrice() { return 0; }
+		public string GetSortName() { return string.Empty; }
+		public int GetSortVelocity() { return 0; }
+		public int GetSortControl() { return 0; }
+		public int GetSortBreakingBall() { return 0; }
+		public int GetSortAmount() { return 0; }
+		public int GetSortGrade() { return 0; }
+		public DateTime GetSortDate() { return DateTime.MinValue; }
 	}
 }
