@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Beltelio.Logic.Backend;
 using Obtero.Models.Data;
+using Obtero.Models.State;
 using Obtero.Service;
 using Xunit;
 
@@ -78,18 +79,53 @@ public class DebugServiceTests
         TestHost.Until(() => experience != null);
         Assert.Equal(40, ServerUser.gameItems[0].experiencePoint);
 
-        bool drawn = false;
-        DebugService.New().GameDrawLots(() => drawn = true, meta => { });
-        Metadata inningFailure = null;
-        DebugService.New().GameStartInning(12, () => { }, meta => inningFailure = meta);
-        TestHost.Until(() => drawn && TestHost.server.gameDebugActions.Count == 2);
-        Assert.Equal(new[] { "draw_lots", "start_inning 12" }, TestHost.server.gameDebugActions);
-        Assert.Null(inningFailure);
-
         Metadata skill = null;
         DebugService.New().UseSkil(3, 999, 8, (meta, json) => skill = meta);
         TestHost.Until(() => skill != null);
         Assert.False(skill.isSuccess);
+    }
+
+    [Fact]
+    public void GameActionsShowInTodaysGamesAndTheSeasonRecord()
+    {
+        // Game 501 of the user's team, before the draw: no opponent, no starting members.
+        lock (TestHost.server.sync)
+        {
+            TestHost.server.scheduleStatus = 0;
+            GameServer.Game own = TestHost.server.games.First(g => g.id == 501);
+            own.bottomTeamId = own.gameStatus = 0;
+        }
+        GameState state = GameServiceGenerated.New().GetState();
+        // Sends the action, waits for its callback, then reads today's games through the game.
+        Func<Action<Action>, GameData> after = send =>
+        {
+            bool sent = false, read = false;
+            send(() => sent = true);
+            TestHost.Until(() => sent);
+            GameServiceGenerated.New().List(() => read = true, meta => { });
+            TestHost.Until(() => read);
+            return state.games.Single(g => g.id == 501);
+        };
+        GameData game = after(done => done());
+        Assert.Equal(new[] { 1, 1 }, new[] { state.seasonTeamRanking.win, state.seasonTeamRanking.lose });
+
+        game = after(done => DebugService.New().GameDrawLots(() => done(), meta => { }));
+        Assert.Equal(GameData.ScheduleStatus.AfterMatching, state.scheduleStatus);
+        Assert.Equal("Minami High", game.otherTeam.name);
+        game = after(done => DebugService.New().GameAnnounceStarter(501, () => done(), meta => { }));
+        Assert.Equal(GameMinimumData.GameStatus.AfterDecideStartingMember, game.gameStatus);
+        // The first inning gives the top team, the user's, a run.
+        game = after(done => DebugService.New().GameStartInning(501, () => done(), meta => { }));
+        Assert.Equal(GameMinimumData.GameStatus.PlayInning, game.gameStatus);
+        Assert.Equal(1, game.currentInning);
+        game = after(done => DebugService.New().GamePostProcess(501, () => done(), meta => { }));
+        Assert.Equal(GameMinimumData.GameStatus.EndGame, game.gameStatus);
+        Assert.Equal(new[] { 2, 1 }, new[] { state.seasonTeamRanking.win, state.seasonTeamRanking.lose });
+
+        Metadata unknown = null;
+        DebugService.New().GameStartInning(12, () => { }, meta => unknown = meta);
+        TestHost.Until(() => unknown != null);
+        Assert.Equal(GameServer.Server.ERROR_BAD_REQUEST, unknown.error.id);
     }
 
     [Fact]

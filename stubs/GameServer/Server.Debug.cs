@@ -1,4 +1,4 @@
-// Game server stand-in: the developers' debug endpoints, each applying its grant or change to the kept users.
+// Game server stand-in: the developers' debug endpoints, each applying its grant or change to the kept users and games.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,17 +18,63 @@ namespace GameServer
             return new JObject();
         }
 
+        /// <summary>Each of today's games without an opponent gets a team of its league that has no game today; today's
+        /// games are matched then.</summary>
         [Endpoint("debug/game/draw_lots", Needs.NoVersion)]
-        private object DebugGameDrawLots(Call call) { return GameAction("draw_lots", call); }
+        private object DebugGameDrawLots(Call call)
+        {
+            List<Game> today = games.Where(g => g.playAt.Date == DateTime.Today).ToList();
+            foreach (Game game in today.Where(g => g.topTeamId == 0 || g.bottomTeamId == 0))
+            {
+                // 0 (no opponent still) when every team of the league plays today.
+                long drawn = teams.Where(t => t.leagueId == game.leagueId && !today.Any(g => IsIn(g, t.id))).Select(t => t.id).FirstOrDefault();
+                if (game.topTeamId == 0)
+                {
+                    game.topTeamId = drawn;
+                }
+                else
+                {
+                    game.bottomTeamId = drawn;
+                }
+            }
+            scheduleStatus = 1;
+            return GameAction("draw_lots", call);
+        }
 
         [Endpoint("debug/game/announce_starter", Needs.NoVersion)]
-        private object DebugGameAnnounceStarter(Call call) { return GameAction("announce_starter", call); }
+        private object DebugGameAnnounceStarter(Call call)
+        {
+            Game game = FindGame(call.Long("game_id"));
+            game.gameStatus = Math.Max(game.gameStatus, GAME_STATUS_AFTER_STARTING_MEMBERS);
+            return GameAction("announce_starter", call);
+        }
 
+        /// <summary>The game plays its next inning, a run for the top team in an odd one, for the bottom team in an
+        /// even one.</summary>
         [Endpoint("debug/game/start_inning", Needs.NoVersion)]
-        private object DebugGameStartInning(Call call) { return GameAction("start_inning", call); }
+        private object DebugGameStartInning(Call call)
+        {
+            Game game = FindGame(call.Long("game_id"));
+            game.gameStatus = GAME_STATUS_PLAY_INNING;
+            game.currentInning++;
+            if (game.currentInning % 2 == 1)
+            {
+                game.topScore++;
+            }
+            else
+            {
+                game.bottomScore++;
+            }
+            return GameAction("start_inning", call);
+        }
 
+        /// <summary>The game ends, so the season's record counts it.</summary>
         [Endpoint("debug/game/post_process", Needs.NoVersion)]
-        private object DebugGamePostProcess(Call call) { return GameAction("post_process", call); }
+        private object DebugGamePostProcess(Call call)
+        {
+            FindGame(call.Long("game_id")).gameStatus = GAME_STATUS_ENDED;
+            return GameAction("post_process", call);
+        }
 
         [Endpoint("debug/game/set_active_skill", Needs.NoVersion)]
         private object DebugGameSetActiveSkill(Call call)

@@ -26,6 +26,7 @@ namespace GameServer
         public int currentInning;
         public long seasonId;
         public long leagueId;
+        // A side is 0 until the lots draw its team.
         public long topTeamId;
         public long bottomTeamId;
         public int topScore;
@@ -35,6 +36,8 @@ namespace GameServer
 
     public partial class Server
     {
+        private const int GAME_STATUS_AFTER_STARTING_MEMBERS = 1;
+        private const int GAME_STATUS_PLAY_INNING = 3;
         private const int GAME_STATUS_ENDED = 6;
 
         public readonly List<Team> teams = new List<Team>();
