@@ -1,6 +1,6 @@
 /// <summary>
-/// 連合軍の結果画面 (a plain result screen)
+/// Corps result screen.
 /// </summary>
-public class MiniGameCorpsResult : MiniGameResultBase
+public class MiniGameCorpsResult : MiniGamePointResult
 {
 }

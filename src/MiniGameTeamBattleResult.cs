@@ -1,6 +1,6 @@
 /// <summary>
-/// 連合軍バトルの結果画面 (a plain result screen)
+/// Team battle result screen.
 /// </summary>
-public class MiniGameTeamBattleResult : MiniGameResultBase
+public class MiniGameTeamBattleResult : MiniGamePointResult
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// チーム対決の結果画面 (a plain result screen)
+/// Team showdown result screen.
 /// </summary>
-public class MiniGameTeamShowdownResult : MiniGameResultBase
+public class MiniGameTeamShowdownResult : MiniGamePointResult
 {
 }

@@ -12,8 +12,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The popup as its prefab is: result screens and parts are prefab assets (an inactive holder), the
-/// buttons' taps call the popup's handlers.
+/// The popup as its prefab is: result screens and parts are prefab assets, the buttons' taps call the
+/// popup's handlers.
 /// </summary>
 public class MiniGameResultTests
 {
@@ -29,30 +29,9 @@ public class MiniGameResultTests
         return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
     }
 
-    private static void ToAssets(Component component, Transform assets)
-    {
-        foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-        {
-            object asset = field.Name.Contains("Prefab") ? field.GetValue(component) : null;
-            if (asset is Component)
-            {
-                ((Component)asset).transform.SetParent(assets, false);
-                ToAssets((Component)asset, assets);
-            }
-            else if (asset is GameObject)
-            {
-                ((GameObject)asset).transform.SetParent(assets, false);
-            }
-        }
-    }
-
     private static MiniGameResultController NewPopup()
     {
-        MiniGameResultController popup = PrefabBuilder.Build<MiniGameResultController>();
-        GameObject assets = new GameObject("PrefabAssets");
-        assets.SetActive(false);
-        ToAssets(popup, assets.transform);
-        return popup;
+        return PrefabBuilder.Build<MiniGameResultController>();
     }
 
     private MiniGameResultBase Play(MiniGameResultController popup, EventMinigameType type, bool toEnd = true)
@@ -205,13 +184,13 @@ public class MiniGameResultTests
     [Fact]
     public void PopupLaysOutThePaperForShowdownCorpsAndDuel()
     {
+        // Corps event 1 has BP rewards (60 higher, result 34 up); event 99 has none.
+        MiniGameState corps = CorpsLogic.GetState();
+        corps.miniGame = new MiniGameData { eventId = 1 };
         var showdown = NewPopup();
         showdown.Setup(EventMinigameType.TeamShowdown, false, false);
         Has(showdown, null, "_paper at (0, -10, 0) sprite (none) size 0x544", "_teamShowdownResultPrefab\n");
 
-        // Corps event 1 has BP rewards (60 higher, result 34 up); event 99 has none.
-        MiniGameState corps = CorpsLogic.GetState();
-        corps.miniGame = new MiniGameData { eventId = 1 };
         var popup = NewPopup();
         popup.Setup(EventMinigameType.Corps, true, true);
         Has(popup, null, "_paper at (0, -16, 0) sprite (none) size 0x622", "_paperBg at (0, -7, 0) sprite (none) size 0x678", "_corpsResultPrefab at (0, 40, 0)", "_buttonsRoot\n");
@@ -229,6 +208,28 @@ public class MiniGameResultTests
         Duel(MinigameType.Batting, true, 0, true, false);
         duel.Setup(EventMinigameType.Duel, false, false);
         Has(duel, null, "_paper at (0, 36, 0) sprite (none) size 0x542", "_paperBg at (0, 44, 0)", "_duelResultPrefab at (0, 50, 0)");
+    }
+
+    [Fact]
+    public void TeamBattleShowdownAndCorpsShowTheirPointsCompleteAndBringTheButtons()
+    {
+        List<string> taps = new List<string>();
+        foreach (EventMinigameType type in new[] { EventMinigameType.TeamBattle, EventMinigameType.TeamShowdown, EventMinigameType.Corps })
+        {
+            bool ranked = type != EventMinigameType.Corps;
+            CorpsLogic.GetState().miniGame = new MiniGameData { eventId = 1, eventMinigameType = type, initUserPoint = 300, totalUserPoint = 750, gotUserPoint = 450, rankingBefore = ranked ? Rank(20) : null, rankingAfter = Rank(7) };
+            var popup = NewPopup();
+            popup.SetupCompleteButtons(() => taps.Add(type + " again"), () => taps.Add(type + " quit"));
+            Play(popup, type);
+            popup.ShowCompleteButtons(false, true, false, 10, null);
+            Has(popup, null, "_getBattlePointPrefab at (10, 25, 0)\n_label label \"450\"", "_totalBattlePointPrefab at (-15, -15, 0)\n_label label \"750\"", "_titlePrefab at (0, 185, 0)\n_sprite sprite",
+                ranked ? "_beforeRank label \"No. 20\"\n_currentRank label \"No. 7\"" : "_noRank label \"No rank yet\"", "_needPhysical\ndigit sprite num_minus");
+            Get<Button>(popup, "_playAgainButton").OnClick();
+            Get<Button>(popup, "_quitButton").OnClick();
+        }
+        Assert.Equal(new[] { "TeamBattle again", "TeamBattle quit", "TeamShowdown again", "TeamShowdown quit", "Corps again", "Corps quit" }, taps);
+        FrameDriver.AdvanceTime(3f);
+        Assert.Equal(3, _completed);
     }
 
     [Fact]

@@ -1,7 +1,8 @@
 // Host-side helper (not Unity API): does what Unity does when a prefab is loaded. Makes a GameObject named after the
 // component type, and fills each [SerializeField] or public field of the game's components whose type is GameObject,
 // Transform or a non-abstract Component with a new child object named after the field (recursively, to a depth of 8;
-// a field that already holds a value is kept). Fields of the engine and NGUI stand-ins are not filled.
+// a field that already holds a value is kept). A field whose name says Prefab gets its object out of the scene, under
+// an inactive holder, as Unity keeps a prefab asset. Fields of the engine and NGUI stand-ins are not filled.
 // Every field is filled before any Awake; then the objects get Awake/OnEnable top-down.
 using System;
 using System.Reflection;
@@ -11,6 +12,7 @@ namespace UnityEngine
     public static partial class PrefabBuilder
     {
         private const int MaxDepth = 8;
+        private static GameObject _assets;
 
         public static T Build<T>() where T : Component
         {
@@ -47,6 +49,17 @@ namespace UnityEngine
             return component;
         }
 
+        /// <summary>The inactive holder of the prefab assets, made anew once destroyed.</summary>
+        private static Transform Assets()
+        {
+            if (_assets == null)
+            {
+                _assets = new GameObject("PrefabAssets");
+                _assets.activeSelf = false;
+            }
+            return _assets.transform;
+        }
+
         private static void Fill(Component component, int depth)
         {
             if (depth >= MaxDepth)
@@ -66,7 +79,7 @@ namespace UnityEngine
                         continue;
                     }
                     var child = new GameObject(field.Name);
-                    child.transform.SetParent(component.transform, false);
+                    child.transform.SetParent(field.Name.Contains("Prefab") ? Assets() : component.transform, false);
                     if (fieldType == typeof(GameObject))
                     {
                         field.SetValue(component, child);
