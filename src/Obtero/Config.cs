@@ -24,6 +24,11 @@ namespace Obtero
 
 		public const string API_REQUEST_HEADER_KEY_VERSION = "X-App-Version";
 
+		/// <summary>
+		/// Key of the version header's encryption (the server has the same)
+		/// </summary>
+		public const string API_VERSION_KEY = "kwt-version-key";
+
 		public const string API_SIGNATURE_HEADER_KEY = "X-Signature";
 		public const string API_SIGNATURE_SECRET = "kwt-signature-secret";
 		public const string API_SIGNATURE_SALT = "kwt-salt";

@@ -98,6 +98,7 @@ namespace GameServer
         public const string VERSION_HEADER = "X-App-Version";
         private const string SIGNATURE_SECRET = "kwt-signature-secret";
         private const string SIGNATURE_SALT = "kwt-salt";
+        private const string VERSION_KEY = "kwt-version-key";
         private const string SIGNATURE_MASK = "mask";
 
         private readonly HttpListener _listener = new HttpListener();
@@ -248,7 +249,7 @@ namespace GameServer
             if ((needs & Needs.NoVersion) == 0)
             {
                 double version;
-                if (!double.TryParse(request.Headers[VERSION_HEADER], NumberStyles.Float, CultureInfo.InvariantCulture, out version))
+                if (!double.TryParse(DecryptVersion(request.Headers[VERSION_HEADER]), NumberStyles.Float, CultureInfo.InvariantCulture, out version))
                 {
                     throw new ApiError(ERROR_VERSION, 0, "missing or invalid version header");
                 }
@@ -304,6 +305,25 @@ namespace GameServer
         }
 
         /// <summary>HMAC-SHA256 of the text (UTF-8) under the key.</summary>
+        /// <summary>The version header as the game encrypts it (AES-CBC, the SHA-256 of the shared key, the IV first, in
+        /// Base64); null when it cannot be read.</summary>
+        private static string DecryptVersion(string header)
+        {
+            try
+            {
+                byte[] text = Convert.FromBase64String(header);
+                using (Aes aes = Aes.Create())
+                {
+                    aes.Key = SHA256.HashData(Encoding.UTF8.GetBytes(VERSION_KEY));
+                    return Encoding.UTF8.GetString(aes.DecryptCbc(text.AsSpan(16), text.AsSpan(0, 16)));
+                }
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
         private static byte[] Hmac(byte[] key, string text)
         {
             using (HMACSHA256 hmac = new HMACSHA256(key))

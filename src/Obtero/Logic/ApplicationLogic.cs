@@ -368,7 +368,7 @@ namespace Obtero.Logic
 			// http ヘッダに暗号化したバージョン文字列をつける
 			Dictionary<string,string> requestHeaders = backendRequest.GetHeaders ();
 			if (!requestHeaders.ContainsKey (Config.API_REQUEST_HEADER_KEY_VERSION)) {
-				requestHeaders.Add (Config.API_REQUEST_HEADER_KEY_VERSION, Const.GetVersionString ());
+				requestHeaders.Add (Config.API_REQUEST_HEADER_KEY_VERSION, Const.GetEncryptedVersionString ());
 			}
 
 			// http ヘッダに署名を付ける
