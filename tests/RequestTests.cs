@@ -58,7 +58,14 @@ public class RequestTests
 
         Metadata quiet = Run(new PingRequest(), BackendOption.DontShowTimeoutDialog);
         Assert.Equal(ErrorData.ErrorId.ClientTimeOut, quiet.error.errorId);
-        Assert.Equal(1 + Config.AUTO_RETRY_COUNT, TestHost.server.calls.Count(c => c.StartsWith("ping")));
+        // The last send may reach the server after the client has given up on it.
+        TestHost.Until(() =>
+        {
+            lock (TestHost.server.sync)
+            {
+                return TestHost.server.calls.Count(c => c.StartsWith("ping")) == 1 + Config.AUTO_RETRY_COUNT;
+            }
+        });
         Assert.Empty(SystemMessageManager.Instance.dialogs);
 
         Metadata result = null;
@@ -121,9 +128,12 @@ public class RequestTests
     [Fact]
     public void SyncTimePingsOrWaitsForTheRunningRequest()
     {
+        // A game clock three hours off is set back to the server's by the ping.
+        Beltelio.Util.DateTimeUtil.SetServerTime(DateTime.Now.AddHours(3));
         ApplicationLogic.Instance.SyncTime();
-        TestHost.Until(() => TestHost.server.calls.Count == 1 && !ApplicationLogic.Instance.isDuringExecution);
-        Assert.StartsWith("ping", TestHost.server.calls[0]);
+        TestHost.Until(() => (Beltelio.Util.DateTimeUtil.Now - DateTime.Now).Duration() < TimeSpan.FromSeconds(2)
+            && !ApplicationLogic.Instance.isDuringExecution);
+        Assert.StartsWith("ping", TestHost.server.calls.Single());
 
         TestHost.server.delays["required_version_json"] = 0.5;
         Metadata result = null;
@@ -132,7 +142,6 @@ public class RequestTests
         ApplicationLogic.Instance.SyncTime();
         TestHost.Until(() => result != null);
         Assert.Equal(new[] { "ping", "required_version_json", "ping" }, TestHost.server.calls.Select(c => c.Split('?')[0]));
-        Assert.True((Beltelio.Util.DateTimeUtil.Now - DateTime.Now).Duration() < TimeSpan.FromSeconds(2));
     }
 
     [Fact]

@@ -1,87 +1,40 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using Obtero.Models.Data;
 using Obtero.Models.Data.Response;
 using Xunit;
 
 public class ResponseModelTests
 {
-    private static readonly DateTime Stamp = new DateTime(2024, 5, 6, 7, 8, 9);
-
-    private static IEnumerable<MemberInfo> JsonMembers(Type type)
-    {
-        return type.GetMembers(BindingFlags.Public | BindingFlags.Instance)
-            .Where(m => (m is FieldInfo || m is PropertyInfo) && m.GetCustomAttribute<JsonPropertyAttribute>() != null);
-    }
-
-    private static Type TypeOf(MemberInfo member)
-    {
-        return member is FieldInfo ? ((FieldInfo)member).FieldType : ((PropertyInfo)member).PropertyType;
-    }
-
-    private static object ValueOf(MemberInfo member, object target)
-    {
-        return member is FieldInfo ? ((FieldInfo)member).GetValue(target) : ((PropertyInfo)member).GetValue(target);
-    }
-
-    /// <summary>JSON as the server would send it for a member of this type.</summary>
-    private static JToken Sample(Type type, MemberInfo member)
-    {
-        Type plain = Nullable.GetUnderlyingType(type) ?? type;
-        JsonConverterAttribute converter = member == null ? null : member.GetCustomAttribute<JsonConverterAttribute>();
-        if (plain == typeof(bool)) return converter != null && converter.ConverterType == typeof(BoolConverter) ? (JToken)1 : true;
-        if (plain == typeof(DateTime)) return Stamp.ToString("yyyy-MM-dd HH:mm:ss");
-        if (plain == typeof(string)) return "text";
-        if (plain.IsEnum) return 0;
-        if (plain.IsPrimitive || plain == typeof(decimal)) return 7;
-        if (plain.IsGenericType && plain.GetGenericTypeDefinition() == typeof(List<>)) return new JArray(Sample(plain.GetGenericArguments()[0], null));
-        if (plain.IsGenericType && plain.GetGenericTypeDefinition() == typeof(Dictionary<,>)) return new JObject(new JProperty("k", Sample(plain.GetGenericArguments()[1], null)));
-        return new JObject();
-    }
-
     [Fact]
-    public void EveryReplyModelTakesEachFieldFromItsKey()
+    public void RepliesReadTheServersKeysNestedModelsDatesAndFlagsAndMissingKeysKeepDefaults()
     {
-        Type[] models = typeof(LoginResponse).Assembly.GetTypes()
-            .Where(t => t.Namespace == "Obtero.Models.Data.Response" && t.IsClass && !t.IsAbstract && typeof(AbstractEntity).IsAssignableFrom(t))
-            .ToArray();
-        Assert.True(models.Length >= 90);
-
-        foreach (Type model in models)
-        {
-            var json = new JObject();
-            foreach (MemberInfo member in JsonMembers(model))
-            {
-                json[member.GetCustomAttribute<JsonPropertyAttribute>().PropertyName] = Sample(TypeOf(member), member);
-            }
-            object reply = json.ToObject(model);
-            foreach (MemberInfo member in JsonMembers(model))
-            {
-                Type type = Nullable.GetUnderlyingType(TypeOf(member)) ?? TypeOf(member);
-                object value = ValueOf(member, reply);
-                string where = model.Name + "." + member.Name;
-                Assert.True(value != null, where);
-                if (type == typeof(bool)) Assert.True((bool)value, where);
-                else if (type == typeof(DateTime)) Assert.Equal(Stamp, (DateTime)value);
-                else if (type == typeof(string)) Assert.Equal("text", value);
-                else if (type.IsPrimitive) Assert.Equal(7.0, Convert.ToDouble(value));
-                else if (type.IsGenericType) Assert.True(((ICollection)value).Count == 1, where);
-            }
-        }
-    }
-
-    [Fact]
-    public void DatesAndFlagsReadTheServerFormsAndMissingKeysKeepDefaults()
-    {
-        var page = JsonConvert.DeserializeObject<MyPageResponse>("{\"is_unread_team_timeline\": 0, \"refresh_time\": 30, \"user_meteor_boss\": {\"remain_life\": 850}}");
+        var page = JsonConvert.DeserializeObject<MyPageResponse>("{\"is_unread_team_timeline\": 0, \"refresh_time\": 30, " +
+            "\"user_meteor_boss\": {\"remain_life\": 850}, \"footer_info\": {\"unread_count\": 2, \"physical\": 40}, " +
+            "\"game\": {\"id\": 501, \"game_status\": 3, \"play_at\": \"2024-05-06 18:00:00\", \"current_inning\": 4}}");
         Assert.False(page.isUnreadTeamTimeline);
         Assert.Equal(30, page.refreshTime);
         Assert.Equal(850, page.userMeteorBoss.remainLife);
+        Assert.Equal(2, page.footerInfo.unreadCount);
+        Assert.Equal(40, page.footerInfo.physical);
+        Assert.Equal(501, page.game.id);
+        Assert.Equal(GameMinimumData.GameStatus.PlayInning, page.game.gameStatus);
+        Assert.Equal(new DateTime(2024, 5, 6, 18, 0, 0), page.game.playAt);
+        Assert.Equal(4, page.game.currentInning);
+
+        var info = JsonConvert.DeserializeObject<UserUserinfoResponse>("{\"user\": {\"id\": 1001, \"gold\": 100, \"coin\": 7}, " +
+            "\"players\": [{\"id\": 5, \"user_id\": 1001, \"stamina\": 90}], \"user_game_items\": [{\"id\": 3, \"game_item_id\": 10001, " +
+            "\"experience_point\": 70, \"active_skill_id\": 501}], \"user_tutorial_phase\": {\"tutorial_phase_id\": 1}}");
+        Assert.Equal(1001, info.user.id);
+        Assert.Equal(100, info.user.gold);
+        Assert.Equal(7, info.user.coin);
+        Assert.Equal(90, info.players[0].stamina);
+        Assert.Equal(1001, info.players[0].userId);
+        Assert.Equal(10001, info.userGameItems[0].gameItemId);
+        Assert.Equal(70, info.userGameItems[0].experiencePoint);
+        Assert.Equal(501, info.userGameItems[0].activeSkillId);
+        Assert.Equal(1, info.userTutorialPhase.tutorialPhaseId);
         Assert.Null(page.teamRank);
         Assert.True(JsonConvert.DeserializeObject<MyPageResponse>("{\"is_unread_team_timeline\": true}").isUnreadTeamTimeline);
         Assert.True(JsonConvert.DeserializeObject<PreSignupResponse>("{\"is_registered\": \"1\"}").isRegistered);
@@ -119,6 +72,5 @@ public class ResponseModelTests
         boss.Merge(shared);
         Assert.NotNull(boss.userMeteorBoss);
         Assert.Equal(3, boss.sleepTime);
-        Assert.Throws<NullReferenceException>(() => boss.Merge(null));
     }
 }

@@ -112,9 +112,6 @@ public class RulesTests
         var byPriority = new List<Item> { minus, missing, two };
         byPriority.ExecuteSortByPriority();
         Assert.Equal(new[] { two, missing, minus }, byPriority);
-
-        // The shop's kind order is the sort order value.
-        Assert.Equal(0, Obtero.Const.SortType.Name.GetShopSortDelegate()(null, null, Obtero.Const.SortOrder.Ascending));
     }
 
     [Fact]

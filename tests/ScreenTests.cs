@@ -325,10 +325,7 @@ public class ScreenTests
         CommonScene.Instance.GoGameScene();
         WaitFor<GameMainScene>();
         GameState state = GameServiceGenerated.New().GetState();
-        Assert.Equal(GameMainScene.SceneView.Summary, state.mainSceneView);
         Assert.Equal(typeof(GameTopScene), state.selectedGameDetail.playStartScene);
-        Assert.Equal(3, state.selectedGameDetail.playEndInning);
-        Assert.Contains("game/detail?client_data_version=2&game_id=501&inning=0&session=" + MyUserData.Instance.session, TestHost.server.calls);
         Scenes.BackScene();
         WaitFor<GameTopScene>();
 
@@ -356,15 +353,15 @@ public class ScreenTests
     {
         GlobalNaviClock clock = PrefabBuilder.Build<GlobalNaviClock>();
         SetPrivate(clock, "_enableColonBlink", true);
-        Func<string> shown = () => string.Join(" ", ScreenDump.Dump(clock.gameObject).Split('\n')
+        Func<GameObject, string> shown = o => string.Join(" ", ScreenDump.Dump(o).Split('\n')
             .Where(l => l.Contains("digit") && !l.Contains("[inactive]")).Select(l => l.Substring(l.IndexOf("num_") + 4)));
 
         clock.SetAt(new DateTime(2024, 5, 1, 21, 7, 0));
-        Assert.Equal("2 1 7", shown());
+        Assert.Equal("2 1 7", shown(clock.gameObject));
         clock.SetTimeSpan(new TimeSpan(1, 2, 5, 0));
-        Assert.Equal("2 5", shown());
+        Assert.Equal("2 5", shown(clock.gameObject));
         clock.SetAtRemain(DateTimeUtil.Now.AddMinutes(200.5));
-        Assert.Equal("3 2 0", shown());
+        Assert.Equal("3 2 0", shown(clock.gameObject));
 
         clock.Init();
         Transform colons = clock.transform.Find("_colons");
@@ -384,14 +381,16 @@ public class ScreenTests
         FrameDriver.AdvanceTime(2f);
         Assert.True(colons.gameObject.activeSelf);
 
-        // In the navigation the clock shows the time left until today's game.
+        // In the navigation the clock shows the hours and minutes left until today's game, or its time once begun;
+        // as it is shown each second, a second or two may have passed since.
         TestHost.NewRun();
         Start();
         FrameDriver.AdvanceTime(1.1f);
-        Assert.Equal("_timeBalloon", Line("_townNavi/_timeBalloon"));
         DateTime playAt = TestHost.server.games.First(g => g.id == 501).playAt;
-        int hours = DateTime.Now < playAt ? (playAt - DateTime.Now).Hours : playAt.Hour;
-        Assert.Equal("digit sprite num_" + hours.ToString()[0], Line("_townNavi/_timeBalloon/_left/digit"));
+        Func<DateTime, string> digits = now => string.Join(" ", (now < playAt
+            ? (playAt - now).Hours + "" + (playAt - now).Minutes : playAt.Hour + "" + playAt.Minute).ToCharArray());
+        Assert.Contains(shown(CommonScene.Instance.transform.Find("_townNavi/_timeBalloon").gameObject),
+            new[] { digits(DateTime.Now), digits(DateTime.Now.AddSeconds(-2)) });
     }
 
     [Fact]

@@ -88,7 +88,6 @@ namespace GameServer
 
     public partial class Server
     {
-        public const int ERROR_MAINTENANCE = 1000;
         public const int ERROR_SESSION = 1001;
         public const int ERROR_VERSION = 1002;
         public const int ERROR_SIGNATURE = 1004;

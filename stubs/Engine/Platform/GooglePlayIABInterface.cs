@@ -2,8 +2,9 @@
 // through its events. Every purchase is answered unpaid (cancelled) unless a test's own call to LetNextPurchaseThrough
 // lets exactly the next one through. A purchase that goes through is owned, with its purchase data (receipt) and the
 // store's signature (Base64 of HMAC-SHA256 over the receipt, the key the game server stand-in verifies with), until it
-// is consumed; owned purchases are kept across runs of the app for a restore, and buying an owned product again is
-// answered "already owned". The reserved test product android.test.purchased comes without a signature, as Google's does.
+// is consumed; owned purchases are kept in memory for the process, where a new run of the game can restore them, and
+// buying an owned product again is answered "already owned". The reserved test product android.test.purchased comes
+// without a signature, as Google's does.
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;

@@ -8,9 +8,5 @@ namespace UnityEngine
 
         [field: SerializeField]
         public float aspect { get; set; } = 1f;
-
-        public void Render()
-        {
-        }
     }
 }

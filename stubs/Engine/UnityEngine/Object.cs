@@ -53,10 +53,6 @@ namespace UnityEngine
             isDestroyed = true;
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T)FindObjectOfType(typeof(T));

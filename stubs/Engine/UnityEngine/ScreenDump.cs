@@ -21,20 +21,6 @@ namespace UnityEngine
             Console.Write(Dump(root));
         }
 
-        /// <summary>Every root object (made, not destroyed, without a parent), oldest first.</summary>
-        public static string DumpAll()
-        {
-            var text = new StringBuilder();
-            foreach (GameObject go in GameObject.all.ToArray())
-            {
-                if (!go.isDestroyed && go.transform.parent is null)
-                {
-                    Append(text, go, 0);
-                }
-            }
-            return text.ToString();
-        }
-
         private static void Append(StringBuilder text, GameObject go, int depth)
         {
             if (go == null)
