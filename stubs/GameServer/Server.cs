@@ -158,7 +158,8 @@ namespace GameServer
                     {
                         return;
                     }
-                    ThreadPool.QueueUserWorkItem(_ => Answer(context));
+                    // Its own thread, as a delayed answer sleeps.
+                    new Thread(() => Answer(context)) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
         }
