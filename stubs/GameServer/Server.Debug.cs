@@ -9,15 +9,6 @@ namespace GameServer
 {
     public partial class Server
     {
-        /// <summary>Debug actions on games, as "action game_id".</summary>
-        public readonly List<string> gameDebugActions = new List<string>();
-
-        private object GameAction(string action, Call call)
-        {
-            gameDebugActions.Add(action + (call.parameters.ContainsKey("game_id") ? " " + call.Long("game_id") : string.Empty));
-            return new JObject();
-        }
-
         /// <summary>Each of today's games without an opponent gets a team of its league that has no game today; today's
         /// games are matched then.</summary>
         [Endpoint("debug/game/draw_lots", Needs.NoVersion)]
@@ -38,7 +29,7 @@ namespace GameServer
                 }
             }
             scheduleStatus = 1;
-            return GameAction("draw_lots", call);
+            return new JObject();
         }
 
         [Endpoint("debug/game/announce_starter", Needs.NoVersion)]
@@ -46,7 +37,7 @@ namespace GameServer
         {
             Game game = FindGame(call.Long("game_id"));
             game.gameStatus = Math.Max(game.gameStatus, GAME_STATUS_AFTER_STARTING_MEMBERS);
-            return GameAction("announce_starter", call);
+            return new JObject();
         }
 
         /// <summary>The game plays its next inning, a run for the top team in an odd one, for the bottom team in an
@@ -65,7 +56,7 @@ namespace GameServer
             {
                 game.bottomScore++;
             }
-            return GameAction("start_inning", call);
+            return new JObject();
         }
 
         /// <summary>The game ends, so the season's record counts it.</summary>
@@ -73,14 +64,16 @@ namespace GameServer
         private object DebugGamePostProcess(Call call)
         {
             FindGame(call.Long("game_id")).gameStatus = GAME_STATUS_ENDED;
-            return GameAction("post_process", call);
+            return new JObject();
         }
 
         [Endpoint("debug/game/set_active_skill", Needs.NoVersion)]
         private object DebugGameSetActiveSkill(Call call)
         {
             FindUser(call.Long("user_id"));
-            return GameAction("set_active_skill " + call.Int("skill_id"), call);
+            // The skill must be given; the games keep no skills.
+            call.Int("skill_id");
+            return new JObject();
         }
 
         [Endpoint("debug/gold/receive", Needs.NoVersion)]
