@@ -32,10 +32,7 @@ public class ScreenTests
         WaitFor<MyPageScene>();
         if (!inFirstTutorial)
         {
-            lock (TestHost.server.sync)
-            {
-                TestHost.server.users.Single().tutorialPhaseId = 2;
-            }
+            TestHost.SetTutorialPhase(2);
             TestHost.NewRun();
             Start(true);
         }
@@ -294,10 +291,7 @@ public class ScreenTests
         TestHost.Until(() => updates == 4);
 
         // The first time game of the tutorial, as the user info gives it, asks for nothing.
-        lock (TestHost.server.sync)
-        {
-            TestHost.server.users.Single().tutorialPhaseId = 1;
-        }
+        TestHost.SetTutorialPhase(1);
         bool read = false;
         UserServiceGenerated.New().Userinfo(meta => read = true, meta => { });
         TestHost.Until(() => read);

@@ -47,10 +47,7 @@ public class StartupTests
         Assert.True(MyUserData.Instance.IsInFirstTutorial());
 
         // Once the server has moved the user on, the next start on this device is past the first tutorial.
-        lock (TestHost.server.sync)
-        {
-            TestHost.server.users.Single().tutorialPhaseId = 1;
-        }
+        TestHost.SetTutorialPhase(1);
         TestHost.NewRun();
         PrefabBuilder.Build<ApplicationManager>();
         TestHost.Until(() => MyUserData.Instance.id != 0);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -74,6 +75,15 @@ public static class TestHost
     public static void Until(Func<bool> condition, float seconds = 20f)
     {
         Assert.True(FrameDriver.RunUntil(condition, seconds), "timed out");
+    }
+
+    /// <summary>The server moves its one user to that tutorial phase.</summary>
+    public static void SetTutorialPhase(int phase)
+    {
+        lock (server.sync)
+        {
+            server.users.Single().tutorialPhaseId = phase;
+        }
     }
 
     /// <summary>Bootstraps and logs in as the game's start does, and waits for the user info.</summary>
