@@ -100,15 +100,22 @@ public class RequestTests
     [Fact]
     public void BadParametersAndBadRepliesAreErrors()
     {
+        int starts = 0, finishes = 0;
+        ApplicationLogic.Instance.AddOnStartRequest(() => starts++);
+        ApplicationLogic.Instance.AddOnFinishRequest(() => finishes++);
         PingRequest bad = new PingRequest();
         bad.parameters.Add("bogus", 1);
         Metadata invalid = Run(bad);
         Assert.Equal(1003, invalid.error.id);
         Assert.True(invalid.errorReportRequired);
         Assert.Empty(TestHost.server.calls);
+        Assert.False(ApplicationLogic.Instance.isDuringExecution);
 
         // A request that needs a session but has none logs in first.
         Assert.True(Run(new UserUserinfoRequest()).isSuccess);
+        // Each request sent starts and finishes the hooks once; one that is not sent starts neither.
+        Assert.Equal(TestHost.server.calls.Count, starts);
+        Assert.Equal(starts, finishes);
 
         TestHost.Login();
         TestHost.server.brokenReplies.Add("ping");

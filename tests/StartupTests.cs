@@ -91,7 +91,8 @@ public class StartupTests
     public void StartUpStopsForAnOldClientARedirectAndMaintenance()
     {
         ApplicationLogic.ClientDataCacheStatus? status;
-        TestHost.server.requiredVersion = "9.0";
+        // 1.10 comes after the client's 1.5.
+        TestHost.server.requiredVersion = "1.10";
         Assert.Equal(ErrorData.ErrorId.ClientAppVersionError, Boot(out status).error.errorId);
         Assert.Equal(ApplicationLogic.ClientDataCacheStatus.NotUse, status);
 

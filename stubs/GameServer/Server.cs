@@ -117,6 +117,9 @@ namespace GameServer
         /// <summary>Paths answered with text that is not JSON.</summary>
         public readonly HashSet<string> brokenReplies = new HashSet<string>();
 
+        /// <summary>Paths answered with this error code (action type 0, back to the caller).</summary>
+        public readonly Dictionary<string, int> failures = new Dictionary<string, int>();
+
         public string baseUrl
         {
             get { return "http://127.0.0.1:" + port + "/api/"; }
@@ -177,6 +180,7 @@ namespace GameServer
                 calls.Clear();
                 delays.Clear();
                 brokenReplies.Clear();
+                failures.Clear();
                 ResetRoot();
                 ResetUsers();
                 ResetScreens();
@@ -244,6 +248,11 @@ namespace GameServer
             if (!_endpoints.TryGetValue(path, out endpoint))
             {
                 throw new ApiError(ERROR_BAD_REQUEST, 2, "no endpoint " + path);
+            }
+            int failure;
+            if (failures.TryGetValue(path, out failure))
+            {
+                throw new ApiError(failure, 0, "failure set for " + path);
             }
             Needs needs = endpoint.Key.needs;
             if ((needs & Needs.NoVersion) == 0)

@@ -128,13 +128,6 @@ namespace Obtero.Logic
 				return;
 			}
 
-			// DontCallOnRequest suppresses both this hook and the finish hook, keeping them
-			// paired.
-			if (System.Array.IndexOf (options, BackendOption.DontCallOnRequest) < 0 && onStartRequest != null) {
-				onStartRequest ();
-			}
-			this.isDuringExecution = true;
-
 			// リクエスト確定
 			BackendRequest backendRequest = ApplicationLogic.CreateBackendRequest (request);
 
@@ -165,7 +158,13 @@ namespace Obtero.Logic
 					this.Retry (request, callback, options);
 				}
 			} else {
-			
+				// DontCallOnRequest suppresses both this hook and the finish hook, keeping them
+				// paired. Only a request that is sent starts them.
+				if (System.Array.IndexOf (options, BackendOption.DontCallOnRequest) < 0 && onStartRequest != null) {
+					onStartRequest ();
+				}
+				this.isDuringExecution = true;
+
 				// リクエスト発行
 				BackendLogic.Instance.Send (backendRequest, delegate(BackendResult result) {
 					Obtero.Models.Data.Metadata metadata = Obtero.Models.Data.Metadata.CreateFromBackendResult (result);
@@ -528,7 +527,7 @@ namespace Obtero.Logic
 					string versionString = Const.GetVersionString ();
 
 					// バージョンチェック
-					if (float.Parse (versionString) < float.Parse (requiredVersion)) {
+					if (new System.Version (versionString) < new System.Version (requiredVersion)) {
 						Obtero.Models.Data.Metadata metadata = Obtero.Models.Data.Metadata.CreateError (Obtero.Models.Data.ErrorData.ErrorId.ClientAppVersionError);
 						metadata.errorReportRequired = false;
 						callbacks.onFinish (metadata);
