@@ -164,6 +164,13 @@ public class TutorialServiceTests
         Assert.Null(Call((ok, fail) => _service.PassCheckPoint(TutorialService.CheckPoint.Practice, () => ok(), fail)));
         Assert.Equal(2, CallCount("challenge"));
         Assert.Equal(new[] { 3, 6 }, State.passedCheckPoints);
+
+        // A server that keeps answering 1017 gets three sends, the retries with new challenges, then the caller gets the failure.
+        TestHost.server.failures["tutorial/pass_check_point"] = 1017;
+        failure = Call((ok, fail) => _service.PassCheckPoint(TutorialService.CheckPoint.AssetBundle, () => ok(), fail));
+        Assert.Equal(1017, failure.error.id);
+        Assert.Equal(7, CallCount("tutorial/pass_check_point"));
+        Assert.Equal(4, CallCount("challenge"));
     }
 
     [Fact]

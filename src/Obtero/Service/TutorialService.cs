@@ -296,7 +296,6 @@ namespace Obtero.Service
 				RootService.New().RequestChallenge( delegate(Metadata metadata, string challenge)
 				{
 					state.challenge = challenge;
-					state.challengeFailureCount = 0;
 
 					PassCheckPoint( uuid, checkPoint, challenge, onSuccess, onFailure );
 				},
@@ -331,6 +330,7 @@ namespace Obtero.Service
 				{
 					// チェックポイントを追加
 					GetFirstTutorialState().passedCheckPoints.Add(checkPoint);
+					GetFirstTutorialState().challengeFailureCount = 0;
 					onSuccess();
 				}
 				else
@@ -343,7 +343,7 @@ namespace Obtero.Service
 					{
 						state.challengeFailureCount++;
 
-						if (++state.challengeFailureCount < 3)
+						if (state.challengeFailureCount < 3)
 						{
 							// The retry goes through the overload that requests a new challenge,
 							// because the stored one was just cleared.
