@@ -112,8 +112,8 @@ namespace Obtero.Service
         /// <summary>
         /// The grant's metadata and response body are captured before the refresh. The caller gets
         /// those, not the refresh's. The refresh runs whether or not the grant succeeded, so check
-        /// metadata.isSuccess in the callback. If the refresh itself fails, the callback is not
-        /// called at all.
+        /// metadata.isSuccess in the callback. The callback gets the grant's result whether or not
+        /// the refresh succeeds.
         /// </summary>
         public void RecieveGold(int add, Action<Metadata, Beltelio.Logic.Backend.JsonNetBackendResponse> callback = null)
         {
@@ -133,7 +133,7 @@ namespace Obtero.Service
                             callback(metadata, json);
                         }
                     },
-                    (Metadata meta) => { });
+                    (Metadata meta) => { if (callback != null) { callback(metadata, json); } });
             });
         }
 
@@ -160,7 +160,7 @@ namespace Obtero.Service
                                 callback(metadata, json);
                             }
                         },
-                        (Metadata meta) => { });
+                        (Metadata meta) => { if (callback != null) { callback(metadata, json); } });
                 });
         }
 
@@ -191,8 +191,8 @@ namespace Obtero.Service
 
         #region DebugReceiverItem
         /// <summary>
-        /// The caller gets the grant's metadata and body, but only after a successful profile
-        /// refresh. If the refresh fails, callback never runs.
+        /// The caller gets the grant's metadata and body after the profile refresh, whether or not
+        /// the refresh succeeds.
         /// </summary>
         public void DebugReceiverItem(int itemId, int amount, Action<Metadata, Beltelio.Logic.Backend.JsonNetBackendResponse> callback)
         {
@@ -213,7 +213,7 @@ namespace Obtero.Service
                                 callback(metadata, json);
                             }
                         },
-                        (Metadata meta) => { });
+                        (Metadata meta) => { if (callback != null) { callback(metadata, json); } });
                 });
         }
         /// <summary>
@@ -254,7 +254,7 @@ namespace Obtero.Service
                                 callback(Metadata.CreateSuccess());
                             }
                         },
-                        (Metadata meta) => { });
+                        (Metadata meta) => { if (callback != null) { callback(meta); } });
             });
             t.OnError(() =>
             {
@@ -287,7 +287,7 @@ namespace Obtero.Service
                                 callback(meta, json);
                             }
                         },
-                        (Metadata meta) => { });
+                        (Metadata meta) => { if (callback != null) { callback(meta, json); } });
                 });
         }
         #endregion DebugReceiverGameItem
@@ -394,16 +394,16 @@ namespace Obtero.Service
             {
                 if (metadata1.isSuccess)
                 {
-                    // If either step fails, callback is never called, so the caller cannot tell a
-                    // failure from a call that is still pending.
                     LastLoginAt(lastLoginAt, campaignId, (Metadata metadata2, Beltelio.Logic.Backend.JsonNetBackendResponse content2) =>
                     {
-                        if (metadata2.isSuccess)
-                        {
-                            // The caller sees only the second request's reply.
-                            callback(metadata2, content2);
-                        }
+                        // The caller sees only the second request's reply, success or failure.
+                        callback(metadata2, content2);
                     });
+                }
+                else
+                {
+                    // A failed first step goes to the caller, and the second is not sent.
+                    callback(metadata1, content1);
                 }
             });
         }
@@ -447,7 +447,7 @@ namespace Obtero.Service
                                 callback(Metadata.CreateFromBackendResult(result), result.responseObject);
                             }
                         },
-                        (Metadata meta) => { });
+                        (Metadata meta) => { if (callback != null) { callback(Metadata.CreateFromBackendResult(result), result.responseObject); } });
                 });
             
         }
@@ -455,8 +455,8 @@ namespace Obtero.Service
 
         #region ReceiveExtension
         /// <summary>
-        /// The callback runs only after a successful profile refresh. It carries the grant's
-        /// result.
+        /// The callback runs after the profile refresh, whether or not it succeeds. It carries the
+        /// grant's result.
         /// </summary>
         public void ReceiveExtension(int gameItemId, Action<Metadata, Beltelio.Logic.Backend.JsonNetBackendResponse> callback = null)
         {
@@ -473,7 +473,7 @@ namespace Obtero.Service
                                 callback(Metadata.CreateFromBackendResult(result), result.responseObject);
                             }
                         },
-                        (Metadata meta) => { });
+                        (Metadata meta) => { if (callback != null) { callback(Metadata.CreateFromBackendResult(result), result.responseObject); } });
                 });
 
         }
@@ -481,8 +481,7 @@ namespace Obtero.Service
 
         #region ReceiveGachaPoint
         /// <summary>
-        /// Same flow as ReceiveExtension: refresh first, then the grant's result. Nothing reaches
-        /// the caller if the refresh fails.
+        /// Same flow as ReceiveExtension: refresh first, then the grant's result.
         /// </summary>
         public void ReceiveGachaPoint(int gachaPoint, Action<Metadata, Beltelio.Logic.Backend.JsonNetBackendResponse> callback = null)
         {
@@ -499,7 +498,7 @@ namespace Obtero.Service
                                 callback(Metadata.CreateFromBackendResult(result), result.responseObject);
                             }
                         },
-                        (Metadata meta) => { });
+                        (Metadata meta) => { if (callback != null) { callback(Metadata.CreateFromBackendResult(result), result.responseObject); } });
                 });
 
         }
