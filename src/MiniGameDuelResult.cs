@@ -209,10 +209,11 @@ public class MiniGameDuelResult : MiniGameResultBase
             _afterRewardItems.transform.localPosition = Vector3.zero;
             _resultRewardItem.gameObject.SetActive(true);
 
-            RivalLevelIncentiveData nextRivalLevelIncentiveData = MasterDataManager.GetNextRivalLevelIncentiveProducts(duelInfo.eventId, levelData.rivalId, levelData.level);
+            // Without level data (logged above) no reward can be looked up, so none is set.
+            RivalLevelIncentiveData nextRivalLevelIncentiveData = levelData == null ? null : MasterDataManager.GetNextRivalLevelIncentiveProducts(duelInfo.eventId, levelData.rivalId, levelData.level);
             // When the rival is beaten, show the reward for the cleared level, plus the next
             // level's if there is one. With no next level the condition text is empty.
-            if (afterRival.remainLife <= 0)
+            if (levelData != null && afterRival.remainLife <= 0)
             {
                 RivalLevelIncentiveData beforeData = 
                     MasterDataManager.GetBeforeRivalLevelIncentiveProducts(duelInfo.eventId, levelData.rivalId, levelData.level);
@@ -313,10 +314,10 @@ public class MiniGameDuelResult : MiniGameResultBase
             _gauge.HidePointNumber();
             // ボーナスポイントを表示
             _winBonus.Setup(_pointBonus);
-            yield return StartCoroutine(_winBonus.coShowBonusPoint());
+            yield return StartCoroutine(_winBonusShowPoint = _winBonus.coShowBonusPoint());
             yield return new WaitForSeconds(0.3f);
             // ボーナスポイント数値を移動して、持ち点に加える
-            yield return StartCoroutine(_winBonus.CoShootPoint(_getBattlePoint.transform.position));
+            yield return StartCoroutine(_winBonusShootPoint = _winBonus.CoShootPoint(_getBattlePoint.transform.position));
             // SE
             SoundManager.Instance.PlaySE(SeId.GaugeUp, 0);
             // 持ち点の加算
@@ -447,9 +448,9 @@ public class MiniGameDuelResult : MiniGameResultBase
     {
         // Ignored while a ShowComplete chain is still waiting on popups.
         if (_isProgressComplete) return;
-        // Together these checks let Skip act only in AfterPlayReward.
+        // Skip acts once CoShow has started, except while the reward plays and after the rank-up.
         if (_progression == Progression.PlayingReward ||
-            _progression <= Progression.BeforePlayReward ||
+            _progression < Progression.BeforePlayReward ||
             _progression >= Progression.AfterPlayRankup)
         {
             return;

@@ -296,11 +296,11 @@ public class MiniGameResultTests
         Duel(MinigameType.Batting, false, 0, true, true);
         var popup = NewPopup();
         MiniGameResultBase result = Play(popup, EventMinigameType.Duel, false);
-        // Before the reward a skip is ignored.
+        // A skip before the reward lands on the final points (bonus included) at once; the reward still plays.
         FrameDriver.AdvanceTime(1f);
         popup.ShowComplete();
         FrameDriver.AdvanceTime(0.1f);
-        Has(result, "_getBattlePoint", "label \"400\"");
+        Has(result, "_getBattlePoint", "label \"500\"");
         TestHost.Until(() => Rankup() != null);
         PlayerRankupPopupWindow rankup = Rankup();
         Assert.Equal("PlayerRankupPopupWindow\n_message label \"Rank 3 to 4\"\n_okButton", Part(rankup, "PlayerRankupPopupWindow"));
@@ -350,6 +350,12 @@ public class MiniGameResultTests
         Assert.Equal(2, _completed);
         Has(result, null, "_getBattlePoint\n_label label \"1,500\"", "_totalPersonalBattlePoint\n_label label \"1,500\"", "_getDuelPointSuffix label \"\"", "_cover [inactive]", "_nextIcon [inactive]",
             "_hasValueGetDuelPointRoot [inactive]\n_noValueGetDuelPointRoot\n_hasValueTotalDuelPointRoot [inactive]\n_noValueTotalDuelPointRoot\n", "_condition label \"Beat level 1\"\n_got [inactive]");
+
+        // A normal rival without level data after play (logged): no reward is looked up; the screen completes.
+        Duel(MinigameType.Batting, false, 50, false, false);
+        DuelLogic.GetState().duelInfo.afterUserRival.levelData = null;
+        result = Play(NewPopup(), EventMinigameType.Duel);
+        Has(result, "_abilityViewer", "_value label \"47\"");
 
         // No mini-game data: Setup stops at once (it logs the error), leaving the screen unset.
         DuelLogic.GetState().miniGame = null;
