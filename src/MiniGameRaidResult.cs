@@ -250,6 +250,14 @@ public class MiniGameRaidResult : MiniGameResultBase {
 		_nextItem.PlayComplete();
 		_rank.PlayComplete();
 		
+		// A fallen boss ends covered without its point number, with the teammate's text if another
+		// player felled it, as in CoShow.
+		if (_raidRemainLife <= 0)
+		{
+			_gauge.ShowCover();
+			_gauge.HidePointNumber();
+			if (!_isDestroyUser) { _winBonus.ShowTxtWinTeammate(); }
+		}
 		// 倒しているときのみ、貢献度にボーナスポイント込みでポイント表示
 		if (_raidRemainLife <= 0 && _isDestroyUser)
 		{

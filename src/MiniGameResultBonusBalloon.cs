@@ -41,6 +41,8 @@ public class MiniGameResultBonusBalloon : BaseScript
 			_cheer.gameObject.SetActive(true);
 			_cheer.Setup(state.teamEventCheer);
 			_cheer.transform.localPosition = _positions[posIndex];
+			// Unsubscribed first, so a repeated Setup leaves one handler on each viewer.
+			_cheer.onExpire -= OnTeamCheerExpire;
 			_cheer.onExpire += OnTeamCheerExpire;
 			posIndex++;
 		}
@@ -54,6 +56,7 @@ public class MiniGameResultBonusBalloon : BaseScript
 			_userCheer.gameObject.SetActive(true);
 			_userCheer.Setup(state.userEventCheer);
 			_userCheer.transform.localPosition = _positions[posIndex];
+			_userCheer.onExpire -= OnUserCheerExpire;
 			_userCheer.onExpire += OnUserCheerExpire;
 			posIndex++;
 		}
@@ -71,6 +74,7 @@ public class MiniGameResultBonusBalloon : BaseScript
 				_unique.gameObject.SetActive(true);
 				_unique.Setup(state.miniGame.eventId, state.EventUniqueAdditionalBonusExpiredAt(), state.GetEventUniqueAdditionalBonusValue());
 				_unique.transform.localPosition = _positions[posIndex];
+				_unique.onExpire -= OnUniqueExpire;
 				_unique.onExpire += OnUniqueExpire;
 				posIndex++;
 			}
