@@ -229,7 +229,7 @@ public class CutieAvatarAnimation : BaseAvatarAnimation
 		
 		// Loading only runs when the item has no result yet.
 		if(loadItem.Result == null)
-			yield return StartCoroutine(loadItem.Load());
+			yield return Beltelio.Singleton<RenderManager>.Instance.StartCoroutine(loadItem.Load());
 		
 		callback(loadItem.Result);
 			

@@ -171,7 +171,7 @@ public class NpcAvatarAnimation : BaseAvatarAnimation
 		
 		// Loading only runs when the item has no result yet.
 		if(loadItem.Result == null)
-			yield return StartCoroutine(loadItem.Load());
+			yield return Beltelio.Singleton<RenderManager>.Instance.StartCoroutine(loadItem.Load());
 		
 		callback(loadItem.Result);
 			

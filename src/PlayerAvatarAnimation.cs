@@ -674,7 +674,7 @@ public class PlayerAvatarAnimation : BaseAvatarAnimation
         // The load is skipped when the item already holds a result.
         if (loadItem.Result == null)
         {
-            yield return StartCoroutine(loadItem.Load());
+            yield return Beltelio.Singleton<RenderManager>.Instance.StartCoroutine(loadItem.Load());
         }
         callback(loadItem.Result);
         // Kept so DestroyCreatedMaterial can unload it later.

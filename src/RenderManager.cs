@@ -509,8 +509,8 @@ public class RenderManager : Singleton<RenderManager> {
 			uiTexture.uvRect = new Rect( 0.0f, 1.0f - hairBackFillAmount, 1.0f, 1.0f );
 			uiTexture.width = unitSize;
 			uiTexture.height = unitSize;
-			// Depths within a head cell: hair_back 0, hair_top 1, head 2. In cap cells, cap is 3
-			// and emblem 4.
+			// Depths within a head cell: hair_back 0, head 2, hair_top 3 (over the head). In cap
+			// cells, cap is 3 and emblem 4.
 			uiTexture.depth = 0;
 			
 			// 頭
@@ -528,7 +528,7 @@ public class RenderManager : Singleton<RenderManager> {
 				uiTexture.transform.localPosition = new Vector3( ( float )x, ( float )-y, 0.0f );
 				uiTexture.width = unitSize;
 				uiTexture.height = unitSize;
-				uiTexture.depth = 1;
+				uiTexture.depth = 3;
 			}
 		}
 		

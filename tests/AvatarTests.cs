@@ -159,9 +159,14 @@ public class AvatarTests : IDisposable
         Assert.Equal("Joy", player.boneAnimation.clipName);
         Assert.False(player.boneAnimation.isPlaying);
 
-        // Asked while inactive, the pause is done with Stand once the avatar starts.
+        // Asked while inactive, the mob atlas still loads, and the pause is done with Stand once the avatar starts.
         PlayerAvatarAnimation idle = Player();
         idle.gameObject.SetActive(false);
+        idle.helmetColor = PlayerAvatarAnimation.HelmetColor.Red;
+        done = false;
+        idle.SetUp(null, () => done = true);
+        TestHost.Until(() => done);
+        Assert.Equal("PlayerAvatarMobRed", idle.boneAnimation.materials[0].mainTexture.name);
         idle.PlayThenPause(PlayerAvatarAnimation.AnimationName.Swing);
         FrameDriver.RunFrames(3);
         Assert.Null(idle.boneAnimation.clipName);
@@ -315,6 +320,13 @@ public class AvatarTests : IDisposable
             new[] { "head_1_cap 0,0 100", "face_1_80001_1 100,0 50", "face_1_80001_3 100,50 50", "face_1_80001_4 150,0 50", "face_1_80001_5 150,50 50", "cap_70001_110001 0,100 100" },
             atlas.spriteList.Select(s => s.name + " " + s.x + "," + s.y + " " + s.width));
         Assert.Contains("at (32, -117, 0) texture (none) size 25x25", _rendered.Last());
+
+        // Without a cap the front hair (no art here) is drawn over the head.
+        _manager.RenderAvatarFaces(a => atlas = a, new List<PlayerAvatarAnimationData> { Face(1) });
+        TestHost.Until(() => _camera.gameObject.activeSelf);
+        Transform panel = _manager.transform.Find("_renderPanel");
+        var cell = Enumerable.Range(0, panel.childCount).Select(i => panel.GetChild(i).GetComponent<UITexture>()).Where(t => t.gameObject.activeSelf && t.transform.localPosition == Vector3.zero).ToList();
+        Assert.True(cell.Single(t => t.mainTexture == null).depth > cell.Single(t => t.mainTexture != null && t.mainTexture.name == "front_head_001").depth);
     }
 
     [Fact]
