@@ -203,7 +203,8 @@ public class GameHistoryScene : SceneRoot
 		{
 			return;
 		}
-		// Stays set until Format runs again, so only the first click acts.
+		// Stays set until Format runs again or a result request below fails, so only the first
+		// click acts.
 		_isTransition = true;
 		
 		switch (code)
@@ -256,6 +257,7 @@ public class GameHistoryScene : SceneRoot
 						},
 						delegate(Obtero.Models.Data.Metadata meta)
 						{
+							_isTransition = false;
 							Singleton<SystemMessageManager>.Instance.HandleError(meta);
 						});
 					}
@@ -271,7 +273,7 @@ public class GameHistoryScene : SceneRoot
 					}
 				},delegate(Obtero.Models.Data.Metadata meta)
 				{
-				
+					_isTransition = false;
 					Singleton<SystemMessageManager>.Instance.HandleError(meta);
 				});
 			}

@@ -124,7 +124,8 @@ public class GameListScene : SceneRoot
 		}
 
 		_isUpdateList = false;
-		_isTimer = true;
+		// Polling stays off if a button was pressed during the build.
+		_isTimer = !_isTransition && !_isWaitForChangeScene;
 	}
 
 	/// <summary>
@@ -158,8 +159,8 @@ public class GameListScene : SceneRoot
 					this._lastUpdate = now;
 					GameServiceGenerated.New().List(delegate
 					{
-						// The reply can arrive after the scene is gone.
-						if (!this.isDestroiedObject)
+						// The reply can arrive after the scene is gone, or after a button stopped polling.
+						if (!this.isDestroiedObject && this._isTimer)
 						{
 							StartCoroutine(CoUpdateList(GameServiceGenerated.New().GetState()));
 						}
@@ -228,6 +229,8 @@ public class GameListScene : SceneRoot
 						},
 						delegate(Obtero.Models.Data.Metadata meta)
 						{
+							_isTransition = false;
+							_isTimer = true;
 							Singleton<SystemMessageManager>.Instance.HandleError(meta);
 						});
 					}
@@ -243,7 +246,9 @@ public class GameListScene : SceneRoot
 					}
 				},delegate(Obtero.Models.Data.Metadata meta)
 				{
-				
+					// The scene stays: its buttons and polling work again.
+					_isTransition = false;
+					_isTimer = true;
 					Singleton<SystemMessageManager>.Instance.HandleError(meta);
 				});
 			}

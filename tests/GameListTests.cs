@@ -127,8 +127,12 @@ public class GameListTests
         Assert.Equal(1, Calls("game/detail"));
         Assert.Empty(TestHost.server.errorReports);
 
-        // The result of this season's Koshien game: the tournament is read first.
+        // The result of this season's Koshien game: a failed detail shows the error and the button answers again; the tournament is read first.
         Open<GameListScene>();
+        TestHost.server.brokenReplies.Add("game/detail");
+        Click(Item("_listContainer", 0), "_resultButton");
+        TestHost.Until(() => SystemMessageManager.Instance.dialogs.Count == 1 && !Obtero.Logic.ApplicationLogic.Instance.isDuringExecution);
+        TestHost.server.brokenReplies.Clear();
         Click(Item("_listContainer", 0), "_resultButton");
         WaitFor<KoshienResultScene>();
         Assert.Equal(1, Calls("koshien/tournament"));
