@@ -211,6 +211,8 @@ public class GameListTests
         Open<MyPageScene>();
         Open<GameListScene>();
         Assert.Single(SystemMessageManager.Instance.dialogs);
+        // The broken reply is reported; waited for, so the report cannot reach the next test's server.
+        TestHost.Until(() => TestHost.server.errorReports.Count == 1);
     }
 
     [Fact]

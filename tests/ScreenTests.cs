@@ -340,6 +340,8 @@ public class ScreenTests
         TestHost.Until(() => SystemMessageManager.Instance.dialogs.Count > 0);
         FrameDriver.RunFrames(3);
         Assert.IsType<KoshienBlockScene>(Scenes.GetCurrentMainScene());
+        // The broken reply is reported; waited for, so the report cannot reach the next test's server.
+        TestHost.Until(() => TestHost.server.errorReports.Count(r => r["url"].EndsWith("/game/list")) == 1);
     }
 
     [Fact]
