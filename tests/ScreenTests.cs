@@ -341,7 +341,7 @@ public class ScreenTests
         FrameDriver.RunFrames(3);
         Assert.IsType<KoshienBlockScene>(Scenes.GetCurrentMainScene());
         // The broken reply is reported; waited for, so the report cannot reach the next test's server.
-        TestHost.Until(() => TestHost.server.errorReports.Count(r => r["url"].EndsWith("/game/list")) == 1);
+        TestHost.Until(() => TestHost.server.errorReports.Count == 1);
     }
 
     [Fact]
