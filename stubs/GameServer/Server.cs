@@ -313,7 +313,6 @@ namespace GameServer
             return Convert.ToHexString(Hmac(key, text)).ToLowerInvariant();
         }
 
-        /// <summary>HMAC-SHA256 of the text (UTF-8) under the key.</summary>
         /// <summary>The version header as the game encrypts it (AES-CBC, the SHA-256 of the shared key, the IV first, in
         /// Base64); null when it cannot be read.</summary>
         private static string DecryptVersion(string header)
@@ -333,6 +332,7 @@ namespace GameServer
             }
         }
 
+        /// <summary>HMAC-SHA256 of the text (UTF-8) under the key.</summary>
         private static byte[] Hmac(byte[] key, string text)
         {
             using (HMACSHA256 hmac = new HMACSHA256(key))
