@@ -166,9 +166,9 @@ public class TutorialServiceTests
         Assert.Equal(new[] { 3, 6 }, State.passedCheckPoints);
 
         // A server that keeps answering 1017 gets three sends, the retries with new challenges, then the caller gets the failure.
-        TestHost.server.failures["tutorial/pass_check_point"] = 1017;
+        TestHost.server.failures["tutorial/pass_check_point"] = GameServer.Server.ERROR_CHALLENGE;
         failure = Call((ok, fail) => _service.PassCheckPoint(TutorialService.CheckPoint.AssetBundle, () => ok(), fail));
-        Assert.Equal(1017, failure.error.id);
+        Assert.Equal(GameServer.Server.ERROR_CHALLENGE, failure.error.id);
         Assert.Equal(7, CallCount("tutorial/pass_check_point"));
         Assert.Equal(4, CallCount("challenge"));
     }
