@@ -78,7 +78,7 @@ public class TutorialServiceTests
         Assert.Equal(TestHost.server.users.Single().players[0].id, player.id);
         Assert.Single(MyUserData.Instance.players);
         Assert.Equal(3, player.avatarId);
-        Assert.Equal(2, player.positionType);
+        Assert.Equal((int)FieldingPositionType.Catcher, player.positionType);
 
         var items = MyUserData.Instance.userGameItems;
         Assert.Equal(new[] { 20001, 30001, 40001, 10002 }, items.Select(i => i.gameItemId));
@@ -98,7 +98,7 @@ public class TutorialServiceTests
         Assert.Equal(11, State.collectionTask.id);
         Assert.NotNull(State.collectionTaskIncentive);
         Assert.Equal(2, State.afterPlayer.rank);
-        Assert.Equal(2, State.afterPlayer.positionType);
+        Assert.Equal((int)FieldingPositionType.Catcher, State.afterPlayer.positionType);
 
         UserGameItemLargeData gacha = _service.GetGachaUserGameItem();
         Assert.Same(items[3], gacha);
@@ -209,11 +209,11 @@ public class TutorialServiceTests
         GameTeamData mine = detail.teams[0];
         Assert.Equal(new object[] { 77L, "Minami High", "Minami", 27, 5 }, new object[] { mine.team.id, mine.team.name, mine.team.shortName, mine.team.prefecture, mine.team.blockId });
         PlayerLargeData me = mine.players[0];
-        Assert.Equal(new object[] { MyUserData.Instance.playerId, MyUserData.Instance.id, "Rookie", 1, 6, 1 }, new object[] { me.id, me.userId, me.name, me.avatarId, me.positionType, me.rank });
+        Assert.Equal(new object[] { MyUserData.Instance.playerId, MyUserData.Instance.id, "Rookie", 1, (int)FieldingPositionType.Shortstop, 1 }, new object[] { me.id, me.userId, me.name, me.avatarId, me.positionType, me.rank });
         Assert.Equal(new int?[] { 10002, null, 20001, 30001, 40001 }, new[] { me.equippedItem.bat, me.equippedItem.cap, me.equippedItem.glove, me.equippedItem.spike, me.equippedItem.uniform });
         // The user's player plays short instead of the team-mate there.
         Assert.Equal(9, mine.players.Count);
-        Assert.Single(mine.players, p => p.positionType == 6);
+        Assert.Single(mine.players, p => p.positionType == (int)FieldingPositionType.Shortstop);
         TeamLargeData vs = detail.teams[1].team;
         Assert.Equal(new object[] { -1L, "Kita High", "Kita", 13, 3 }, new object[] { vs.id, vs.name, vs.shortName, vs.prefecture, vs.blockId });
 
