@@ -92,7 +92,7 @@ public class GameListTests
         // Today: a Koshien game of this season that has ended, and game 501 later today with its members out.
         lock (TestHost.server.sync)
         {
-            TestHost.server.games.Add(new GameServer.Game { id = 503, playAt = DateTime.Today, gameStatus = 6, currentInning = 9, seasonId = 1, leagueId = 1, topTeamId = 3, bottomTeamId = 1, koshien = true });
+            TestHost.server.games.Add(new GameServer.Game { id = 503, playAt = DateTime.Today, gameStatus = (int)GameMinimumData.GameStatus.EndGame, currentInning = 9, seasonId = 1, leagueId = 1, topTeamId = 3, bottomTeamId = 1, koshien = true });
         }
         SetGame(501, GameMinimumData.GameStatus.AfterDecideStartingMember, LateToday);
         GameListScene scene = Open<GameListScene>();
@@ -264,7 +264,7 @@ public class GameListTests
         // At most 61 tabs, however far back the history starts; a day without games has an empty list.
         lock (TestHost.server.sync)
         {
-            TestHost.server.games.Add(new GameServer.Game { id = 1, playAt = DateTime.Today.AddDays(-100), gameStatus = 6, seasonId = 1, leagueId = 1, topTeamId = 1, bottomTeamId = 2 });
+            TestHost.server.games.Add(new GameServer.Game { id = 1, playAt = DateTime.Today.AddDays(-100), gameStatus = (int)GameMinimumData.GameStatus.EndGame, seasonId = 1, leagueId = 1, topTeamId = 1, bottomTeamId = 2 });
         }
         scene = Open<GameHistoryScene>();
         Assert.Equal(61, scene.transform.Find("_calendarContainr/_table").childCount);
