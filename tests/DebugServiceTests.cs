@@ -91,7 +91,7 @@ public class DebugServiceTests
         // Game 501 of the user's team, before the draw: no opponent, no starting members.
         lock (TestHost.server.sync)
         {
-            TestHost.server.scheduleStatus = 0;
+            TestHost.server.scheduleStatus = (int)GameData.ScheduleStatus.BeforeMatching;
             GameServer.Game own = TestHost.server.games.First(g => g.id == 501);
             own.bottomTeamId = own.gameStatus = 0;
         }
