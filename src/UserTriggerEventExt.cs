@@ -1,6 +1,6 @@
 using System;
 
-public static class UserTriggerEventExtExt
+public static class UserTriggerEventExt
 {
     /// <summary>
     /// Tag checks ignore case by upper-casing both the event tag and the enum name.
