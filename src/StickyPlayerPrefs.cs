@@ -26,9 +26,7 @@ public class StickyPlayerPrefs
     /// </summary>
     public static int GetInt(string key, int defaultValue = 0)
     {
-        int ret;
-        ret = PlayerPrefs.GetInt(key, defaultValue);
-        return ret;
+        return PlayerPrefs.GetInt(key, defaultValue);
     }
 
     public static void SetFloat(string key, float value)
@@ -37,9 +35,7 @@ public class StickyPlayerPrefs
     }
     public static float GetFloat(string key, float defaultValue = 0f)
     {
-        float ret;
-        ret = PlayerPrefs.GetFloat(key, defaultValue);
-        return ret;
+        return PlayerPrefs.GetFloat(key, defaultValue);
     }
 
     public static void SetString(string key, string value)
@@ -48,9 +44,7 @@ public class StickyPlayerPrefs
     }
     public static string GetString(string key, string defaultValue = "")
     {
-        string ret;
-        ret = PlayerPrefs.GetString(key, defaultValue);
-        return ret;
+        return PlayerPrefs.GetString(key, defaultValue);
     }
 
     public static bool HasKey(string key)
@@ -62,8 +56,7 @@ public class StickyPlayerPrefs
     /// </summary>
     public static bool HasStickyKey(string key)
     {
-        bool ret = false;
-        return ret;
+        return false;
     }
 
     public static void DeleteKey(string key)
@@ -89,7 +82,6 @@ public class StickyPlayerPrefs
     /// </summary>
     public static string ShowStickyAll()
     {
-        string ret = string.Empty;
-        return ret;
+        return string.Empty;
     }
 }
