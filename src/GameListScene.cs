@@ -292,14 +292,14 @@ public class GameListScene : SceneRoot
 	/// Changes the scene only after any list build has finished, plus one more frame. The flag
 	/// clears once the change has been requested.
 	/// </summary>
-	private IEnumerator CoChangeScene(System.Type t, bool isAddHistory = true)
+	private IEnumerator CoChangeScene(System.Type sceneType, bool isAddHistory = true)
 	{
 		while (_isUpdateList)
 		{
 			yield return 0;
 		}
 		yield return 0;
-		Singleton<SceneManager>.Instance.ChangeScene(t, null, isAddHistory);
+		Singleton<SceneManager>.Instance.ChangeScene(sceneType, null, isAddHistory);
 		_isWaitForChangeScene = false;
 	}
 
@@ -344,7 +344,7 @@ public class GameListScene : SceneRoot
 	protected override FooterParam GetFooterParam()
 	{
 
-		var p = new Button.ButtonParams(
+		var historyButton = new Button.ButtonParams(
 			"btn_sub_brown_txt_history",
 			this.OnHistoryButtonClick,
 			SeId.Button,
@@ -357,7 +357,7 @@ public class GameListScene : SceneRoot
 		// during an interleague season.
 		if (MasterDataManager.currentSeason.IsInterleague())
 		{
-			var p2 = new Button.ButtonParams(
+			var interleagueButton = new Button.ButtonParams(
 				"btn_sub_txt_today_showcase_game_priority",
 				() => this.OnInterleagueGameListButtonClick(),
 				SeId.Button,
@@ -367,11 +367,11 @@ public class GameListScene : SceneRoot
 				_buttonAtlas);
 
 			
-			return new FooterParam(CommonScene.FooterType.HighWithoutBackground, false, true, p, p2);
+			return new FooterParam(CommonScene.FooterType.HighWithoutBackground, false, true, historyButton, interleagueButton);
 		}
 		else
 		{
-			return new FooterParam(CommonScene.FooterType.HighWithoutBackground, false, true, p);
+			return new FooterParam(CommonScene.FooterType.HighWithoutBackground, false, true, historyButton);
 		}
 	}
 }
