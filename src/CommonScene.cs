@@ -423,13 +423,13 @@ public class CommonScene : SceneRoot
         switch (tab)
         {
             // Indexes other than 0–2 are ignored.
-            case 0:
+            case (int)NaviTab.MyPage:
                 this.OnHomeClick();
                 break;
-            case 1:
+            case (int)NaviTab.Practice:
                 this.OnPracticeClick();
                 break;
-            case 2:
+            case (int)NaviTab.Town:
                 this.OnTownClick();
                 break;
         }
@@ -492,7 +492,7 @@ public class CommonScene : SceneRoot
         // Tapping the current tab only sends analytics. No sound and no transition follow.
         if (SceneManager.Instance.currentMainScene != typeof(MyPageScene))
         {
-            this.menuTabController.ChangeTabView(0, true);
+            this.menuTabController.ChangeTabView((int)NaviTab.MyPage, true);
             SoundManager.Instance.PlaySE(SeId.GlobalMenu);
             LoadingManager.Instance.DisplayShortTransitionLoading();
             // This one-shot handler removes itself after hiding the loading overlay. It is
@@ -518,7 +518,7 @@ public class CommonScene : SceneRoot
         // of PracticeSelectScene.
         if (MyUserData.Instance.IsInFirstTutorial())
         {
-            this.menuTabController.ChangeTabView(1, true);
+            this.menuTabController.ChangeTabView((int)NaviTab.Practice, true);
 
             TutorialManager.Instance.spotlight.Hide(null);
             TutorialManager.Instance.RevertLayer();
@@ -537,7 +537,7 @@ public class CommonScene : SceneRoot
 
         if (SceneManager.Instance.currentMainScene != typeof (PracticeSelectScene))
         {
-            this.menuTabController.ChangeTabView(1, true);
+            this.menuTabController.ChangeTabView((int)NaviTab.Practice, true);
             SoundManager.Instance.PlaySE(SeId.GlobalMenu);
             
             Obtero.Models.Data.StateManager.Instance.Clear();
@@ -558,7 +558,7 @@ public class CommonScene : SceneRoot
 
         if (SceneManager.Instance.currentMainScene != typeof(TownScene))
         {
-            this.menuTabController.ChangeTabView(2, true);
+            this.menuTabController.ChangeTabView((int)NaviTab.Town, true);
             SoundManager.Instance.PlaySE(SeId.GlobalMenu);
             LoadingManager.Instance.DisplayShortTransitionLoading();
             SceneManager.Instance.AddOnFinishChangeScene(OnFinishChangeScene);
