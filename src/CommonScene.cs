@@ -748,13 +748,13 @@ public class CommonScene : SceneRoot
         detail.playDecideMemberOnly = isDecideMemberOnly;
 
         //（ローカルDBに保存した）既に見たゲームか
-        long getShown = MyUserData.Instance.gameReadData.GetShowen(item.id);
+        long shown = MyUserData.Instance.gameReadData.GetShowen(item.id);
 
         // 対戦相手発表済みのゲーム(本日発表)か
-        bool isMemberDecideShowen = getShown >= -1;
+        bool isMemberDecideShowen = shown >= -1;
 
         // 試合開始後か
-        bool isBattingOrderShowen = getShown >= 0;
+        bool isBattingOrderShowen = shown >= 0;
 
         // The server counts innings from 0, so a playStartInning of 1 is sent as 0.
         GameServiceGenerated.New().Detail(detail.data.id, detail.playStartInning - 1, // NOTE:0始まりで送られる
@@ -893,7 +893,7 @@ public class CommonScene : SceneRoot
                          // The stored shown value is compared against the end inning. For example,
                          // a value of 3 with an end of 5 opens the summary, and a value of 5 goes
                          // on to the result or timeline.
-                         if (getShown < detail.playEndInning)
+                         if (shown < detail.playEndInning)
                          {
                              state.mainSceneView = GameMainScene.SceneView.Summary;
                          }
