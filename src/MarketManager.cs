@@ -43,8 +43,8 @@ public class MarketManager
         {
             if ((_googleInterface = GameObject.FindObjectOfType<GooglePlayIABInterface>()) == null)
             {
-                var obj = new GameObject("_Market_Manager_");
-                _googleInterface = obj.AddComponent<GooglePlayIABInterface>();
+                var managerObject = new GameObject("_Market_Manager_");
+                _googleInterface = managerObject.AddComponent<GooglePlayIABInterface>();
 
                 _googleInterface.Init(false);
 
