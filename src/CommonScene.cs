@@ -423,13 +423,13 @@ public class CommonScene : SceneRoot
         switch (tab)
         {
             // Indexes other than 0–2 are ignored.
-            case 0:
+            case (int)NaviTab.MyPage:
                 this.OnHomeClick();
                 break;
-            case 1:
+            case (int)NaviTab.Practice:
                 this.OnPracticeClick();
                 break;
-            case 2:
+            case (int)NaviTab.Town:
                 this.OnTownClick();
                 break;
         }
@@ -492,7 +492,7 @@ public class CommonScene : SceneRoot
         // Tapping the current tab only sends analytics. No sound and no transition follow.
         if (SceneManager.Instance.currentMainScene != typeof(MyPageScene))
         {
-            this.menuTabController.ChangeTabView(0, true);
+            this.menuTabController.ChangeTabView((int)NaviTab.MyPage, true);
             SoundManager.Instance.PlaySE(SeId.GlobalMenu);
             LoadingManager.Instance.DisplayShortTransitionLoading();
             // This one-shot handler removes itself after hiding the loading overlay. It is
@@ -518,7 +518,7 @@ public class CommonScene : SceneRoot
         // of PracticeSelectScene.
         if (MyUserData.Instance.IsInFirstTutorial())
         {
-            this.menuTabController.ChangeTabView(1, true);
+            this.menuTabController.ChangeTabView((int)NaviTab.Practice, true);
 
             TutorialManager.Instance.spotlight.Hide(null);
             TutorialManager.Instance.RevertLayer();
@@ -537,7 +537,7 @@ public class CommonScene : SceneRoot
 
         if (SceneManager.Instance.currentMainScene != typeof (PracticeSelectScene))
         {
-            this.menuTabController.ChangeTabView(1, true);
+            this.menuTabController.ChangeTabView((int)NaviTab.Practice, true);
             SoundManager.Instance.PlaySE(SeId.GlobalMenu);
             
             Obtero.Models.Data.StateManager.Instance.Clear();
@@ -558,7 +558,7 @@ public class CommonScene : SceneRoot
 
         if (SceneManager.Instance.currentMainScene != typeof(TownScene))
         {
-            this.menuTabController.ChangeTabView(2, true);
+            this.menuTabController.ChangeTabView((int)NaviTab.Town, true);
             SoundManager.Instance.PlaySE(SeId.GlobalMenu);
             LoadingManager.Instance.DisplayShortTransitionLoading();
             SceneManager.Instance.AddOnFinishChangeScene(OnFinishChangeScene);
@@ -748,13 +748,13 @@ public class CommonScene : SceneRoot
         detail.playDecideMemberOnly = isDecideMemberOnly;
 
         //（ローカルDBに保存した）既に見たゲームか
-        long getShown = MyUserData.Instance.gameReadData.GetShowen(item.id);
+        long shown = MyUserData.Instance.gameReadData.GetShowen(item.id);
 
         // 対戦相手発表済みのゲーム(本日発表)か
-        bool isMemberDecideShowen = getShown >= -1;
+        bool isMemberDecideShowen = shown >= -1;
 
         // 試合開始後か
-        bool isBattingOrderShowen = getShown >= 0;
+        bool isBattingOrderShowen = shown >= 0;
 
         // The server counts innings from 0, so a playStartInning of 1 is sent as 0.
         GameServiceGenerated.New().Detail(detail.data.id, detail.playStartInning - 1, // NOTE:0始まりで送られる
@@ -893,7 +893,7 @@ public class CommonScene : SceneRoot
                          // The stored shown value is compared against the end inning. For example,
                          // a value of 3 with an end of 5 opens the summary, and a value of 5 goes
                          // on to the result or timeline.
-                         if (getShown < detail.playEndInning)
+                         if (shown < detail.playEndInning)
                          {
                              state.mainSceneView = GameMainScene.SceneView.Summary;
                          }
