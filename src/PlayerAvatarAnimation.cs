@@ -404,7 +404,7 @@ public class PlayerAvatarAnimation : BaseAvatarAnimation
         if (_data.costumeType == PlayerAvatarAnimationData.CostumeType.SchoolUniform)
         {
             var capId = PlayerAvatarAnimationData.DICT_BASE_AVATAR_ITEM_ID[ItemBase.ItemType.Cap];
-            var cap = PlayerAvatarAnimationData.DICT_BASE_AVATAR_ITEM_ID[ItemBase.ItemType.Emblem];
+            var emblem = PlayerAvatarAnimationData.DICT_BASE_AVATAR_ITEM_ID[ItemBase.ItemType.Emblem];
             var glasses = PlayerAvatarAnimationData.DICT_BASE_AVATAR_ITEM_ID[ItemBase.ItemType.Face];
             var belt = PlayerAvatarAnimationData.DICT_BASE_AVATAR_ITEM_ID[ItemBase.ItemType.Belt];
 
@@ -427,7 +427,7 @@ public class PlayerAvatarAnimation : BaseAvatarAnimation
             names.Add("front_body", string.Format("front/school/front_body_school_{0}_{1:00}", _data.gender, (int)figure));
             names.Add("front_leg_l", string.Format("front/school/front_leg_l_school_{0}_{1:00}", _data.gender, (int)figure));
             names.Add("front_leg_r", string.Format("front/school/front_leg_r_school_{0}_{1:00}", _data.gender, (int)figure));
-            names.Add("front_body_emblem", string.Format("front/emblem/front_body_emblem_{0}", cap));
+            names.Add("front_body_emblem", string.Format("front/emblem/front_body_emblem_{0}", emblem));
             // The belt texture is only loaded for gender 1 in school uniform, so no "front_belt"
             // key exists otherwise.
             if (_data.gender == 1)
@@ -435,7 +435,7 @@ public class PlayerAvatarAnimation : BaseAvatarAnimation
                 names.Add("front_belt", string.Format("front/belt/front_belt_{0}", belt));
             }
             names.Add("front_cap", string.Format("front/cap/front_cap_{0}", capId));
-            names.Add("front_cap_emblem", string.Format("front/emblem/front_cap_emblem_{0}", cap));
+            names.Add("front_cap_emblem", string.Format("front/emblem/front_cap_emblem_{0}", emblem));
             names.Add("front_glasses", string.Format("front/glasses/front_glasses_{0}", glasses));
         }
         else
