@@ -563,7 +563,7 @@ public class PlayerAvatarAnimation : BaseAvatarAnimation
     {
         if (boneAnimation == null || _data == null) { return; }
         // A game cap is used unless capId is 70000 or the costume is the school uniform.
-        var useGameItem = _data.capId != 70000 && _data.costumeType != PlayerAvatarAnimationData.CostumeType.SchoolUniform;
+        var useGameItem = _data.capId != PlayerAvatarAnimationData.DICT_BASE_AVATAR_ITEM_ID[ItemBase.ItemType.Cap] && _data.costumeType != PlayerAvatarAnimationData.CostumeType.SchoolUniform;
 
         // Hair top is hidden under a helmet or a game cap. The cap emblem shows only for a game
         // cap without a helmet.

@@ -338,7 +338,7 @@ public class RenderManager : Singleton<RenderManager> {
 			headParts[ headPart.GetKey() ] = headPart;
 
 			// 帽子を被ってる場合は帽子部品
-			if( data.capId != 70000 ) {
+			if( data.capId != PlayerAvatarAnimationData.DICT_BASE_AVATAR_ITEM_ID[ItemBase.ItemType.Cap] ) {
 				CapPart capPart = new CapPart( data );
 				capParts[ capPart.GetKey() ] = capPart;
 			}
@@ -597,7 +597,7 @@ public class RenderManager : Singleton<RenderManager> {
 			uiTexture.depth = 3;
 			
 			// 帽子のエンブレム
-			if( capPart.emblemId != 110000 ) {
+			if( capPart.emblemId != PlayerAvatarAnimationData.DICT_BASE_AVATAR_ITEM_ID[ItemBase.ItemType.Emblem] ) {
 				uiTexture = GetUITexture();
 				uiTexture.mainTexture = texture2Ds["cap_emblem"][capPart.emblemId];
 				uiTexture.transform.localPosition = new Vector3( ( float )x + 32.0f, ( float )-y - 17.0f, 0.0f );
@@ -721,7 +721,7 @@ public class RenderManager : Singleton<RenderManager> {
 		
 		public bool wearGlasses {
 			get {
-				return ( glassesId != 80000 );
+				return ( glassesId != PlayerAvatarAnimationData.DICT_BASE_AVATAR_ITEM_ID[ItemBase.ItemType.Face] );
 			}
 		}
 		
@@ -744,7 +744,7 @@ public class RenderManager : Singleton<RenderManager> {
 		
 		public bool wearCap {
 			get {
-				return ( capId != 70000 );
+				return ( capId != PlayerAvatarAnimationData.DICT_BASE_AVATAR_ITEM_ID[ItemBase.ItemType.Cap] );
 			}
 		}
 		
