@@ -198,7 +198,7 @@ public class RenderManager : Singleton<RenderManager> {
 		// レンダリング準備
 		RenderTexture renderTexture = new RenderTexture( textureWidth, textureHeight, 0, renderTextureFormat );
 		_renderCamera.targetTexture = renderTexture;
-		_renderCamera.aspect = (float)textureWidth / (float)textureHeight;
+		_renderCamera.aspect = (float)textureWidth / textureHeight;
 
 		// レンダリング
 		bool ret = false;
@@ -505,7 +505,7 @@ public class RenderManager : Singleton<RenderManager> {
 			float hairBackFillAmount = 0.35f;
 			uiTexture = GetUITexture();
 			uiTexture.mainTexture = texture2Ds["hair_back"][headPart.avatarId];
-			uiTexture.transform.localPosition = new Vector3( ( float )x, ( float )-y +( ( 0.5f - hairBackFillAmount ) * unitSize ), 0.0f );
+			uiTexture.transform.localPosition = new Vector3( x, -y +( ( 0.5f - hairBackFillAmount ) * unitSize ), 0.0f );
 			uiTexture.uvRect = new Rect( 0.0f, 1.0f - hairBackFillAmount, 1.0f, 1.0f );
 			uiTexture.width = unitSize;
 			uiTexture.height = unitSize;
@@ -516,7 +516,7 @@ public class RenderManager : Singleton<RenderManager> {
 			// 頭
 			uiTexture = GetUITexture();
 			uiTexture.mainTexture = texture2Ds["head"][headPart.avatarId];
-			uiTexture.transform.localPosition = new Vector3( ( float )x, ( float )-y, 0.0f );
+			uiTexture.transform.localPosition = new Vector3( x, -y, 0.0f );
 			uiTexture.width = unitSize;
 			uiTexture.height = unitSize;
 			uiTexture.depth = 2;
@@ -525,7 +525,7 @@ public class RenderManager : Singleton<RenderManager> {
 			if( !headPart.wearCap ) {
 				uiTexture = GetUITexture();
 				uiTexture.mainTexture = texture2Ds["hair_top"][headPart.avatarId];
-				uiTexture.transform.localPosition = new Vector3( ( float )x, ( float )-y, 0.0f );
+				uiTexture.transform.localPosition = new Vector3( x, -y, 0.0f );
 				uiTexture.width = unitSize;
 				uiTexture.height = unitSize;
 				uiTexture.depth = 3;
@@ -558,7 +558,7 @@ public class RenderManager : Singleton<RenderManager> {
 				// 顔部分
 				uiTexture = GetUITexture();
 				uiTexture.mainTexture = texture2Ds["face" + (int)face][facePart.avatarId];
-				uiTexture.transform.localPosition = new Vector3( ( float )x, ( float )( -y ), 0.0f );
+				uiTexture.transform.localPosition = new Vector3( x, -y, 0.0f );
 				uiTexture.width = FaceSize;
 				uiTexture.height = FaceSize;
 				uiTexture.depth = 0;
@@ -567,7 +567,7 @@ public class RenderManager : Singleton<RenderManager> {
 				if( facePart.wearGlasses ) {
 					uiTexture = GetUITexture();
 					uiTexture.mainTexture = texture2Ds["glasses"][facePart.glassesId];
-					uiTexture.transform.localPosition = new Vector3( ( float )x, ( float )( -y ), 0.0f );
+					uiTexture.transform.localPosition = new Vector3( x, -y, 0.0f );
 					uiTexture.width = FaceSize;
 					uiTexture.height = FaceSize;
 					uiTexture.depth = 1;
@@ -591,7 +591,7 @@ public class RenderManager : Singleton<RenderManager> {
 			// 帽子
 			uiTexture = GetUITexture();
 			uiTexture.mainTexture = texture2Ds["cap"][capPart.capId];
-			uiTexture.transform.localPosition = new Vector3( ( float )x, ( float )-y, 0.0f );
+			uiTexture.transform.localPosition = new Vector3( x, -y, 0.0f );
 			uiTexture.width = unitSize;
 			uiTexture.height = unitSize;
 			uiTexture.depth = 3;
@@ -600,7 +600,7 @@ public class RenderManager : Singleton<RenderManager> {
 			if( capPart.emblemId != PlayerAvatarAnimationData.DICT_BASE_AVATAR_ITEM_ID[ItemBase.ItemType.Emblem] ) {
 				uiTexture = GetUITexture();
 				uiTexture.mainTexture = texture2Ds["cap_emblem"][capPart.emblemId];
-				uiTexture.transform.localPosition = new Vector3( ( float )x + 32.0f, ( float )-y - 17.0f, 0.0f );
+				uiTexture.transform.localPosition = new Vector3( x + 32.0f, -y - 17.0f, 0.0f );
 				uiTexture.width = 25;
 				uiTexture.height = 25;
 				uiTexture.depth = 4;
@@ -613,7 +613,7 @@ public class RenderManager : Singleton<RenderManager> {
 		// レンダリング
 		RenderTexture renderTexture = new RenderTexture( atlasWidth, atlasHeight, 0, _format);
 		_renderCamera.targetTexture = renderTexture;
-		_renderCamera.aspect = (float)atlasWidth / (float)atlasHeight;
+		_renderCamera.aspect = (float)atlasWidth / atlasHeight;
 		_renderCamera.gameObject.SetActive( true );
 		_renderPanel.alpha = 1.0f;
 		
