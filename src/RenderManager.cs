@@ -201,7 +201,7 @@ public class RenderManager : Singleton<RenderManager> {
 		_renderCamera.aspect = (float)textureWidth / textureHeight;
 
 		// レンダリング
-		bool ret = false;
+		bool hasError = false;
 		for( int j = 0; j < textureAtlas.textureNames.Count; ++j ){
 			var texName = textureAtlas.textureNames[ j ];
 			Rect xywh = textureAtlas.uvs[ j ];
@@ -215,7 +215,7 @@ public class RenderManager : Singleton<RenderManager> {
 			// 見つかったらテクスチャを取得
 			if( ntex == null ) {
 				Debug.LogError( "no texture for " + texName );
-				ret = true;
+				hasError = true;
 				continue;
 			}
 
@@ -231,7 +231,7 @@ public class RenderManager : Singleton<RenderManager> {
 			// skipped and only logged, and the rest is still rendered.
 			if( width != ntex.width || height != ntex.height ) {
 				Debug.LogError( "invalid texture size for " + texName );
-				ret = true;
+				hasError = true;
 				continue;
 			}
 
@@ -271,7 +271,7 @@ public class RenderManager : Singleton<RenderManager> {
 		releaseUITextures();
 
 		// エラーがない場合はコールバックに対して、読み込んだテクスチャを送る
-		if( ret ) {
+		if( hasError ) {
 			Debug.LogError( "texture error" );
 		}
 
