@@ -176,8 +176,8 @@ public class MiniGameDuelResult : MiniGameResultBase
 
 		// ランキング
 		Color upColor = new Color( 1.0f, 0.258f, 0.0f );
-		// All components are zero, so an unchanged or lower rank is shown in black.
-		Color onColor = new Color( 0.0f / 255.0f, 0.0f / 255.0f, 0.0f / 255.0f );
+		// An unchanged or lower rank is shown in black.
+		Color onColor = Color.black;
 		
 		_userRank.gameObject.SetActive( true );
 		
