@@ -134,13 +134,13 @@ namespace Obtero.Logic
 			// Failures on only session or connection_id are treated as needing re-authentication,
 			// and Retry re-bootstraps and logs in. Any other invalid name fails at once and is
 			// reported as a client-side error.
-			List<string> validatedParameterNameList = request.Validate (backendRequest.parameters);
-			if (0 < validatedParameterNameList.Count) {
-				int invalidParameterNameCount = validatedParameterNameList.Count;
-				if (validatedParameterNameList.Contains ("session")) {
+			List<string> invalidParameterNames = request.Validate (backendRequest.parameters);
+			if (0 < invalidParameterNames.Count) {
+				int invalidParameterNameCount = invalidParameterNames.Count;
+				if (invalidParameterNames.Contains ("session")) {
 					invalidParameterNameCount--;
 				}
-				if (validatedParameterNameList.Contains ("connection_id")) {
+				if (invalidParameterNames.Contains ("connection_id")) {
 					invalidParameterNameCount--;
 				}
 
