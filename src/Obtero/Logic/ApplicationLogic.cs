@@ -296,10 +296,6 @@ namespace Obtero.Logic
 				this.Retry (request, callback, options);
 				break;
 			case Obtero.Models.Data.ErrorData.ActionType.DialogConfirm:
-				Obtero.Models.Data.Request.AbstractRequest _request = request;
-				OnLoadComplete _callback = callback;
-				BackendOption[] _options = options;
-
 				// Only reached once automatic retries are exhausted.
 				if (metadata.error.errorId == Obtero.Models.Data.ErrorData.ErrorId.ClientTimeOut 
 					&& System.Array.IndexOf (options, BackendOption.DontShowTimeoutDialog) >= 0) {
@@ -311,7 +307,7 @@ namespace Obtero.Logic
 							Localization.instance.Get ("connection_error_title"), 
 							metadata.error.message, 
 							SystemMessageManager.DialogButtonType.Retry, () => {
-								this.Execute (_request, _callback, _options);
+								this.Execute (request, callback, options);
 							}, SeId.Button, 
 							SystemMessageManager.DialogButtonType.Close, () => {
 								// エラーのままだとネットワークアイコンが出っぱなしになってしまうので、終了処理へ
@@ -322,7 +318,7 @@ namespace Obtero.Logic
 							Localization.instance.Get ("connection_error_title"), 
 							metadata.error.message, 
 							SystemMessageManager.DialogButtonType.Retry, () => {
-								this.Execute (_request, _callback, _options);
+								this.Execute (request, callback, options);
 							}, SeId.Button, 
 							SystemMessageManager.DialogButtonType.None, null, SeId.Button);
 					}
