@@ -201,17 +201,17 @@ namespace Obtero.Logic
 			int havingAmount = base.GetUserItemHavingAmount (itemId); 
 			
 			// 練習状態にあるコレクションアイテムの個数
-			int collectionItemIndex = 0;	
+			int practiceItemCount = 0;	
 			Obtero.Models.State.PracticeState state = Obtero.Service.PracticeServiceGenerated.New ().GetState ();
 			foreach (int collectionItemId in state.collectionItemIds) {
 				if (collectionItemId == itemId) {
-					collectionItemIndex++;
+					practiceItemCount++;
 				}
 			}
 			
 			// Own items plus each occurrence of the id in the practice state, with duplicates
 			// counted one by one. For example, owning 1 with the id listed twice gives 3.
-			return havingAmount + collectionItemIndex;
+			return havingAmount + practiceItemCount;
 		}
 		
 	}
