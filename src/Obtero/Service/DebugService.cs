@@ -221,19 +221,19 @@ namespace Obtero.Service
         /// after all steps finish. Each step's own call already refreshes, so a dictionary of n
         /// items triggers n + 1 refreshes.
         /// </summary>
-        public void DebugReceiverItem(Dictionary<int, int> dict, Action<Metadata> callback)
+        public void DebugReceiverItem(Dictionary<int, int> itemAmounts, Action<Metadata> callback)
         {
-            var t = new Task<object>();
+            var task = new Task<object>();
             // The keys are copied to a list so the loop can index by position.
-            var list = new List<int>(dict.Keys);
-            for (int i = 0, size = list.Count; i < size; ++i)
+            var itemIds = new List<int>(itemAmounts.Keys);
+            for (int i = 0, size = itemIds.Count; i < size; ++i)
             {
                 // itemId and amount are declared inside the loop body, so each closure captures
                 // its own pair. Hoisting them out of the loop would make every step see the last
                 // entry.
-                var itemId = list[i];
-                var amount = dict[itemId];
-                t.Add((Task<object>.Callbacks callbacks, object lastResult) =>
+                var itemId = itemIds[i];
+                var amount = itemAmounts[itemId];
+                task.Add((Task<object>.Callbacks callbacks, object lastResult) =>
                 {
                     DebugService.New().DebugReceiverItem(itemId, amount, (metadata, response) =>
                     {
@@ -243,7 +243,7 @@ namespace Obtero.Service
                     });
                 });
             }
-            t.OnFinish(() =>
+            task.OnFinish(() =>
             {
                 // Success is reported as a fresh Metadata, so the caller does not see the
                 // individual step results.
@@ -256,11 +256,11 @@ namespace Obtero.Service
                         },
                         (Metadata meta) => { if (callback != null) { callback(meta); } });
             });
-            t.OnError(() =>
+            task.OnError(() =>
             {
                 callback(Metadata.CreateError());
             });
-            t.Start();
+            task.Start();
         }
         #endregion DebugReceiverItem
 
