@@ -390,20 +390,20 @@ namespace Obtero.Service
         /// </summary>
         public void DebugLoginBonus(int dayCount, int campaignId, DateTime lastLoginAt, OnContentLoadComplete callback)
         {
-            LoginDaysCount(dayCount, campaignId, (Metadata metadata1, Beltelio.Logic.Backend.JsonNetBackendResponse content1) =>
+            LoginDaysCount(dayCount, campaignId, (Metadata daysCountMetadata, Beltelio.Logic.Backend.JsonNetBackendResponse daysCountContent) =>
             {
-                if (metadata1.isSuccess)
+                if (daysCountMetadata.isSuccess)
                 {
-                    LastLoginAt(lastLoginAt, campaignId, (Metadata metadata2, Beltelio.Logic.Backend.JsonNetBackendResponse content2) =>
+                    LastLoginAt(lastLoginAt, campaignId, (Metadata lastLoginMetadata, Beltelio.Logic.Backend.JsonNetBackendResponse lastLoginContent) =>
                     {
                         // The caller sees only the second request's reply, success or failure.
-                        callback(metadata2, content2);
+                        callback(lastLoginMetadata, lastLoginContent);
                     });
                 }
                 else
                 {
                     // A failed first step goes to the caller, and the second is not sent.
-                    callback(metadata1, content1);
+                    callback(daysCountMetadata, daysCountContent);
                 }
             });
         }
