@@ -168,14 +168,14 @@ namespace Obtero.Service
 
         #region SubtractCoin
         /// <summary>
-        /// The value in add is sent as "coin" to the subtract endpoint. There is no callback, so
+        /// The value in coin is sent as "coin" to the subtract endpoint. There is no callback, so
         /// the only visible effect is the profile refresh that follows.
         /// </summary>
-        public void SubtractCoin(long add)
+        public void SubtractCoin(long coin)
         {
             var backendRequest = new Beltelio.Logic.Backend.BackendRequest(Config.API_URL + "debug/coin/subtract");
             backendRequest.SetSession("session", MyUserData.Instance.session);
-            backendRequest.parameters.Add("coin", add);
+            backendRequest.parameters.Add("coin", coin);
             backendRequest.parameters.Add("user_id", MyUserData.Instance.id);
             Beltelio.Logic.Backend.BackendLogic.Instance.Send(backendRequest,
                 (Beltelio.Logic.Backend.BackendResult result) =>
