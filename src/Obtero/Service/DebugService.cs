@@ -518,9 +518,7 @@ namespace Obtero.Service
                 {
                     if (callback != null)
                     {
-                        var metadata = Metadata.CreateFromBackendResult(result);
-                        var json = result.responseObject;
-                        callback(metadata, json);
+                        callback(Metadata.CreateFromBackendResult(result), result.responseObject);
                     }
                 });
         }
@@ -542,9 +540,7 @@ namespace Obtero.Service
                 {
                     if (callback != null)
                     {
-                        var metadata = Metadata.CreateFromBackendResult(result);
-                        var json = result.responseObject;
-                        callback(metadata, json);
+                        callback(Metadata.CreateFromBackendResult(result), result.responseObject);
                     }
                 });
         }
@@ -565,9 +561,7 @@ namespace Obtero.Service
                 {
                     if (callback != null)
                     {
-                        var metadata = Metadata.CreateFromBackendResult(result);
-                        var json = result.responseObject;
-                        callback(metadata, json);
+                        callback(Metadata.CreateFromBackendResult(result), result.responseObject);
                     }
                 });
         }
