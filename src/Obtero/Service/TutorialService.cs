@@ -265,7 +265,7 @@ namespace Obtero.Service
 					// cannot run after a successful completion.
 					JsonExporter.DeleteJsonFile ("tutorialGame");
 					onSuccess();
-					FoxManager.Instance.SendFoxInformation (3103, MyUserData.Instance.id.ToString());
+					FoxManager.Instance.SendFoxInformation (FoxLtvPoint.tutorial, MyUserData.Instance.id.ToString());
 
 				} else {
 					onFailure(metadata);
