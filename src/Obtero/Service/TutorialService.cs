@@ -697,8 +697,7 @@ namespace Obtero.Service
 		{
 			// This returns the first item at maximum experience that still has a free extension
 			// slot, or null if none qualifies.
-			UserGameItemLargeData userGameItem = MyUserData.Instance.userGameItems.Find( m => m.isMaxExperiencePoint ==  true && m.extensionSlot < m.gameItem.maxExtensionSlot );
-			return userGameItem;
+			return MyUserData.Instance.userGameItems.Find( m => m.isMaxExperiencePoint ==  true && m.extensionSlot < m.gameItem.maxExtensionSlot );
 		}
 
 		public override void TutorialExtensionJson( OnSuccessTutorialExtensionJson onSuccess, OnFailure onFailure )
