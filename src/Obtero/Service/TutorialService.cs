@@ -534,8 +534,8 @@ namespace Obtero.Service
 						responseText.Replace( fieldDic.Key, fieldDic.Value );
 					}
 
-					JsonNetBackendResponse tmpResponse = JsonConvert.DeserializeObject<JsonNetBackendResponse>( responseText.ToString() );
-					TutorialGameJsonResponse tutorialGameResponse = tmpResponse.GetContent<TutorialGameJsonResponse>();
+					JsonNetBackendResponse filledResponse = JsonConvert.DeserializeObject<JsonNetBackendResponse>( responseText.ToString() );
+					TutorialGameJsonResponse tutorialGameResponse = filledResponse.GetContent<TutorialGameJsonResponse>();
 
 					// ------------------------- 草ム -------------------------
 					JsonExporter.ExportJsonFile( ExportFileKey.TUTORIAL_GAME, tutorialGameResponse );
