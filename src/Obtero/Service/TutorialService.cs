@@ -529,9 +529,9 @@ namespace Obtero.Service
 					// The raw text is used because BackendOption.NotParse is passed below.
 					StringBuilder responseText = new StringBuilder( metadata.backendResult.responseText );
 
-					foreach( KeyValuePair<string, string> fieldDic in _tutorialJsonConstDic )
+					foreach( KeyValuePair<string, string> placeholder in _tutorialJsonConstDic )
 					{
-						responseText.Replace( fieldDic.Key, fieldDic.Value );
+						responseText.Replace( placeholder.Key, placeholder.Value );
 					}
 
 					JsonNetBackendResponse filledResponse = JsonConvert.DeserializeObject<JsonNetBackendResponse>( responseText.ToString() );
