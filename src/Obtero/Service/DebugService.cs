@@ -168,14 +168,14 @@ namespace Obtero.Service
 
         #region SubtractCoin
         /// <summary>
-        /// The value in add is sent as "coin" to the subtract endpoint. There is no callback, so
+        /// The value in coin is sent as "coin" to the subtract endpoint. There is no callback, so
         /// the only visible effect is the profile refresh that follows.
         /// </summary>
-        public void SubtractCoin(long add)
+        public void SubtractCoin(long coin)
         {
             var backendRequest = new Beltelio.Logic.Backend.BackendRequest(Config.API_URL + "debug/coin/subtract");
             backendRequest.SetSession("session", MyUserData.Instance.session);
-            backendRequest.parameters.Add("coin", add);
+            backendRequest.parameters.Add("coin", coin);
             backendRequest.parameters.Add("user_id", MyUserData.Instance.id);
             Beltelio.Logic.Backend.BackendLogic.Instance.Send(backendRequest,
                 (Beltelio.Logic.Backend.BackendResult result) =>
@@ -221,19 +221,19 @@ namespace Obtero.Service
         /// after all steps finish. Each step's own call already refreshes, so a dictionary of n
         /// items triggers n + 1 refreshes.
         /// </summary>
-        public void DebugReceiverItem(Dictionary<int, int> dict, Action<Metadata> callback)
+        public void DebugReceiverItem(Dictionary<int, int> itemAmounts, Action<Metadata> callback)
         {
-            var t = new Task<object>();
+            var task = new Task<object>();
             // The keys are copied to a list so the loop can index by position.
-            var list = new List<int>(dict.Keys);
-            for (int i = 0, size = list.Count; i < size; ++i)
+            var itemIds = new List<int>(itemAmounts.Keys);
+            for (int i = 0, size = itemIds.Count; i < size; ++i)
             {
                 // itemId and amount are declared inside the loop body, so each closure captures
                 // its own pair. Hoisting them out of the loop would make every step see the last
                 // entry.
-                var itemId = list[i];
-                var amount = dict[itemId];
-                t.Add((Task<object>.Callbacks callbacks, object lastResult) =>
+                var itemId = itemIds[i];
+                var amount = itemAmounts[itemId];
+                task.Add((Task<object>.Callbacks callbacks, object lastResult) =>
                 {
                     DebugService.New().DebugReceiverItem(itemId, amount, (metadata, response) =>
                     {
@@ -243,7 +243,7 @@ namespace Obtero.Service
                     });
                 });
             }
-            t.OnFinish(() =>
+            task.OnFinish(() =>
             {
                 // Success is reported as a fresh Metadata, so the caller does not see the
                 // individual step results.
@@ -256,11 +256,11 @@ namespace Obtero.Service
                         },
                         (Metadata meta) => { if (callback != null) { callback(meta); } });
             });
-            t.OnError(() =>
+            task.OnError(() =>
             {
                 callback(Metadata.CreateError());
             });
-            t.Start();
+            task.Start();
         }
         #endregion DebugReceiverItem
 
@@ -390,20 +390,20 @@ namespace Obtero.Service
         /// </summary>
         public void DebugLoginBonus(int dayCount, int campaignId, DateTime lastLoginAt, OnContentLoadComplete callback)
         {
-            LoginDaysCount(dayCount, campaignId, (Metadata metadata1, Beltelio.Logic.Backend.JsonNetBackendResponse content1) =>
+            LoginDaysCount(dayCount, campaignId, (Metadata daysCountMetadata, Beltelio.Logic.Backend.JsonNetBackendResponse daysCountContent) =>
             {
-                if (metadata1.isSuccess)
+                if (daysCountMetadata.isSuccess)
                 {
-                    LastLoginAt(lastLoginAt, campaignId, (Metadata metadata2, Beltelio.Logic.Backend.JsonNetBackendResponse content2) =>
+                    LastLoginAt(lastLoginAt, campaignId, (Metadata lastLoginMetadata, Beltelio.Logic.Backend.JsonNetBackendResponse lastLoginContent) =>
                     {
                         // The caller sees only the second request's reply, success or failure.
-                        callback(metadata2, content2);
+                        callback(lastLoginMetadata, lastLoginContent);
                     });
                 }
                 else
                 {
                     // A failed first step goes to the caller, and the second is not sent.
-                    callback(metadata1, content1);
+                    callback(daysCountMetadata, daysCountContent);
                 }
             });
         }
@@ -518,9 +518,7 @@ namespace Obtero.Service
                 {
                     if (callback != null)
                     {
-                        var metadata = Metadata.CreateFromBackendResult(result);
-                        var json = result.responseObject;
-                        callback(metadata, json);
+                        callback(Metadata.CreateFromBackendResult(result), result.responseObject);
                     }
                 });
         }
@@ -542,9 +540,7 @@ namespace Obtero.Service
                 {
                     if (callback != null)
                     {
-                        var metadata = Metadata.CreateFromBackendResult(result);
-                        var json = result.responseObject;
-                        callback(metadata, json);
+                        callback(Metadata.CreateFromBackendResult(result), result.responseObject);
                     }
                 });
         }
@@ -565,9 +561,7 @@ namespace Obtero.Service
                 {
                     if (callback != null)
                     {
-                        var metadata = Metadata.CreateFromBackendResult(result);
-                        var json = result.responseObject;
-                        callback(metadata, json);
+                        callback(Metadata.CreateFromBackendResult(result), result.responseObject);
                     }
                 });
         }

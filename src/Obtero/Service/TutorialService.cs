@@ -263,9 +263,9 @@ namespace Obtero.Service
 						MyUserData.Instance.userTutorialPhase = response.userTutorialPhase;
 					// The saved first-game template is deleted here. The Game* loaders below
 					// cannot run after a successful completion.
-					JsonExporter.DeleteJsonFile ("tutorialGame");
+					JsonExporter.DeleteJsonFile (ExportFileKey.TUTORIAL_GAME);
 					onSuccess();
-					FoxManager.Instance.SendFoxInformation (3103, MyUserData.Instance.id.ToString());
+					FoxManager.Instance.SendFoxInformation (FoxLtvPoint.tutorial, MyUserData.Instance.id.ToString());
 
 				} else {
 					onFailure(metadata);
@@ -529,16 +529,16 @@ namespace Obtero.Service
 					// The raw text is used because BackendOption.NotParse is passed below.
 					StringBuilder responseText = new StringBuilder( metadata.backendResult.responseText );
 
-					foreach( KeyValuePair<string, string> fieldDic in _tutorialJsonConstDic )
+					foreach( KeyValuePair<string, string> placeholder in _tutorialJsonConstDic )
 					{
-						responseText.Replace( fieldDic.Key, fieldDic.Value );
+						responseText.Replace( placeholder.Key, placeholder.Value );
 					}
 
-					JsonNetBackendResponse tmpResponse = JsonConvert.DeserializeObject<JsonNetBackendResponse>( responseText.ToString() );
-					TutorialGameJsonResponse tutorialGameResponse = tmpResponse.GetContent<TutorialGameJsonResponse>();
+					JsonNetBackendResponse filledResponse = JsonConvert.DeserializeObject<JsonNetBackendResponse>( responseText.ToString() );
+					TutorialGameJsonResponse tutorialGameResponse = filledResponse.GetContent<TutorialGameJsonResponse>();
 
 					// ------------------------- 草ム -------------------------
-					JsonExporter.ExportJsonFile( "tutorialGame", tutorialGameResponse );
+					JsonExporter.ExportJsonFile( ExportFileKey.TUTORIAL_GAME, tutorialGameResponse );
 					// -------------------------------------------------------
 
 					onSuccess();
@@ -557,7 +557,7 @@ namespace Obtero.Service
 		public void GamePlayingInfo()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
 			// -------------------------------------------------------
 
 			GameService.New().SetPlayingInfo( tutorialGameResponse.gamePlayingInfo );
@@ -567,7 +567,7 @@ namespace Obtero.Service
 		public void GameList()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
 			// -------------------------------------------------------
 
 			GameService.New().SetList( tutorialGameResponse.gameList );
@@ -578,7 +578,7 @@ namespace Obtero.Service
 		public void GameTeams()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
 			// -------------------------------------------------------
 
 			GameService.New().SetTeams( tutorialGameResponse.gameTeams );
@@ -588,7 +588,7 @@ namespace Obtero.Service
 		public void GameInnings()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
 			// -------------------------------------------------------
 
 			GameService.New().SetInnings( 0, tutorialGameResponse.gameInnings );
@@ -598,7 +598,7 @@ namespace Obtero.Service
 		public GameYellResponse GameYell()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
 			// -------------------------------------------------------
 			
 			GameYellResponse yellDTUpdateData = tutorialGameResponse.gameDtYell;
@@ -613,7 +613,7 @@ namespace Obtero.Service
 		public GameSetSkillResponse GameSetSkill()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
 			// -------------------------------------------------------
 
 			GameSetSkillResponse setSkillResponse = tutorialGameResponse.gameSetSkill;
@@ -627,7 +627,7 @@ namespace Obtero.Service
 		public void GameDTUpdateYell()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
 			// -------------------------------------------------------
 
 			GameService.New().DTUpdateData(tutorialGameResponse.gameDtYell, null,delegate
@@ -642,7 +642,7 @@ namespace Obtero.Service
 		public void GameDTUpdateSkill()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
 			// -------------------------------------------------------
 
 			GameService.New().DTUpdateData(tutorialGameResponse.gameSetSkill, null,delegate
@@ -657,7 +657,7 @@ namespace Obtero.Service
 		public void GameDTUpdateChange()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
 			// -------------------------------------------------------
 
 			GameService.New().DTUpdateData(tutorialGameResponse.gameDtUpdate, null,delegate
@@ -678,7 +678,7 @@ namespace Obtero.Service
 		public void GameFooterInfo()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
 			// -------------------------------------------------------
 
 			FooterService.New().SetFooterInfo (tutorialGameResponse.gameFooterInfo,null);
@@ -688,7 +688,7 @@ namespace Obtero.Service
 		public TutorialFirstGameStoryInfoData GameStoryData()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
 			// -------------------------------------------------------
 			return tutorialGameResponse.storyInfo;
 		}
@@ -697,8 +697,7 @@ namespace Obtero.Service
 		{
 			// This returns the first item at maximum experience that still has a free extension
 			// slot, or null if none qualifies.
-			UserGameItemLargeData userGameItem = MyUserData.Instance.userGameItems.Find( m => m.isMaxExperiencePoint ==  true && m.extensionSlot < m.gameItem.maxExtensionSlot );
-			return userGameItem;
+			return MyUserData.Instance.userGameItems.Find( m => m.isMaxExperiencePoint ==  true && m.extensionSlot < m.gameItem.maxExtensionSlot );
 		}
 
 		public override void TutorialExtensionJson( OnSuccessTutorialExtensionJson onSuccess, OnFailure onFailure )
