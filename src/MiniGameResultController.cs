@@ -221,7 +221,7 @@ public class MiniGameResultController : BaseScript {
 	{
 		// Buttons are hidden only after the slide-out ends, so they stay visible while it moves.
 		_slide.SlideOut(false, () => {
-			HideCompleteButtons();
+			HideCompleteButtions();
 			gameObject.SetActive(false);
 		});
 	}
@@ -300,7 +300,7 @@ public class MiniGameResultController : BaseScript {
 		_needPhysical.color = Color.white;
 	}
 	
-	private void HideCompleteButtons()
+	private void HideCompleteButtions()
 	{
 		_quitButton.gameObject.SetActive(false);
 		_playAgainButton.gameObject.SetActive(false);

@@ -263,7 +263,7 @@ namespace Obtero.Service
 						MyUserData.Instance.userTutorialPhase = response.userTutorialPhase;
 					// The saved first-game template is deleted here. The Game* loaders below
 					// cannot run after a successful completion.
-					JsonExporter.DeleteJsonFile (ExportFileKey.TUTORIAL_GAME);
+					JsonExporter.DeleteJsonFile ("tutorialGame");
 					onSuccess();
 					FoxManager.Instance.SendFoxInformation (FoxLtvPoint.tutorial, MyUserData.Instance.id.ToString());
 
@@ -538,7 +538,7 @@ namespace Obtero.Service
 					TutorialGameJsonResponse tutorialGameResponse = filledResponse.GetContent<TutorialGameJsonResponse>();
 
 					// ------------------------- 草ム -------------------------
-					JsonExporter.ExportJsonFile( ExportFileKey.TUTORIAL_GAME, tutorialGameResponse );
+					JsonExporter.ExportJsonFile( "tutorialGame", tutorialGameResponse );
 					// -------------------------------------------------------
 
 					onSuccess();
@@ -557,7 +557,7 @@ namespace Obtero.Service
 		public void GamePlayingInfo()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
 			// -------------------------------------------------------
 
 			GameService.New().SetPlayingInfo( tutorialGameResponse.gamePlayingInfo );
@@ -567,7 +567,7 @@ namespace Obtero.Service
 		public void GameList()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
 			// -------------------------------------------------------
 
 			GameService.New().SetList( tutorialGameResponse.gameList );
@@ -578,7 +578,7 @@ namespace Obtero.Service
 		public void GameTeams()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
 			// -------------------------------------------------------
 
 			GameService.New().SetTeams( tutorialGameResponse.gameTeams );
@@ -588,7 +588,7 @@ namespace Obtero.Service
 		public void GameInnings()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
 			// -------------------------------------------------------
 
 			GameService.New().SetInnings( 0, tutorialGameResponse.gameInnings );
@@ -598,7 +598,7 @@ namespace Obtero.Service
 		public GameYellResponse GameYell()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
 			// -------------------------------------------------------
 			
 			GameYellResponse yellDTUpdateData = tutorialGameResponse.gameDtYell;
@@ -613,7 +613,7 @@ namespace Obtero.Service
 		public GameSetSkillResponse GameSetSkill()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
 			// -------------------------------------------------------
 
 			GameSetSkillResponse setSkillResponse = tutorialGameResponse.gameSetSkill;
@@ -627,7 +627,7 @@ namespace Obtero.Service
 		public void GameDTUpdateYell()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
 			// -------------------------------------------------------
 
 			GameService.New().DTUpdateData(tutorialGameResponse.gameDtYell, null,delegate
@@ -642,7 +642,7 @@ namespace Obtero.Service
 		public void GameDTUpdateSkill()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
 			// -------------------------------------------------------
 
 			GameService.New().DTUpdateData(tutorialGameResponse.gameSetSkill, null,delegate
@@ -657,7 +657,7 @@ namespace Obtero.Service
 		public void GameDTUpdateChange()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
 			// -------------------------------------------------------
 
 			GameService.New().DTUpdateData(tutorialGameResponse.gameDtUpdate, null,delegate
@@ -678,7 +678,7 @@ namespace Obtero.Service
 		public void GameFooterInfo()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
 			// -------------------------------------------------------
 
 			FooterService.New().SetFooterInfo (tutorialGameResponse.gameFooterInfo,null);
@@ -688,7 +688,7 @@ namespace Obtero.Service
 		public TutorialFirstGameStoryInfoData GameStoryData()
 		{
 			// ------------------------- 草ム -------------------------
-			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( ExportFileKey.TUTORIAL_GAME );
+			TutorialGameJsonResponse tutorialGameResponse = JsonExporter.ImportJsonFile<TutorialGameJsonResponse>( "tutorialGame" );
 			// -------------------------------------------------------
 			return tutorialGameResponse.storyInfo;
 		}
