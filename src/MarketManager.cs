@@ -457,7 +457,7 @@ public class MarketManager
         iapId = iapId.Replace(" ", string.Empty);
 
         FoxManager.Instance.SendFoxInformationPurchase(
-            3104,
+            FoxLtvPoint.payment,
             MyUserData.Instance.id.ToString(),
             iapId,
             marketItem.price.ToString()
